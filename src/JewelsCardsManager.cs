@@ -1,0 +1,127 @@
+using UnityEngine;
+
+public class JewelsCardsManager : MonoBehaviour {
+	
+	public static JewelsCardsManager instance;
+
+	public int columns;
+	public int rows;
+	public int item;
+	public int spacing;
+	public int padding;
+	
+	public int w;
+	public int h;
+	
+	public string[] nameSprite;
+	
+	
+	void Awake(){
+		instance = this;
+		UIItemStorage _items = GetComponent<UIItemStorage>();
+		columns = _items.maxColumns;
+		rows = _items.maxRows;
+		item = _items.maxItemCount;
+		spacing = _items.spacing;
+		padding = _items.padding;
+		
+		// More items than one row: width is the full column count; otherwise it uses rows, which
+		// assumes a square grid.
+		if(item > columns) {
+			w = (int)columns * spacing + 2 * padding;	
+		}else{
+			w = spacing * rows +2* padding;
+		}
+		
+		if(item == columns*rows){
+			h = rows*spacing +2*padding;
+		}else{
+			// A partly filled last row still takes a full spacing: 10 items in 4 columns gives 2
+			// rows plus one more.
+			h = (int)(item  / columns)*spacing  +2*padding;
+			if(item % columns >0) {
+				h+=spacing;
+			}
+		}
+		
+		UIWidget widget = GetComponent<UIWidget>();
+		widget.width = w;
+		widget.height = h;
+		
+		// Puts the widget's centre at the origin, shifted down by 50 like the board frame.
+		transform.localPosition = new Vector3(-w/2,(h/2)-50,0);
+	}
+	
+	// Use this for initialization
+	void Start () {
+		int return2 ;
+		int l=0;
+		for(int i=0; i < columns; i++){
+			
+			for(int j=0; j < rows;j++){
+				return2 = Random.Range(0,nameSprite.Length);
+				// Children are expected in column-major order and at least columns*rows of them.
+				transform.GetChild(l).gameObject.name = i+""+j;
+				transform.GetChild(l).GetComponent<UISprite>().spriteName = nameSprite[return2];
+				
+				
+				l++;
+			}
+		}
+	}
+	
+	void check(){
+		string a = null;
+		string b = null;
+		string c = null;
+		int ile = 0;
+		for(int i=0; i < columns;i++){
+			for(int j=0; j < rows-1; j++){
+				a = GameObject.Find(i+""+j).GetComponent<UISprite>().spriteName;
+				b =	GameObject.Find(i+""+(j+1)).GetComponent<UISprite>().spriteName;
+				if(a==b) {
+					ile++;
+				}else{
+					ile=0;
+				}
+				
+				// After the third equal sprite in a line its last one is recolored; ile is not
+				// reset between lines, so a run can carry into the next column.
+				if(ile == 2){
+					do{
+						c = nameSprite[(int)Random.Range(0,nameSprite.Length)];
+					}while(b == c);
+					
+					GameObject.Find(i+""+(j+1)).GetComponent<UISprite>().spriteName = c;
+				}
+			}
+		}
+		
+		
+		for(int j=0; j < rows; j++){
+			for(int i=0; i < columns-1;i++){
+				a = GameObject.Find(i+""+j).GetComponent<UISprite>().spriteName;
+				b =	GameObject.Find((i+1)+""+j).GetComponent<UISprite>().spriteName;
+				if(a==b) {
+					ile++;
+				}else{
+					ile=0;
+				}
+				
+				if(ile == 2){
+					do{
+						c = nameSprite[(int)Random.Range(0,nameSprite.Length)];
+					}while(b == c);
+					
+					GameObject.Find((i+1)+""+j).GetComponent<UISprite>().spriteName = c;
+				}
+			}
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+}

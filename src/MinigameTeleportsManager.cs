@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the pony to the teleport that belongs to the minigame it just returned from, indexed by
+/// order in teleportControllers.
+/// </summary>
+public class MinigameTeleportsManager : MonoBehaviour 
+{
+	#region STATIC FIELDS
+	public static MinigameTeleportsManager instance;
+	#endregion
+	public ECTeleportController[] teleportControllers;
+	private void Awake ( ) {
+		instance = this;
+    }
+	
+	private void Update ( ) {
+
+    }
+
+    /// <summary>
+    /// If lastMinigame matches none of the five keys the pony is left where it is;
+    /// teleportControllers needs at least five entries.
+    /// </summary>
+    public void SetPonySpawnPoint(Transform t)
+    {
+        string checkLastMinigame = DataManager.instance.gc.info.lastMinigame;
+        if (checkLastMinigame == PWGlobal.Minigame["MEMORY"])
+        {
+            SetPosAndRot(t, teleportControllers[0].spawnPoint);
+        }
+        else if (checkLastMinigame == PWGlobal.Minigame["PUZZLE"])
+        {
+            SetPosAndRot(t, teleportControllers[1].spawnPoint);
+        }
+        else if (checkLastMinigame == PWGlobal.Minigame["MAZE"])
+        {
+            SetPosAndRot(t, teleportControllers[2].spawnPoint);
+        }
+        else if (checkLastMinigame == PWGlobal.Minigame["RUNNER"])
+        {
+            SetPosAndRot(t, teleportControllers[3].spawnPoint);
+        }
+        else if (checkLastMinigame == PWGlobal.Minigame["JEWELS"])
+        {
+            SetPosAndRot(t, teleportControllers[4].spawnPoint);
+        }
+    }
+
+    /// <summary>
+    /// The NavMeshAgent is disabled while the transform is set so it does not snap the pony back to
+    /// its old path position; the agent is then re-enabled at the new spot.
+    /// </summary>
+    private void SetPosAndRot(Transform pony,Transform spawnPoint)
+    {
+        NavMeshAgent agent = pony.gameObject.GetComponent<NavMeshAgent>();
+        agent.Stop(true);
+        agent.updatePosition = false;
+        agent.updateRotation = false;
+
+        agent.enabled = false;
+
+        pony.position = spawnPoint.position;
+        pony.eulerAngles = spawnPoint.eulerAngles;
+
+        agent.enabled = true;
+        agent.updatePosition = true;
+        agent.updateRotation = true;
+    }
+}
