@@ -1,0 +1,5 @@
+public class SmokeTests
+{
+	[Xunit.Fact]
+	public void Builds() { }
+}
