@@ -30,7 +30,7 @@ public class DemoManager : MonoBehaviour
 	
 	private void Start()
 	{
-		
+		InitStartTime();
 	}
 	
 	private void Update()

@@ -46,7 +46,7 @@ public class GameSoundsManager : MonoBehaviour {
 	void Update () {
 	}
 
-	public void PlaySound(string clipName, float delay, bool inLoop){
+	public void PlaySound(string clipName, float delay = 0f, bool inLoop = false){
 		// Stopping first means a new request always replaces a looping sound such as duringAction.
 		if(audio.isPlaying){
 			audio.Stop();

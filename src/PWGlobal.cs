@@ -438,6 +438,36 @@ public class PWGlobal : MonoBehaviour
     FREEPLAY
   }
 
+  /// <summary>
+  /// Same order as the farm toggles "0".."2"; the value is stored as GeneralInfo.farmType.
+  /// </summary>
+  public enum FarmType
+  {
+    FOREST,
+    LAKE,
+    RIVER
+  }
+
+  /// <summary>
+  /// Values are Pony.sex: 0 female, 1 male.
+  /// </summary>
+  public enum PonySex
+  {
+    FEMALE,
+    MALE
+  }
+
+  /// <summary>
+  /// The jobs a new pony can start with. Each value equals the OccupationType of the same job,
+  /// because Pony.occupation goes into occupationsArray and indexes Occupation.
+  /// </summary>
+  public enum PonyOccupationFarm
+  {
+    SALESMAN = (int) OccupationType.TRADER,
+    BARBER = (int) OccupationType.HAIRDRESSER,
+    COOK = (int) OccupationType.CHEF
+  }
+
   public enum CursorType
   {
     NORMAL,

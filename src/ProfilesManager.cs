@@ -15,7 +15,7 @@ public class ProfilesManager : MonoBehaviour {
     /// <summary>
     /// This is static, so it keeps its value across scene loads. -1 means no profile is selected.
     /// </summary>
-    public static int currentSelectedIndex;
+    public static int currentSelectedIndex = -1;
 
 	public List<Profile> profiles;
     public GameObject profileItem;
@@ -47,6 +47,7 @@ public class ProfilesManager : MonoBehaviour {
 
         savePath = Application.persistentDataPath + Path.DirectorySeparatorChar + "Save";
         avatarsPath = Application.persistentDataPath + Path.DirectorySeparatorChar + "Avatars";
+        Directory.CreateDirectory(savePath);
 	}
 
 	// Use this for initialization

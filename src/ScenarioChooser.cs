@@ -82,7 +82,7 @@ public class ScenarioChooser : MonoBehaviour
             // Toggle names must be the integer values of ScenarioType.
             PWGlobal.ScenarioType scen = (PWGlobal.ScenarioType)(int.Parse(UIToggle.current.name));
 
-            if (scen == PWGlobal.ScenarioType.FREE_PLAY)
+            if (scen == PWGlobal.ScenarioType.FREEPLAY)
             {
                 ExpandFarms(false);
             }
@@ -349,20 +349,20 @@ public class ScenarioChooser : MonoBehaviour
         weather.startTime = 0.5f;
 
         int numOfPonies = 1;
-        if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE_SCEN)
+        if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE)
         {
             numOfPonies = 2;
         }
 
         for (int i = 0; i < numOfPonies; i++)
         {
-            if (currentScenario == (int)PWGlobal.ScenarioType.SINGLE_SCEN)
+            if (currentScenario == (int)PWGlobal.ScenarioType.SINGLE)
             {
                 PonyCreatorManager.instance.ponies[i].beauty = 200;
                 PonyCreatorManager.instance.ponies[i].sociability = 200;
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_RELATIONS";
             }
-            else if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE_SCEN)
+            else if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE)
             {
                 PonyCreatorManager.instance.ponies[i].knowledge = 200;
                 PonyCreatorManager.instance.ponies[i].sociability = 200;
@@ -372,19 +372,19 @@ public class ScenarioChooser : MonoBehaviour
                 PonyCreatorManager.instance.ponies[i].marriedSince = gc.info.dateTimeInfo;
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_FAMILY";
             }
-            else if (currentScenario == (int)PWGlobal.ScenarioType.SPORT_CHAMPIONS_SCEN)
+            else if (currentScenario == (int)PWGlobal.ScenarioType.SPORTSCHAMPION)
             {
                 PonyCreatorManager.instance.ponies[i].knowledge = 200;
                 PonyCreatorManager.instance.ponies[i].sociability = 200;
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_MONEY";
             }
-            else if (currentScenario == (int)PWGlobal.ScenarioType.MILLIONAIRE_SCEN)
+            else if (currentScenario == (int)PWGlobal.ScenarioType.MILLIONAIRE)
             {
                 PonyCreatorManager.instance.ponies[i].condition = 200;
                 PonyCreatorManager.instance.ponies[i].sociability = 200;
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_SPORTSCHAMPION";
             }
-            else if (currentScenario == (int)PWGlobal.ScenarioType.FREE_PLAY)
+            else if (currentScenario == (int)PWGlobal.ScenarioType.FREEPLAY)
             {
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_FREEDOM";
             }
@@ -395,7 +395,7 @@ public class ScenarioChooser : MonoBehaviour
             PonyCreatorManager.instance.ponies[i].age = PonyCreatorManager.instance.ponies[i].startAge;
         }
 
-        if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE_SCEN)
+        if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE)
         {
             // Only the couple scenario saves both ponies. The others save just the first one.
             gc.ponies = PonyCreatorManager.instance.ponies;

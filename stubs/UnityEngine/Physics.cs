@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine (UnityEngine): Ray, RaycastHit and Physics.Raycast, which hits the
+// object the host points at (when its layer is in the mask), at that object's position.
+namespace UnityEngine
+{
+	public struct Ray
+	{
+		Vector3 o, d;
+		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
+		public Vector3 origin { get { return o; } }
+		public Vector3 direction { get { return d; } }
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider { get; internal set; }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Vector3 point { get; set; }
+	}
+
+	public static class Physics
+	{
+		// Every layer but Ignore Raycast (2).
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, ~4); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			GameObject go = Host.pointed;
+			if (go == null || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) return false;
+			hitInfo.collider = go.collider;
+			hitInfo.point = go.transform.position;
+			return true;
+		}
+	}
+}

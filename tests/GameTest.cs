@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Each test is a fresh run of the game: its own data folders, a seeded Random, the game's static
+/// fields back at their start values (a new process would have them so), and the start's levels
+/// up to the main menu.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	static readonly List<KeyValuePair<FieldInfo, object>> startValues = new List<KeyValuePair<FieldInfo, object>>();
+
+	static GameTest()
+	{
+		foreach (Assembly assembly in new[] { typeof(MainMenuManager).Assembly, typeof(UILabel).Assembly })
+		{
+			foreach (Type type in assembly.GetTypes())
+			{
+				if (type.Namespace != null || type.ContainsGenericParameters)
+				{
+					continue;
+				}
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!field.IsInitOnly && !field.IsLiteral)
+					{
+						startValues.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+					}
+				}
+			}
+		}
+	}
+
+	protected readonly string Persistent;
+	protected readonly string Streaming;
+	readonly string root;
+	bool started;
+
+	protected GameTest()
+	{
+		root = Path.Combine(Path.GetTempPath(), "ponytest-" + Guid.NewGuid().ToString("N"));
+		Persistent = Path.Combine(root, "persistent");
+		Streaming = Path.Combine(root, "streaming");
+		Directory.CreateDirectory(Persistent);
+		Directory.CreateDirectory(Streaming);
+		Restart();
+	}
+
+	/// <summary>Quits (if running) and starts the game again on the same data folders.</summary>
+	protected void Restart()
+	{
+		if (started && !Host.HasQuit)
+		{
+			Application.Quit();
+			Host.Step();
+		}
+		foreach (KeyValuePair<FieldInfo, object> start in startValues)
+		{
+			start.Key.SetValue(null, start.Value);
+		}
+		UnityEngine.Random.seed = 7;
+		Levels.Start(Persistent, Streaming);
+		started = true;
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+		try
+		{
+			Directory.Delete(root, true);
+		}
+		catch (IOException)
+		{
+		}
+	}
+
+	protected static GameObject Find(string path)
+	{
+		GameObject go = Host.Find(path);
+		if (go == null)
+		{
+			throw new InvalidOperationException("no object " + path);
+		}
+		return go;
+	}
+
+	protected static void Click(string path)
+	{
+		Host.Click(Find(path));
+		Host.Step();
+	}
+
+	protected static void Wait(float seconds)
+	{
+		Host.Run(seconds);
+	}
+
+	protected static string Label(string path)
+	{
+		return Find(path).GetComponent<UILabel>().text;
+	}
+}
