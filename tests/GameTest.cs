@@ -9,7 +9,7 @@ using UnityEngine;
 /// fields back at their start values (a new process would have them so), and the start's levels
 /// up to the main menu.
 /// </summary>
-public abstract class GameTest : IDisposable
+public abstract partial class GameTest : IDisposable
 {
 	static readonly List<KeyValuePair<FieldInfo, object>> startValues = new List<KeyValuePair<FieldInfo, object>>();
 
@@ -98,6 +98,12 @@ public abstract class GameTest : IDisposable
 	protected static void Wait(float seconds)
 	{
 		Host.Run(seconds);
+	}
+
+	/// <summary>Nothing the console would show as an error: no script threw, no LogError.</summary>
+	protected static void AssertNoErrors()
+	{
+		Xunit.Assert.Empty(Host.Errors);
 	}
 
 	protected static string Label(string path)
