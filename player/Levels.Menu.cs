@@ -31,8 +31,13 @@ public static partial class Levels
 		Add<SceneFadeInOut>("SceneFadeInOut");
 		Add<MusicManager>("MusicManager");
 		Add<DataManager>("DataManager");
-		Add<CharactersManagerMainMenu>("CharactersManagerMainMenu");
 		WorldRotator rotator = Add<WorldRotator>("WorldRotator");
+		rotator.worldObject = Obj("World");
+		// The selected profile's pony stands on the globe, its particles playing while it is made.
+		CharactersManagerMainMenu characters = Add<CharactersManagerMainMenu>("CharactersManagerMainMenu");
+		characters.world = rotator.worldObject.transform;
+		characters.poniesPositions = new[] { Obj("World/PonyPosition").transform };
+		Add<ParticleEmitter>("World/PonyPosition/Particles");
 		rotator.sky = Obj("Sky");
 		rotator.sky.AddComponent<Spin>();
 
@@ -53,7 +58,8 @@ public static partial class Levels
 		menu.loadingPanel = Obj("UI/LoadingPanel");
 		menu.loadingPanel.SetActive(false);
 		menu.quitQuestionWindow = Obj("UI/QuitQuestion");
-		Tween<TweenPosition>("UI/QuitQuestion", null, null);
+		// Its tween ends the transition, so Yes is taken once the question is up.
+		Tween<TweenPosition>("UI/QuitQuestion", menu, "TransitionFinished");
 		Message("UI/QuitQuestion/YesButton", menu.gameObject, "YesButtonClick");
 		Message("UI/QuitQuestion/NoButton", menu.gameObject, "NoButtonClick");
 
@@ -81,13 +87,23 @@ public static partial class Levels
 		profiles.noProfilesLabel = Obj("UI/ProfilesPanel/NoProfilesLabel");
 		profiles.selectButton = IconButton("UI/ProfilesPanel/Buttons/SelectButton", null, null);
 		Message("UI/ProfilesPanel/Buttons/SelectButton", profiles.gameObject, "SelectButtonClick");
-		// The profile item prefab: its toggle, and the delete button's tweens.
-		profiles.profileItem = Obj("ProfileItem");
+		// The profile item prefab (kept out of the scene under an inactive holder): its toggle, the
+		// labels the list fills, and the delete button with its Yes/No question, whose messages
+		// ProfilesManager aims at itself for each item.
+		profiles.profileItem = Obj("Prefabs/ProfileItem");
+		Obj("Prefabs").SetActive(false);
 		profiles.profileItem.AddComponent<UIToggle>();
-		Tween<TweenScale>("ProfileItem/DeleteRoot/DeleteButton", null, null);
-		Tween<TweenPosition>("ProfileItem/DeleteRoot/YesNo/YesButton", null, null);
-		Tween<TweenPosition>("ProfileItem/DeleteRoot/YesNo/NoButton", null, null);
-		Obj("ProfileItem/DeleteRoot/YesNo").SetActive(false);
+		Add<UILabel>("Prefabs/ProfileItem/Name");
+		Add<UISlider>("Prefabs/ProfileItem/ScenarioProgress");
+		Add<UISprite>("Prefabs/ProfileItem/ScenarioIcon");
+		Tween<TweenScale>("Prefabs/ProfileItem/DeleteRoot/DeleteButton", null, null);
+		Add<UIButtonMessage>("Prefabs/ProfileItem/DeleteRoot/DeleteButton");
+		foreach (string answer in new[] { "YesButton", "NoButton" })
+		{
+			Tween<TweenPosition>("Prefabs/ProfileItem/DeleteRoot/YesNo/" + answer, null, null);
+			Add<UIButtonMessage>("Prefabs/ProfileItem/DeleteRoot/YesNo/" + answer);
+		}
+		Obj("Prefabs/ProfileItem/DeleteRoot/YesNo").SetActive(false);
 
 		SettingsManager settings = Add<SettingsManager>("UI/SettingsManager");
 		settings.musicSlider = Slider("UI/SettingsPanel/MusicSlider", settings, "OnMusicVolumeChange");

@@ -185,8 +185,7 @@ public class ProfilesManager : MonoBehaviour {
             profile.scenarioProgress = saves[i].info.scenarioProgress;
             profiles.Add(profile);
 
-            // The key is the list position as a string, not the gameId. Entries are not removed on
-            // delete, so keys only match positions after a full reload.
+            // The key is the list position as a string, not the gameId. A delete rebuilds the keys.
             profileDict.Add(i.ToString(), profile);
         }
 
@@ -282,6 +281,12 @@ public class ProfilesManager : MonoBehaviour {
         saveGo.RemoveAt(index);
         Destroy(sender.transform.parent.parent.parent.gameObject);
         profiles.Remove(profileDict[index.ToString()]);
+        // The keys are rebuilt so they match the positions left.
+        profileDict.Clear();
+        for (int i = 0; i < profiles.Count; i++)
+        {
+            profileDict.Add(i.ToString(), profiles[i]);
+        }
 
         contentTable.GetComponent<UIGrid>().repositionNow = true;
         // This reads the item's name again after Destroy. That works because Destroy only takes
@@ -342,6 +347,8 @@ public class ProfilesManager : MonoBehaviour {
         if (Directory.Exists(savePath))
         {
             files = Directory.GetFiles(savePath);
+            // Sorted by name, so position i is id i whatever order the file system lists them in.
+            Array.Sort(files, StringComparer.Ordinal);
             filesNames = new string[files.Length];
 
             for (int i = 0; i < files.Length; i++)

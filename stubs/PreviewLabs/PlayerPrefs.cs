@@ -1,6 +1,6 @@
 // Stand-in for PreviewLabs.PlayerPrefs (file-based player preferences): typed values kept in
 // memory, read lazily from "PlayerPrefs.txt" under Application.persistentDataPath (again when that
-// path changes) and written back by Flush. A missing key gives 0 or "".
+// path changes or the host resets) and written back by Flush. A missing key gives 0 or "".
 // File format: one "key:type:value" line per entry; '\', ':' and line breaks are escaped.
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,9 @@ namespace PreviewLabs
 	{
 		static Dictionary<string, object> values;
 		static string loadedFrom;
+
+		// A new run of the game (Host.Reset) reads the file again.
+		static PlayerPrefs() { UnityEngine.Host.Resetting += () => values = null; }
 
 		static string FilePath { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
@@ -41,6 +44,8 @@ namespace PreviewLabs
 		}
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
+
+		public static void SetString(string key, string value) { Values[key] = value; }
 
 		public static int GetInt(string key)
 		{

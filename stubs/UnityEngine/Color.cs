@@ -23,16 +23,7 @@ namespace UnityEngine
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public float this[int i]
-		{
-			get { return i == 0 ? r : (i == 1 ? g : (i == 2 ? b : a)); }
-			set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; }
-		}
-
-		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
 
 		public static Color Lerp(Color x, Color y, float t)
 		{
@@ -48,8 +39,6 @@ namespace UnityEngine
 		public static Color operator /(Color x, float d) { return new Color(x.r / d, x.g / d, x.b / d, x.a / d); }
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
-		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
 
 		public override bool Equals(object o) { return o is Color && (Color)o == this; }
 		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
@@ -73,7 +62,5 @@ namespace UnityEngine
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 
 		internal static byte ToByte(float f) { return (byte)Math.Round(Mathf.Clamp01(f) * 255f); }
-
-		public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
 	}
 }

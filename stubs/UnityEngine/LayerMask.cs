@@ -27,11 +27,5 @@ namespace UnityEngine
 			if (string.IsNullOrEmpty(layerName)) return -1;
 			return Array.IndexOf(layers, layerName);
 		}
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames) { int l = NameToLayer(n); if (l != -1) m |= 1 << l; }
-			return m;
-		}
 	}
 }

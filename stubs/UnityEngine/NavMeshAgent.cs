@@ -10,7 +10,6 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public float height = 2f;
 		public float baseOffset;
-		public float stoppingDistance;
 		public int walkableMask = -1;
 		public bool updatePosition = true;
 		public bool updateRotation = true;
@@ -19,11 +18,8 @@ namespace UnityEngine
 		bool stopped;
 		Vector3 v;
 
-		public Vector3 destination { get { return path ? target : transform.position; } set { SetDestination(value); } }
 		public bool hasPath { get { return path; } }
-		public bool pathPending { get { return false; } }
-		public Vector3 velocity { get { return v; } set { v = value; } }
-		public float remainingDistance { get { return path ? Vector3.Distance(transform.position, target) : 0f; } }
+		public Vector3 velocity { get { return v; } }
 
 		/// <summary>Sets a new path; it also ends a Stop, as the game relies on (it never calls Resume).</summary>
 		public bool SetDestination(Vector3 target)
@@ -47,7 +43,7 @@ namespace UnityEngine
 			v = dt > 0f ? (to - from) / dt : Vector3.zero;
 			Vector3 flat = new Vector3(to.x - from.x, 0f, to.z - from.z);
 			if (updateRotation && flat.sqrMagnitude > 1E-10f) transform.rotation = Quaternion.LookRotation(flat);
-			if (Vector3.Distance(to, target) <= Mathf.Max(stoppingDistance, 1E-04f)) { path = false; v = Vector3.zero; }
+			if (to == target) path = false;
 		}
 	}
 

@@ -4,16 +4,11 @@ namespace UnityEngine
 {
 	public class ParticleEmitter : Component
 	{
-		public bool enabled = true;
 		public bool emit = true;
 		public float minEmission = 50f;
 		public float maxEmission = 50f;
-		public float minEnergy = 3f;
-		public float maxEnergy = 3f;
 		public int particleCount;
 
-		public void Emit() { particleCount += Mathf.RoundToInt(Random.Range(minEmission, maxEmission)); }
 		public void Emit(int count) { particleCount += count; }
-		public void ClearParticles() { particleCount = 0; }
 	}
 }

@@ -52,7 +52,7 @@ namespace UnityEngine
 			set { this = Euler(value); }
 		}
 
-		static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return a; }
+		static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return a >= 360f ? 0f : a + 0f; }
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -75,14 +75,9 @@ namespace UnityEngine
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
+		static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+		static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
 			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
@@ -100,11 +95,6 @@ namespace UnityEngine
 			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float a = Angle(from, to);
-			return a == 0f ? to : Slerp(from, to, Math.Min(1f, maxDegreesDelta / a));
-		}
 
 		static Quaternion Norm(Quaternion q)
 		{

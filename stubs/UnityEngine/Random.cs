@@ -8,18 +8,20 @@ namespace UnityEngine
 		static uint s0, s1, s2, s3;
 		static int m_seed;
 
-		static Random() { InitState(Environment.TickCount); }
+		static Random() { seed = Environment.TickCount; }
 
 		// Setting the seed restarts the sequence, so runs with the same seed repeat.
-		public static int seed { get { return m_seed; } set { InitState(value); } }
-
-		public static void InitState(int seed)
+		public static int seed
 		{
-			m_seed = seed;
-			s0 = (uint)seed;
-			s1 = s0 * 1812433253u + 1u;
-			s2 = s1 * 1812433253u + 1u;
-			s3 = s2 * 1812433253u + 1u;
+			get { return m_seed; }
+			set
+			{
+				m_seed = value;
+				s0 = (uint)value;
+				s1 = s0 * 1812433253u + 1u;
+				s2 = s1 * 1812433253u + 1u;
+				s3 = s2 * 1812433253u + 1u;
+			}
 		}
 
 		static uint Next()
@@ -30,11 +32,8 @@ namespace UnityEngine
 			return s3;
 		}
 
-		// A float in [0, 1], both ends included.
-		public static float value { get { return (Next() & 0x7FFFFFu) / 8388607f; } }
-
 		// Min included, max included.
-		public static float Range(float min, float max) { return min + (max - min) * value; }
+		public static float Range(float min, float max) { return min + (max - min) * ((Next() & 0x7FFFFFu) / 8388607f); }
 
 		// Min included, max excluded (if max is below min, the range is (max, min]); min when they are equal.
 		public static int Range(int min, int max)
@@ -43,16 +42,5 @@ namespace UnityEngine
 			if (min < max) return min + (int)(Next() % (uint)((long)max - min));
 			return min - (int)(Next() % (uint)((long)min - max));
 		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get { float ang = Range(0f, 2f * Mathf.PI); float r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(ang) * r, Mathf.Sin(ang) * r); }
-		}
-		public static Vector3 onUnitSphere
-		{
-			get { float zz = Range(-1f, 1f); float ang = Range(0f, 2f * Mathf.PI); float r = Mathf.Sqrt(1f - zz * zz); return new Vector3(Mathf.Cos(ang) * r, Mathf.Sin(ang) * r, zz); }
-		}
-		public static Vector3 insideUnitSphere { get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); } }
-		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
 	}
 }

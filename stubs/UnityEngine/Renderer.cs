@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		Material[] mats;
 		public bool enabled = true;
-		public bool castShadows = true;
-		public bool receiveShadows = true;
 
 		// A renderer of the scene has its material; a blank one gets a blank material named after its object.
 		Material[] Mats
@@ -34,18 +32,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public Material sharedMaterial
-		{
-			get { return Mats.Length > 0 ? Mats[0] : null; }
-			set { Material[] a = (Material[])Mats.Clone(); if (a.Length == 0) a = new Material[1]; a[0] = value; mats = a; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return (Material[])Mats.Clone(); }
-			set { mats = value == null ? new Material[0] : (Material[])value.Clone(); }
-		}
-
 		public Material material
 		{
 			get
@@ -55,7 +41,6 @@ namespace UnityEngine
 				if (m != Mats[0]) { Material[] a = (Material[])Mats.Clone(); a[0] = m; mats = a; }
 				return m;
 			}
-			set { sharedMaterial = value; }
 		}
 
 		public Material[] materials
@@ -67,7 +52,7 @@ namespace UnityEngine
 				mats = a;
 				return (Material[])a.Clone();
 			}
-			set { sharedMaterials = value; }
+			set { mats = (Material[])value.Clone(); }
 		}
 	}
 
@@ -78,13 +63,8 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	/// <summary>A blank sprite asset.</summary>
-	public class Sprite : Object
-	{
-		public Texture2D texture;
-		public Rect rect;
-	}
+	public class Sprite : Object {}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Font (a blank asset) and TextMesh, which keeps its
-// text and looks; nothing is drawn.
+// text and color; nothing is drawn.
 namespace UnityEngine
 {
 	public class Font : Object {}
@@ -8,8 +8,5 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public Font font;
-		public int fontSize;
-		public float characterSize = 1f;
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): textures. Texture2D keeps its pixels (row 0 at the
-// bottom, as in Unity), ReadPixels copies from the active render texture or a blank black screen,
+// bottom, as in Unity), ReadPixels copies from a screen or render texture nothing draws on (black),
 // EncodeToPNG writes a real PNG of them and LoadImage reads one back.
 using System;
 using System.IO;
@@ -7,31 +7,25 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
 	public class Texture : Object
 	{
 		protected int w = 2, h = 2;
 		public int width { get { return w; } }
 		public int height { get { return h; } }
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
-		public int anisoLevel = 1;
 	}
 
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
-		public TextureFormat format;
-		public bool mipmap;
+		TextureFormat format;
 
 		Texture2D() : this(2, 2) {} // a blank asset: what a scene's or Resources' texture is here
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) {}
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
-			w = width; h = height; this.format = format; this.mipmap = mipmap;
+			w = width; h = height; this.format = format;
 			pixels = new Color[w * h];
 		}
 
@@ -39,51 +33,32 @@ namespace UnityEngine
 		Color Stored(Color c)
 		{
 			Color s = (Color32)c;
-			if (format == TextureFormat.RGB24 || format == TextureFormat.RGB565 || format == TextureFormat.DXT1) s.a = 1f;
-			if (format == TextureFormat.Alpha8) { s.r = 1f; s.g = 1f; s.b = 1f; }
+			if (format == TextureFormat.RGB24) s.a = 1f;
 			return s;
 		}
 
-		int Index(int x, int y)
-		{
-			if (wrapMode == TextureWrapMode.Clamp) { x = Mathf.Clamp(x, 0, w - 1); y = Mathf.Clamp(y, 0, h - 1); }
-			else { x = ((x % w) + w) % w; y = ((y % h) + h) % h; }
-			return y * w + x;
-		}
+		// Coordinates outside the texture repeat it (Unity's default wrap mode).
+		int Index(int x, int y) { x = ((x % w) + w) % w; y = ((y % h) + h) % h; return y * w + x; }
 
 		public void SetPixel(int x, int y, Color color) { pixels[Index(x, y)] = Stored(color); }
 		public Color GetPixel(int x, int y) { return pixels[Index(x, y)]; }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length; i++) pixels[i] = Stored(colors[i]); }
-		public Color32[] GetPixels32()
-		{
-			Color32[] r = new Color32[pixels.Length];
-			for (int i = 0; i < r.Length; i++) r[i] = pixels[i];
-			return r;
-		}
-		public void SetPixels32(Color32[] colors) { for (int i = 0; i < pixels.Length; i++) pixels[i] = Stored(colors[i]); }
 		public void Apply() {}
-		public void Apply(bool updateMipmaps) {}
-		public bool Resize(int width, int height) { w = width; h = height; pixels = new Color[w * h]; return true; }
 
-		/// <summary>Copies a screen rectangle into the texture at (destX, destY): from RenderTexture.active
-		/// when one is set, else from the screen, which nothing draws on and is black.</summary>
+		/// <summary>Copies a rectangle of the active render texture (or the screen) into the texture at
+		/// (destX, destY); nothing draws on them, so the pixels copied are black.</summary>
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
-			RenderTexture rt = RenderTexture.active;
 			for (int y = 0; y < (int)source.height; y++)
 				for (int x = 0; x < (int)source.width; x++)
 				{
 					int tx = destX + x, ty = destY + y;
-					if (tx < 0 || ty < 0 || tx >= w || ty >= h) continue;
-					Color c = rt != null ? rt.Pixel((int)source.x + x, (int)source.y + y) : Color.black;
-					pixels[ty * w + tx] = Stored(c);
+					if (tx >= 0 && ty >= 0 && tx < w && ty < h) pixels[ty * w + tx] = Color.black;
 				}
 		}
 
 		public byte[] EncodeToPNG()
 		{
-			bool alpha = !(format == TextureFormat.RGB24 || format == TextureFormat.RGB565 || format == TextureFormat.DXT1);
+			bool alpha = format != TextureFormat.RGB24;
 			int bpp = alpha ? 4 : 3;
 			byte[] raw = new byte[h * (1 + w * bpp)];
 			int p = 0;
@@ -175,7 +150,7 @@ namespace UnityEngine
 					byte[] t = prev; prev = cur; cur = t;
 				}
 				w = pw; h = ph; pixels = px;
-				if (type == 2 && trns == null) format = TextureFormat.RGB24; else format = TextureFormat.RGBA32;
+				format = type == 2 && trns == null ? TextureFormat.RGB24 : TextureFormat.RGBA32;
 				return true;
 			}
 			catch (Exception) { return false; }
@@ -218,17 +193,11 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A render target: nothing draws into it, so it holds black pixels.</summary>
+	/// <summary>A render target; nothing draws into it.</summary>
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int depth;
 
-		RenderTexture() : this(256, 256, 24) {}
-		public RenderTexture(int width, int height, int depth) { w = width; h = height; this.depth = depth; }
-
-		internal Color Pixel(int x, int y) { return Color.black; }
-		public bool Create() { return true; }
-		public void Release() {}
+		public RenderTexture(int width, int height, int depth) { w = width; h = height; }
 	}
 }

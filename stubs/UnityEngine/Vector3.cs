@@ -17,62 +17,20 @@ namespace UnityEngine
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-
-		public float this[int i]
-		{
-			get { return i == 0 ? x : (i == 1 ? y : z); }
-			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
-		}
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-		public Vector3 normalized { get { return Normalize(this); } }
-		public void Normalize() { this = Normalize(this); }
-		public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }
+		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 
-		public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1E-05f ? v / m : zero; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t) { return Lerp(a, b, t); }
-		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
-		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
-		public static float Angle(Vector3 from, Vector3 to)
-		{
-			float d = Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f);
-			return (float)Math.Acos(d) * Mathf.Rad2Deg;
-		}
-		public static Vector3 Project(Vector3 v, Vector3 n) { float s = Dot(n, n); return s < 1E-15f ? zero : n * Dot(v, n) / s; }
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDelta)
+		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
 			Vector3 d = target - current; float m = d.magnitude;
-			return (m <= maxDelta || m == 0f) ? target : current + d / m * maxDelta;
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime)
-		{
-			return SmoothDamp(current, target, ref velocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			float vx = velocity.x, vy = velocity.y, vz = velocity.z;
-			Vector3 r = new Vector3(
-				Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime));
-			velocity = new Vector3(vx, vy, vz);
-			return r;
+			return (m <= maxDistanceDelta || m == 0f) ? target : current + d / m * maxDistanceDelta;
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
