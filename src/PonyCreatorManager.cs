@@ -132,6 +132,8 @@ public class PonyCreatorManager : MonoBehaviour
         {
             Destroy(pony);
             pony = ponyGenerator.Generate();
+            // PonyRotator turns only an object tagged "Player".
+            pony.tag = "Player";
             pony.transform.eulerAngles = defaultRotation;
             newPonyRequested = false;
         }
@@ -203,9 +205,10 @@ public class PonyCreatorManager : MonoBehaviour
         }
 
         defaultRotation = new Vector3(0, 245, 0);
-        // RefreshPonyModel runs ChangeConfig on fur and hair, which queues a rebuild that Update
-        // performs once the config is ready.
+        // RefreshPonyModel runs ChangeConfig on fur, cilia and hair, which queues a rebuild that
+        // Update performs once the config is ready; the part fields are then read back from it.
         RefreshPonyModel();
+        ParsePonyLook(ponyGenerator.charCustomLook);
         SelectDetailOptionsAndSex();
         // The index is set only after the generator exists, so ChangeConfig calls above still
         // write into the previous currentPonyIndex slot.
@@ -259,7 +262,7 @@ public class PonyCreatorManager : MonoBehaviour
             switch (type)
             {
                 case "Female":
-                    ChangeConfig("cilia", 0);
+                    cilia = 0; ChangeConfig("cilia", cilia);
                     // Sex and fur share the same number, 0 for female and 1 for male, so the fur
                     // model index doubles as the sex.
                     fur = 0; sex = fur;
@@ -271,7 +274,7 @@ public class PonyCreatorManager : MonoBehaviour
                     break;
                 case "Male":
                     // -1 removes cilia from the config for male ponies.
-                    ChangeConfig("cilia", -1);
+                    cilia = -1; ChangeConfig("cilia", cilia);
                     fur = 1; sex = fur;
                     ChangeConfig("fur", sex);
 
@@ -379,12 +382,13 @@ public class PonyCreatorManager : MonoBehaviour
             }
         }
 
-        // Blanket, glasses and tattoo fall back to -1 (none) when absent, while cilia, eyes, fur,
+        // Blanket, cilia, glasses and tattoo fall back to -1 (none) when absent, while eyes, fur,
         // hair and tail keep their previous values.
         if (config.ContainsKey("blanket")) blanket = config["blanket"];
         else blanket = -1;
 
         if (config.ContainsKey("cilia")) cilia = config["cilia"];
+        else cilia = -1;
 
         if (config.ContainsKey("eye")) eyes = config["eye"];
 
@@ -407,6 +411,8 @@ public class PonyCreatorManager : MonoBehaviour
             Destroy(pony);
 
         ChangeConfig("fur", sex);
+        // Cilia follow the sex as in OnSexChange: a male has none.
+        ChangeConfig("cilia", sex == 0 ? 0 : -1);
 
         if (sex == 0)
             ChangeConfig("hair", 0);

@@ -87,7 +87,7 @@ public class iTween : MonoBehaviour
 				break;
 			case "rotate":
 				from = IsLocal ? transform.localEulerAngles : transform.eulerAngles;
-				Vector3 target = (Vector3)Arg("rotation");
+				Vector3 target = Arg("rotation") != null ? (Vector3)Arg("rotation") : from;
 				// Each angle turns the short way round.
 				to = from + new Vector3(Mathf.DeltaAngle(from.x, target.x), Mathf.DeltaAngle(from.y, target.y), Mathf.DeltaAngle(from.z, target.z));
 				break;
