@@ -5,8 +5,7 @@ public class JewelInfo : MonoBehaviour {
 	public GameObject particle;
 	
 	/// <summary>
-	/// The first call starts the shrink tween and the second destroys the object, so this is
-	/// presumably meant to run again when the tween ends.
+	/// The first call starts the shrink tween and the second, at its end, destroys the object.
 	/// </summary>
 	bool startScale = false;
 	TweenScale scale;
@@ -31,6 +30,7 @@ public class JewelInfo : MonoBehaviour {
 			scale.from = Vector3.one;
 			scale.to = Vector3.zero;
 			scale.ResetToBeginning();
+			scale.PlayForward();
 			startScale = true;
 		}else{
 			Destroy(gameObject);

@@ -333,7 +333,7 @@ public class JewelsCardCreate: MonoBehaviour {
 					
 			// Score is 10 per jewel plus 100 per jewel beyond three: a run of 5 gives 50 + 200 =
 			// 250.
-			addPoints += w * 10 + (matchList[i].jewels.Count -3) * 100;
+			MinigameManager.instance.points = addPoints += w * 10 + (matchList[i].jewels.Count -3) * 100;
 			
 			//animacja punktów
 			GameObject go2 = (GameObject)Instantiate(particle);
@@ -434,9 +434,8 @@ public class JewelsCardCreate: MonoBehaviour {
 	
 	void Update () {
 		if(addPoints > pkt){
-			// The shown score counts up toward the earned points; at small deltaTime times speed
-			// the cast gives 0, so the label may lag.
-			pkt+= (int)(Time.deltaTime * speed);
+			// The shown score counts up toward the earned points, at least one a frame.
+			pkt+= (int)System.Math.Ceiling(Time.deltaTime * speed);
 			labelMoney.text =pkt +"";
 		}
 		

@@ -9,7 +9,7 @@ public class PuzzleItemController : MonoBehaviour {
 	public UISprite card;
 	UIButton button;
 
-	void Start () {
+	void Awake () {
 		button = GetComponent<UIButton>();
 		Select(false);
 	}

@@ -19,9 +19,9 @@ public class ReplaceCards : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Points are recomputed every frame from the seconds left, so any other change is
-		// overwritten.
-		MinigameManager.instance.points = MinigameTimeManager.instance.GetTime() * pointsForTime;
+		// Points are recomputed every frame from the seconds left until the game ends.
+		if (!MinigameManager.instance.isGameOver)
+			MinigameManager.instance.points = MinigameTimeManager.instance.GetTime() * pointsForTime;
 	}
 
 	public void addCard() {
