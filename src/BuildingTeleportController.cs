@@ -93,6 +93,8 @@ public class BuildingTeleportController: MonoBehaviour {
 		// The makeover studio loads its own scene instead of opening the shared building
 		// interface.
 		if(makeoverStudio){
+			// Set for every answer, as the refusal and hours windows give the pony back its moves.
+			BuildingManager.instance.player = other.gameObject;
 			if(OpenHours()){
 				if(checkIfIsHappy){
 					// Mood[0] is the only mood accepted as happy.
@@ -143,7 +145,6 @@ public class BuildingTeleportController: MonoBehaviour {
 			else{
 				//Informacja o godzinach działania
 				BuildingManager.instance.inBuilding = true;
-				BuildingManager.instance.player = other.gameObject;
 				BuildingManager.instance.buildingOpenNameLabel.text = Localization.Get("CITY_BUILDING_MAKEOVER_STUDIO");
 				BuildingManager.instance.buildingOpenHoursLabel.text = openTimeFrom.x + ":" + ((int)openTimeFrom.y).ToString("D2") + " - " + openTimeTo.x + ":" + ((int)openTimeTo.y).ToString("D2");
 				BuildingManager.instance.ExitOpenHours(false);

@@ -341,7 +341,7 @@ public class DialogManager : MonoBehaviour {
 					this.ModifyFriendshipLevel(this.CheckTopic(buttonId));
 					this.TalkedAbout(PWGlobal.TopicType.FAMILY);
 					break;
-				case "TOPIC_LASTEST_TRENDS":
+				case "TOPIC_LATEST_TRENDS":
 					this.ModifyFriendshipLevel(this.CheckTopic(buttonId));
 					this.TalkedAbout(PWGlobal.TopicType.LATEST_TRENDS);
 					break;

@@ -106,6 +106,9 @@ public class HotKeyManager : MonoBehaviour
 		blockKeys = false;
 		menu = true;
 		buildMode = true;
+		// Nothing is left to restore once every key works again.
+		prevMenu = false;
+		prevBuildMode = false;
 	}
 	
 	/// <summary>

@@ -152,12 +152,12 @@ public class NewspaperManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Both today's names come from the man index; tomorrow wraps each list by its own size, e.g.
-	/// index 29 of 30 gives 0.
+	/// Each name comes from its own index; tomorrow wraps each list by its own size, e.g. index 29
+	/// of 30 gives 0.
 	/// </summary>
 	private void InitNameDay ( ) {
-		todayNameDayLabel.text = ( Localization.Get ( "NAME_MAN_" + ( DataManager.instance.gc.info.currentManNameDayIndex ) ) ) + ", " + ( Localization.Get ( "NAME_WOMAN_" + ( DataManager.instance.gc.info.currentManNameDayIndex ) ) );
-		tomorrowNameDayLabel.text = ( Localization.Get ( "NAME_MAN_" + ( ( DataManager.instance.gc.info.currentManNameDayIndex + 1 ) % numberOfManNames ) ) ) + ", " + ( Localization.Get ( "NAME_WOMAN_" + ( ( DataManager.instance.gc.info.currentManNameDayIndex + 1 ) % numberOfWomanNames ) ) );
+		todayNameDayLabel.text = ( Localization.Get ( "NAME_MAN_" + ( DataManager.instance.gc.info.currentManNameDayIndex ) ) ) + ", " + ( Localization.Get ( "NAME_WOMAN_" + ( DataManager.instance.gc.info.currentWomanNameDayIndex ) ) );
+		tomorrowNameDayLabel.text = ( Localization.Get ( "NAME_MAN_" + ( ( DataManager.instance.gc.info.currentManNameDayIndex + 1 ) % numberOfManNames ) ) ) + ", " + ( Localization.Get ( "NAME_WOMAN_" + ( ( DataManager.instance.gc.info.currentWomanNameDayIndex + 1 ) % numberOfWomanNames ) ) );
 	}
 	
 	public void NextNameDay ( ) {
@@ -170,9 +170,8 @@ public class NewspaperManager : MonoBehaviour
 
 	private void InitJobs ( ) {
 		for ( int i=0; i<jobLocations.Length; i++ ) {
-			// Wraps by numberOfFilms while NextJobs wraps by numberOfJobs, so the index can exceed
-			// the jobs range; PWGlobal tables must cover it.
-			int index = ( DataManager.instance.gc.info.currentJobIndex + i ) % numberOfFilms;
+			// Wraps by numberOfJobs as NextJobs does, within PWGlobal's job tables.
+			int index = ( DataManager.instance.gc.info.currentJobIndex + i ) % numberOfJobs;
 			jobLocations[i].text = Localization.Get ( PWGlobal.BuildingsWithWork[index] );
 			// The [i] tags are NGUI markup for italic text inside the label.
 			jobPositions[i].text = ( Localization.Get ( "NP_POSITION" ) ) + ( " [i]" + Localization.Get ( PWGlobal.PositionType[index, 0] ) + "[/i]" );

@@ -43,4 +43,19 @@ public class PonyAI : PonyBase
 		public PonyAI()
 		{
 		}
+		
+		/// <summary>
+		/// By id, as friends are matched, so a friend read back from a save is still found in the
+		/// friend list.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			PonyAI other = obj as PonyAI;
+			return other != null && other.id == id;
+		}
+		
+		public override int GetHashCode()
+		{
+			return id;
+		}
 }

@@ -120,7 +120,7 @@ public class TimeManager : MonoBehaviour
         else
         {
             prevState = 1;
-            state = 1;
+            SetGameSpeed(1);
         }
     }
 
@@ -528,11 +528,11 @@ public class TimeManager : MonoBehaviour
                     DataManager.instance.gc.ponies[i].isChild = 0;
                 }
 
-                // On the farm, character i matches pony i. Elsewhere only character 0 is used.
+                // On the farm, character i matches pony i. Elsewhere only the active pony's exists.
                 if(Application.loadedLevelName == PWGlobal.Location["FARM"])
                 CharactersManager.instance.characters[i].transform.localScale = temp;
-                else
-                CharactersManager.instance.characters[0].transform.localScale = temp;        
+                else if(i == DataManager.instance.gc.info.activePony)
+                CharactersManager.instance.characters[i].transform.localScale = temp;        
             }
         }
 	}
