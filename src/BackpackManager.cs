@@ -424,9 +424,8 @@ public class BackpackManager : MonoBehaviour {
 
 	public void SellItem(){
 		GameSoundsManager.instance.PlaySound("backpackSell");
-		// Pays the total the slider last computed. Without slider movement the total stays 0,
-		// which DeselectCurrentObject also sets.
-		DataManager.instance.gc.info.money += total;
+		// Pays half the price for each item sold; total is only set when the slider moves.
+		DataManager.instance.gc.info.money += price * currentAmount;
 		
 		BackpackItemData item = currentItem.GetComponent<BackpackItemData>();
 		

@@ -148,6 +148,8 @@ public class BuildManager : MonoBehaviour {
 	
 	public void DestroyCurrentGo() {
 		if (currentGo) {
+			// Off the grid at once, as a save in the same frame reads the grid's children.
+			currentGo.transform.parent = null;
 			Destroy(currentGo);
 		}
 	}

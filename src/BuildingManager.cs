@@ -313,8 +313,8 @@ public class BuildingManager : MonoBehaviour {
 			buttonExit.GetComponent<BoxCollider>().enabled = true;
 			buttonExitOpenHours.GetComponent<BoxCollider>().enabled = true;
 			buttonExitInfoWindow.GetComponent<BoxCollider>().enabled = true;
-			hourToWork = 0;
-			hourLabel.text = hourToWork.ToString();
+			// The hours are read off the slider, which runs no change when set where it already is.
+			OnAmountSliderValueChange();
 			// Children are never offered a job button, even in job buildings.
 			if(IsJob() && DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].isChild == 0){
 				askForJobButton.gameObject.SetActive(true);
@@ -508,8 +508,9 @@ public class BuildingManager : MonoBehaviour {
 		GameSoundsManager.instance.PlaySound("gotJob",0f,false);
 		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].jobPony = currentBuilding;
 		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].moneyPerHour = PWGlobal.Salary[(int) occupationBuildingType, 0];
-		// Taking a new job resets working time, and the game is saved right away.
+		// Taking a new job resets working time and promotions, and the game is saved right away.
 		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].workingTime = 0;
+		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].promotions = 0;
 		askForJobButton.gameObject.transform.FindChild("Praca").GetComponent<UILabel>().text = Localization.Get("BUILDING_JOB");
 		hourSlider.gameObject.SetActive(true);
 		compatible.SetActive(false);

@@ -62,8 +62,7 @@ public class RepertoireManager : MonoBehaviour {
 	//LIBRARY
 	public void SetLibraryTitle(){
 		for(int i = 0; i < titleLibrary.Length; i++){
-			// Books are offset by the same stored index used for theater spectacles.
-			var num = (DataManager.instance.gc.info.currentSpectacleIndex + i) % 30;
+			var num = (DataManager.instance.gc.info.currentBookIndex + i) % 30;
 			titleLibrary[i].text = Localization.Get("LIBRARY_BOOK_"+num);
 			titleLibrary[i].transform.parent.GetComponent<BuildingButtonData>().nameKey = "LIBRARY_BOOK_" + num;
 

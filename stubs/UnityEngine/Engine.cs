@@ -565,6 +565,8 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (Component c in components.ToArray()) if (!(c is MonoBehaviour) && Runs(c)) { try { ((Behaviour)c).EngineUpdate(); } catch (Exception e) { Report(e); } }
 			Message(LateUpdateMsg);
+			// Destroyed objects are gone before rendering, so before the end-of-frame coroutines.
+			FlushDestroy();
 			RunCoroutines(true);
 			EndOfFrame();
 		}
