@@ -35,16 +35,8 @@ public class DialogTests : GameTest
 	{
 		Application.Quit();
 		Host.Step(3);
-		Restart();
-		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
-		Wait(2);
-		Click("UI/ProfilesPanel/Scroll/Table/0");
-		Click("UI/ProfilesPanel/Buttons/SelectButton");
-		Wait(2);
-		Click("UI/MainMenuPanel/Buttons/PlayButton");
-		Wait(2);
-		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == level && LoadingManager.instance != null && !LoadingManager.instance.loading, 30f, level);
+		ContinueFirstProfile(level);
+		StepUntil(() => !LoadingManager.instance.loading, 30f, level);
 	}
 
 	[Fact]

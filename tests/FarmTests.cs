@@ -166,25 +166,10 @@ public class FarmTests : GameTest
 		Wait(2);
 	}
 
-	GameContainer Saved()
-	{
-		string file = Directory.GetFiles(Path.Combine(Persistent, "Save")).Single();
-		return (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
-	}
-
 	/// <summary>A new run of the game: the profile chosen, Continue, until the saved farm has started.</summary>
 	void Continue()
 	{
-		Restart();
-		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
-		Wait(2);
-		Click("UI/ProfilesPanel/Scroll/Table/0");
-		Click("UI/ProfilesPanel/Buttons/SelectButton");
-		Wait(2);
-		Click("UI/MainMenuPanel/Buttons/PlayButton");
-		Wait(2);
-		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"], 10f, "farm");
+		ContinueFirstProfile(PWGlobal.Location["FARM"]);
 		StepUntil(() => !LoadingManager.instance.loading, 30f, "game start on the farm");
 	}
 }

@@ -67,6 +67,21 @@ public abstract partial class GameTest
 		StepUntil(() => !LoadingManager.instance.loading, 30f, "game start on the farm");
 	}
 
+	/// <summary>A new run of the game: the first profile selected, Play and Continue, until its level has loaded.</summary>
+	protected void ContinueFirstProfile(string level)
+	{
+		Restart();
+		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
+		Wait(2);
+		Click("UI/ProfilesPanel/Scroll/Table/0");
+		Click("UI/ProfilesPanel/Buttons/SelectButton");
+		Wait(2);
+		Click("UI/MainMenuPanel/Buttons/PlayButton");
+		Wait(2);
+		Click("UI/PlayPanel/Buttons/ContinueButton");
+		StepUntil(() => Application.loadedLevelName == level, 10f, level);
+	}
+
 	/// <summary>Frames until done holds, at most seconds of game time.</summary>
 	protected static void StepUntil(Func<bool> done, float seconds, string what)
 	{

@@ -106,6 +106,13 @@ public abstract partial class GameTest : IDisposable
 		Xunit.Assert.Empty(Host.Errors);
 	}
 
+	/// <summary>The one save file, as the game wrote it.</summary>
+	protected GameContainer Saved()
+	{
+		string file = Xunit.Assert.Single(Directory.GetFiles(Path.Combine(Persistent, "Save")));
+		return (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
+	}
+
 	protected static string Label(string path)
 	{
 		return Find(path).GetComponent<UILabel>().text;

@@ -84,8 +84,7 @@ public class HudTests : GameTest
 
 		Click("UI/PauseMenu/Buttons/MainMenuButton");
 		StepUntil(() => Application.loadedLevelName == Levels.MainMenu, 10f, "main menu");
-		string file = Directory.GetFiles(Path.Combine(Persistent, "Save")).Single();
-		GameContainer saved = (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
+		GameContainer saved = Saved();
 		Assert.Equal(paused, saved.info.dateTimeInfo);
 		Assert.Equal(PWGlobal.Location["FARM"], saved.info.lastLocation);
 		Assert.Equal(50, PreviewLabs.PlayerPrefs.GetInt("MusicVolume"));

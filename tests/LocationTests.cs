@@ -55,16 +55,7 @@ public class LocationTests : GameTest
 		Assert.Equal(hunger, saved.ponies[0].hunger);
 		AssertNoErrors();
 
-		Restart();
-		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
-		Wait(2);
-		Click("UI/ProfilesPanel/Scroll/Table/0");
-		Click("UI/ProfilesPanel/Buttons/SelectButton");
-		Wait(2);
-		Click("UI/MainMenuPanel/Buttons/PlayButton");
-		Wait(2);
-		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"], 10f, "city");
+		ContinueFirstProfile(PWGlobal.Location["CITY"]);
 		// The level's first frame loads the save; its clock then runs on.
 		Host.Step();
 		Assert.InRange((TimeManager.instance.time - saved.info.dateTimeInfo).TotalMinutes, 0, 1);

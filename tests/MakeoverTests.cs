@@ -96,13 +96,6 @@ public class MakeoverTests : GameTest
 		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
 	}
 
-	/// <summary>The one save file, as the game wrote it.</summary>
-	GameContainer Saved()
-	{
-		string file = Assert.Single(Directory.GetFiles(Path.Combine(Persistent, "Save")));
-		return (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
-	}
-
 	/// <summary>The same colour within a column of the picker's strip.</summary>
 	static void AssertColor(Color expected, Color actual)
 	{

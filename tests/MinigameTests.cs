@@ -49,12 +49,6 @@ public class MinigameTests : GameTest
 	}
 
 	/// <summary>The one save file, as the game wrote it.</summary>
-	GameContainer Saved()
-	{
-		string[] files = Directory.GetFiles(Path.Combine(Persistent, "Save"));
-		Assert.Single(files);
-		return (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(files[0]), typeof(GameContainer));
-	}
 
 	static MinigameManager Manager { get { return MinigameManager.instance; } }
 

@@ -35,7 +35,7 @@ public class PonyCreatorTests : GameTest
 		NameAndNext("Bella", "Anna");
 		PlayScenario(PWGlobal.ScenarioType.SINGLE, (int)PWGlobal.FarmType.RIVER);
 
-		GameContainer gc = SavedGame();
+		GameContainer gc = Saved();
 		Assert.Equal("Anna", gc.info.profileName);
 		Assert.Equal((int)PWGlobal.ScenarioType.SINGLE, gc.info.scenarioType);
 		Assert.Equal((int)PWGlobal.FarmType.RIVER, gc.info.farmType);
@@ -63,7 +63,7 @@ public class PonyCreatorTests : GameTest
 	{
 		NewGame(scenario: PWGlobal.ScenarioType.COUPLE);
 
-		GameContainer gc = SavedGame();
+		GameContainer gc = Saved();
 		Assert.Equal(2, gc.ponies.Length);
 		Assert.Equal("Bella", gc.ponies[0].name);
 		Pony partner = gc.ponies[1];
@@ -73,13 +73,6 @@ public class PonyCreatorTests : GameTest
 		AssertLook(partner);
 		Assert.All(gc.ponies, p => Assert.Equal("MS_MARRIED", p.maritalStatus));
 		AssertNoErrors();
-	}
-
-	/// <summary>The one save file in persistentDataPath/Save, read back.</summary>
-	GameContainer SavedGame()
-	{
-		string file = Assert.Single(Directory.GetFiles(Path.Combine(Persistent, "Save")));
-		return (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
 	}
 
 	/// <summary>The look string has the pony's parts: the pairs CreateCustomizedPonyLook gives, in any order.</summary>

@@ -52,16 +52,8 @@ public class ShopTests : GameTest
 		// Quit (which saves), then Continue: the brushes are still in the backpack.
 		Application.Quit();
 		Host.Step(3);
-		Restart();
-		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
-		Wait(2);
-		Click("UI/ProfilesPanel/Scroll/Table/0");
-		Click("UI/ProfilesPanel/Buttons/SelectButton");
-		Wait(2);
-		Click("UI/MainMenuPanel/Buttons/PlayButton");
-		Wait(2);
-		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && LoadingManager.instance != null && !LoadingManager.instance.loading, 30f, "city");
+		ContinueFirstProfile(PWGlobal.Location["CITY"]);
+		StepUntil(() => !LoadingManager.instance.loading, 30f, "city");
 		int beauty = DataManager.instance.gc.ponies[0].beauty;
 
 		Host.PressKey(KeyCode.B);

@@ -16,12 +16,6 @@ public class TravelTests : GameTest
 		StepUntil(() => Application.loadedLevelName == PWGlobal.Location[location] && !LoadingManager.instance.loading, 30f, location);
 	}
 
-	GameContainer Saved()
-	{
-		string file = Directory.GetFiles(Path.Combine(Persistent, "Save")).Single();
-		return (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
-	}
-
 	[Fact]
 	public void WalkFromTheFarmToTheCityAndBack()
 	{

@@ -65,16 +65,8 @@ public class TutorialTests : GameTest
 		save.info.moneySpendOnFarm = 60000;
 		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
 
-		Restart();
-		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
-		Wait(2);
-		Click("UI/ProfilesPanel/Scroll/Table/0");
-		Click("UI/ProfilesPanel/Buttons/SelectButton");
-		Wait(2);
-		Click("UI/MainMenuPanel/Buttons/PlayButton");
-		Wait(2);
-		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"] && !LoadingManager.instance.loading, 30f, "farm");
+		ContinueFirstProfile(PWGlobal.Location["FARM"]);
+		StepUntil(() => !LoadingManager.instance.loading, 30f, "farm");
 		Wait(1.2f);
 		Assert.Equal(100, DataManager.instance.gc.info.scenarioProgress);
 		Assert.Equal("MILLIONAIRE", Label("UI/ScenarioSummary/TypeLabel"));
