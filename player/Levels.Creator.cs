@@ -12,9 +12,7 @@ public static partial class Levels
 	/// </summary>
 	static void BuildPonyCreator()
 	{
-		GameObject camera = Obj("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 		Add<SceneFadeInOut>("SceneFadeInOut");
 		Add<MusicManager>("MusicManager");
 		Add<DataManager>("DataManager");

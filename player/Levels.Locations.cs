@@ -8,10 +8,8 @@ public static partial class Levels
 		// The camera rig follows the active pony (BuildManager reaches CameraFollow through the
 		// camera's root); the camera on it aims at the pony, or is the build mode's on the farm.
 		Add<CameraFollow>("CameraRig");
-		GameObject camera = Obj("CameraRig/Main Camera");
-		camera.tag = "MainCamera";
+		GameObject camera = MainCamera("CameraRig/Main Camera");
 		camera.transform.localPosition = new Vector3(0, 8, -8);
-		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioListener>();
 		camera.AddComponent<Blur>();
 		camera.AddComponent<CameraController>();

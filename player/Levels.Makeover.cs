@@ -10,9 +10,7 @@ public static partial class Levels
 	/// </summary>
 	static void BuildMakeoverStudio()
 	{
-		GameObject camera = Obj("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 		Add<SceneFadeInOut>("SceneFadeInOut");
 		Add<DataManager>("DataManager");
 

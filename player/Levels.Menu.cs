@@ -25,9 +25,7 @@ public static partial class Levels
 
 	static void BuildMainMenu()
 	{
-		GameObject camera = Obj("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 		Add<SceneFadeInOut>("SceneFadeInOut");
 		Add<MusicManager>("MusicManager");
 		Add<DataManager>("DataManager");

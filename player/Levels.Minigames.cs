@@ -11,9 +11,7 @@ public static partial class Levels
 
 	static void BuildMinigame(string name)
 	{
-		GameObject camera = Obj("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		GameObject camera = MainCamera();
 		camera.AddComponent<AudioListener>();
 		GameObject guiCamera = Obj("UI/Camera");
 		guiCamera.tag = "GUICamera";

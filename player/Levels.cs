@@ -51,6 +51,15 @@ public static partial class Levels
 
 	// ---- helpers for the level builders ----
 
+	/// <summary>The main camera, tagged as Camera.main finds it.</summary>
+	public static GameObject MainCamera(string path = "Main Camera")
+	{
+		GameObject camera = Obj(path);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		return camera;
+	}
+
 	/// <summary>An object at a "a/b/c" path, made with its parents where they are missing.</summary>
 	public static GameObject Obj(string path)
 	{
