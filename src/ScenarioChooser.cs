@@ -432,6 +432,9 @@ public class ScenarioChooser : MonoBehaviour
         if (Directory.Exists(savePath))
         {
             files = Directory.GetFiles(savePath);
+            // Sorted by name, so the last file has the highest id whatever order the file system
+            // lists them in.
+            Array.Sort(files, StringComparer.Ordinal);
             filesNames = new string[files.Length];
 
             for (int i = 0; i < files.Length; i++)

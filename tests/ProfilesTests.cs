@@ -57,5 +57,14 @@ public class ProfilesTests : GameTest
 		Assert.Equal("Cleo", Label("UI/ProfileNamePanel/TopRight/NameLabel"));
 		Assert.Equal("Cleo", ProfilesManager.instance.saves[MainMenuManager.instance.profileIndex].info.profileName);
 		AssertNoErrors();
+
+		// A new game takes the next id and joins the list.
+		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
+		Wait(2);
+		Click("UI/ProfilesPanel/Buttons/BackButton");
+		Wait(2);
+		NewGame("Dot", "Dora");
+		Restart();
+		Assert.Equal(new[] { "Beth", "Cleo", "Dora" }, new[] { "0", "1", "2" }.Select(i => Label(Table + i + "/Name")));
 	}
 }
