@@ -16,9 +16,7 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return Get<bool>(name); }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return Get<float>(name); }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return Get<int>(name); }
 		// No state machine consumes a trigger, so it stays set (GetBool reads it).
 		public void SetTrigger(string name) { parameters[name] = true; }
 	}
@@ -44,8 +42,6 @@ namespace UnityEngine
 				return s;
 			}
 		}
-
-		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.playing) return true; return false; } }
 
 		// Plays the clip once from its start, stopping the others.
 		public bool Play(string animation)
