@@ -11,7 +11,6 @@ public class UIButton : MonoBehaviour
 
 	public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 	[SerializeField] string mNormalSprite = "";
 	public string hoverSprite = "";
@@ -248,14 +247,12 @@ public class UIEventTrigger : MonoBehaviour
 	public static UIEventTrigger current;
 
 	public List<EventDelegate> onHoverOver = new List<EventDelegate>();
-	public List<EventDelegate> onHoverOut = new List<EventDelegate>();
 	public List<EventDelegate> onPress = new List<EventDelegate>();
 	public List<EventDelegate> onRelease = new List<EventDelegate>();
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	static UIEventTrigger() { Host.Resetting += () => current = null; }
 
-	void OnHover(bool isOver) { Run(isOver ? onHoverOver : onHoverOut); }
 	void OnPress(bool pressed) { Run(pressed ? onPress : onRelease); }
 	void OnClick() { Run(onClick); }
 

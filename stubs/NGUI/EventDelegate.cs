@@ -65,8 +65,4 @@ public class EventDelegate
 		foreach (EventDelegate d in list) if (ev.Same(d)) return;
 		list.Add(ev);
 	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate ev) { list.Clear(); list.Add(ev); }
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev) { return list.RemoveAll(d => ev.Same(d)) > 0; }
 }

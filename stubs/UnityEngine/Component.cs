@@ -23,15 +23,12 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		// Unity 4's shortcut properties: the object's component of that kind.
 		public Renderer renderer { get { return go.renderer; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Collider collider { get { return go.collider; } }
 		public Animation animation { get { return go.animation; } }
-		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
 		public Rigidbody2D rigidbody2D { get { return go.rigidbody2D; } }
 	}
 
@@ -63,7 +60,6 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null, false); }
-		public Coroutine StartCoroutine(string methodName, object value) { return StartCoroutine(methodName, value, true); }
 		Coroutine StartCoroutine(string methodName, object value, bool hasValue)
 		{
 			object routine;

@@ -42,12 +42,6 @@ namespace UnityEngine
 		/// <summary>Runs that many real seconds of frames.</summary>
 		public static void Run(float seconds) { Step((int)Math.Round(seconds / Time.step)); }
 
-		public static bool RunUntilQuit(int maxFrames = int.MaxValue)
-		{
-			for (int i = 0; i < maxFrames && !HasQuit; i++) Engine.Frame();
-			return HasQuit;
-		}
-
 		/// <summary>The key is down during the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.pressed.Add(key); }
 		public static void HoldKey(KeyCode key, bool down) { if (down) Input.held.Add(key); else Input.held.Remove(key); }

@@ -4,10 +4,7 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		Vector3 o, d;
-		public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
-		public Vector3 origin { get { return o; } }
-		public Vector3 direction { get { return d; } }
+		public Ray(Vector3 origin, Vector3 direction) { }
 	}
 
 	public struct RaycastHit

@@ -12,8 +12,6 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		protected int w = 2, h = 2;
-		public int width { get { return w; } }
-		public int height { get { return h; } }
 	}
 
 	public class Texture2D : Texture
