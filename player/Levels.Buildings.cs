@@ -123,11 +123,7 @@ public static partial class Levels
 		building.compatible.SetActive(false);
 		building.inCompatible.SetActive(false);
 		building.cantWork.SetActive(false);
-		TweenScale promotion = Tween<TweenScale>(panel + "/Promotion", null, null);
-		promotion.from = Vector3.zero;
-		promotion.duration = 0.3f;
-		promotion.transform.localScale = Vector3.zero;
-		building.windowPromotion = promotion;
+		building.windowPromotion = PopUp(panel + "/Promotion");
 		building.infoPromotion = Add<UILabel>(panel + "/Promotion/Info");
 		building.occupationPromotion = Add<UILabel>(panel + "/Promotion/Occupation");
 		building.moneyPromotion = Add<UILabel>(panel + "/Promotion/Money");
@@ -184,6 +180,16 @@ public static partial class Levels
 		}
 	}
 
+	/// <summary>A window that grows from nothing when its tween plays.</summary>
+	static TweenScale PopUp(string path)
+	{
+		TweenScale tween = Tween<TweenScale>(path, null, null);
+		tween.from = Vector3.zero;
+		tween.duration = 0.3f;
+		tween.transform.localScale = Vector3.zero;
+		return tween;
+	}
+
 	static UILabel[] Titles(string services, string label)
 	{
 		UILabel[] labels = new UILabel[6];
@@ -207,11 +213,7 @@ public static partial class Levels
 		EventDelegate.Add(building.stopCourseButton.onClick, new EventDelegate(university, "StopCourse"));
 		university.currentNameCourse = Add<UILabel>(path + "/CurrentCourse");
 		university.progressSlider = Add<UISlider>(path + "/Progress");
-		TweenScale finished = Tween<TweenScale>(path + "/Finished", null, null);
-		finished.from = Vector3.zero;
-		finished.duration = 0.3f;
-		finished.transform.localScale = Vector3.zero;
-		university.window = finished;
+		university.window = PopUp(path + "/Finished");
 		university.info = Add<UILabel>(path + "/Finished/Info");
 		university.occupation = Add<UILabel>(path + "/Finished/Occupation");
 		university.course = new UniversityCourseController[PWGlobal.Occupation.Length];

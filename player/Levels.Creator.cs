@@ -59,20 +59,13 @@ public static partial class Levels
 		creator.windowBackground = Obj("UI/SecondPanel/Window");
 		Add<UISprite>("UI/SecondPanel/Window");
 		Tween<TweenHeight>("UI/SecondPanel/Window", null, null);
-		ColorPicker picker = Add<ColorPicker>("UI/SecondPanel/ColorPicker");
-		picker.width = 256;
-		picker.height = 16;
-		creator.colorPicker = picker.gameObject;
-		Tween<TweenScale>("UI/SecondPanel/ColorPicker", null, null);
-		Slider("UI/SecondPanel/ColorPicker/Slider", picker, "ChangeColor");
-		Add<UISprite>("UI/SecondPanel/ColorPicker/Slider/Thumb");
-		Add<UITexture>("UI/SecondPanel/ColorPicker/Slider/Texture");
+		creator.colorPicker = ColorPickerAt("UI/SecondPanel/ColorPicker", 256);
 		creator.options = Obj("UI/SecondPanel/Parts");
 		Tween<TweenScale>("UI/SecondPanel/Parts", null, null);
 		Tween<TweenPosition>("UI/SecondPanel/Parts", null, null);
-		creator.blanketsRoot = PartOptionsRoot("UI/SecondPanel/Parts/Blankets", creator, 14);
-		creator.tattoosRoot = PartOptionsRoot("UI/SecondPanel/Parts/Tattoos", creator, 15);
-		creator.glassesRoot = PartOptionsRoot("UI/SecondPanel/Parts/Glasses", creator, 16);
+		creator.blanketsRoot = OptionsRoot("UI/SecondPanel/Parts/Blankets", creator, -1, PartOptions, 14);
+		creator.tattoosRoot = OptionsRoot("UI/SecondPanel/Parts/Tattoos", creator, -1, PartOptions, 15);
+		creator.glassesRoot = OptionsRoot("UI/SecondPanel/Parts/Glasses", creator, -1, PartOptions, 16);
 
 		// The pony on its stand, turned by dragging, and its portrait.
 		PonyRotator rotator = Add<PonyRotator>("PonyRotator");
@@ -128,17 +121,5 @@ public static partial class Levels
 		Tween<TweenAlpha>(path, creator, "TransitionFinished");
 		Tween<TweenPosition>(path, creator, "TransitionFinished");
 		return Obj(path);
-	}
-
-	/// <summary>A part's option toggles named by index, "-1" (none) first, hidden until its option is picked.</summary>
-	static GameObject PartOptionsRoot(string path, PonyCreatorManager creator, int group)
-	{
-		for (int i = -1; i < PartOptions; i++)
-		{
-			Toggle(path + "/" + i, creator, "OnChangeDetailOption", group);
-		}
-		GameObject root = Obj(path);
-		root.SetActive(false);
-		return root;
 	}
 }

@@ -30,21 +30,14 @@ public static partial class Levels
 		Tween<TweenHeight>("UI/FirstPanel/Window", null, null);
 		// A column a degree of hue: the saved colour taken up again by its tab's slider stays
 		// within the 0.02 the price's colour compare allows, so a tab only looked at costs nothing.
-		ColorPicker picker = Add<ColorPicker>("UI/FirstPanel/ColorPicker");
-		picker.width = 360;
-		picker.height = 16;
-		studio.colorPicker = picker.gameObject;
-		Tween<TweenScale>("UI/FirstPanel/ColorPicker", null, null);
-		Slider("UI/FirstPanel/ColorPicker/Slider", picker, "ChangeColor");
-		Add<UISprite>("UI/FirstPanel/ColorPicker/Slider/Thumb");
-		Add<UITexture>("UI/FirstPanel/ColorPicker/Slider/Texture");
+		studio.colorPicker = ColorPickerAt("UI/FirstPanel/ColorPicker", 360);
 
 		// The part options, named by index as the code finds and parses them: hairs 0-4 for a
 		// mare and 5-9 for a stallion, tails 0-4, and blankets, tattoos and glasses -1 (none) to 4.
 		studio.options = Obj("UI/FirstPanel/Parts");
 		Tween<TweenScale>("UI/FirstPanel/Parts", null, null);
 		Tween<TweenPosition>("UI/FirstPanel/Parts", null, null);
-		studio.hairsRoot = MakeoverOptionsRoot("UI/FirstPanel/Parts/Hairs", studio, 0, 10, 22);
+		studio.hairsRoot = OptionsRoot("UI/FirstPanel/Parts/Hairs", studio, 0, 10, 22);
 		studio.femaleHairs = new GameObject[5];
 		studio.maleHairs = new GameObject[5];
 		for (int i = 0; i < 5; i++)
@@ -52,10 +45,10 @@ public static partial class Levels
 			studio.femaleHairs[i] = Obj("UI/FirstPanel/Parts/Hairs/" + i);
 			studio.maleHairs[i] = Obj("UI/FirstPanel/Parts/Hairs/" + (i + 5));
 		}
-		studio.tailsRoot = MakeoverOptionsRoot("UI/FirstPanel/Parts/Tails", studio, 0, 5, 23);
-		studio.blanketsRoot = MakeoverOptionsRoot("UI/FirstPanel/Parts/Blankets", studio, -1, PartOptions, 24);
-		studio.tattoosRoot = MakeoverOptionsRoot("UI/FirstPanel/Parts/Tattoos", studio, -1, PartOptions, 25);
-		studio.glassesRoot = MakeoverOptionsRoot("UI/FirstPanel/Parts/Glasses", studio, -1, PartOptions, 26);
+		studio.tailsRoot = OptionsRoot("UI/FirstPanel/Parts/Tails", studio, 0, 5, 23);
+		studio.blanketsRoot = OptionsRoot("UI/FirstPanel/Parts/Blankets", studio, -1, PartOptions, 24);
+		studio.tattoosRoot = OptionsRoot("UI/FirstPanel/Parts/Tattoos", studio, -1, PartOptions, 25);
+		studio.glassesRoot = OptionsRoot("UI/FirstPanel/Parts/Glasses", studio, -1, PartOptions, 26);
 		studio.resertButtonRoot = Obj("UI/FirstPanel/Reset");
 		Button("UI/FirstPanel/Reset/ColorButton", studio, "ResertColor");
 		Button("UI/FirstPanel/Reset/DetailButton", studio, "ResertDetail");
@@ -69,17 +62,5 @@ public static partial class Levels
 
 		MakeoverPonyRotator rotator = Add<MakeoverPonyRotator>("MakeoverPonyRotator");
 		rotator.cursors = new[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
-	}
-
-	/// <summary>A part's option toggles named by index from first, hidden until its option is picked.</summary>
-	static GameObject MakeoverOptionsRoot(string path, MakeoverStudioManager studio, int first, int end, int group)
-	{
-		for (int i = first; i < end; i++)
-		{
-			Toggle(path + "/" + i, studio, "OnChangeDetailOption", group);
-		}
-		GameObject root = Obj(path);
-		root.SetActive(false);
-		return root;
 	}
 }

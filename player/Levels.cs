@@ -100,6 +100,34 @@ public static partial class Levels
 		return c != null && c.gameObject == go ? c : go.AddComponent<T>();
 	}
 
+	/// <summary>
+	/// A part's option toggles named by index, first to end - 1, each calling target's
+	/// OnChangeDetailOption; hidden until its option is picked.
+	/// </summary>
+	public static GameObject OptionsRoot(string path, MonoBehaviour target, int first, int end, int group)
+	{
+		for (int i = first; i < end; i++)
+		{
+			Toggle(path + "/" + i, target, "OnChangeDetailOption", group);
+		}
+		GameObject root = Obj(path);
+		root.SetActive(false);
+		return root;
+	}
+
+	/// <summary>The colour picker: a strip width columns wide, its slider picking the colour.</summary>
+	public static GameObject ColorPickerAt(string path, int width)
+	{
+		ColorPicker picker = Add<ColorPicker>(path);
+		picker.width = width;
+		picker.height = 16;
+		Tween<TweenScale>(path, null, null);
+		Slider(path + "/Slider", picker, "ChangeColor");
+		Add<UISprite>(path + "/Slider/Thumb");
+		Add<UITexture>(path + "/Slider/Texture");
+		return picker.gameObject;
+	}
+
 	/// <summary>A button whose onClick calls target's method, as the inspector would link it.</summary>
 	public static UIButton Button(string path, MonoBehaviour target, string method)
 	{
