@@ -289,10 +289,15 @@ public class UICamera : MonoBehaviour
 	}
 
 	/// <summary>For Host.Click: whether a click on the object gets through. Where UI cameras exist, one of them
-	/// must be enabled and take the object's layer; an object with colliders needs an enabled one, and one
-	/// without needs no UIButton turned off by isEnabled.</summary>
+	/// must be enabled and take the object's layer; an object scaled to nothing (it or a parent at zero
+	/// width or height, as a closed window is) is not there to hit; an object with colliders needs an
+	/// enabled one, and one without needs no UIButton turned off by isEnabled.</summary>
 	internal static bool Receives(GameObject go)
 	{
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			if (t.localScale.x == 0f || t.localScale.y == 0f) return false;
+		}
 		bool any = false, taken = false;
 		foreach (UICamera c in list)
 		{
