@@ -16,8 +16,7 @@ public class DialogTests : GameTest
 	static void TalkTo(int i)
 	{
 		GameObject ai = Find("AIPonies/PonyAI" + i);
-		Find("Ground").transform.position = ai.transform.position + new Vector3(0, 0, -6);
-		Click("Ground");
+		Click("Ground", ai.transform.position + new Vector3(0, 0, -6));
 		Wait(4);
 		Host.Click(ai);
 		StepUntil(() => DialogManager.instance.dialog, 10f, "dialog");

@@ -20,7 +20,6 @@ public class FarmTests : GameTest
 
 		// The destroy tool (which drops the picked thing) gives back half the price.
 		Click("UI/Build/Categories/Destroy");
-		Host.Step();
 		Assert.Equal(new Vector3(6, 0, 4), Find("Grid/Well").transform.position);
 		Assert.Equal(1, Find("Grid/Well").GetComponent<BuildedItemData>().id);
 		Click("Grid/Well");
@@ -131,8 +130,7 @@ public class FarmTests : GameTest
 
 		// A click on the ground now walks the other pony.
 		Vector3 bella = Find("Pony0").transform.position;
-		Find("Ground").transform.position = new Vector3(6, 0, 4);
-		Click("Ground");
+		Click("Ground", new Vector3(6, 0, 4));
 		Wait(5);
 		Assert.Equal(new Vector3(6, 0, 4), Find("Pony1").transform.position);
 		Assert.Equal(bella, Find("Pony0").transform.position);
@@ -145,16 +143,13 @@ public class FarmTests : GameTest
 		Click("UI/Build/Categories/" + category);
 		Wait(2.5f);
 		Click("UI/Build/Items/" + category + "/" + item);
-		// A frame with the button up before the next click.
-		Host.Step();
 	}
 
 	/// <summary>A thing picked, and a click on the ground where it goes.</summary>
 	static void Place(string category, string item, Vector3 where)
 	{
 		Pick(category, item);
-		Find("Ground").transform.position = where;
-		Click("Ground");
+		Click("Ground", where);
 	}
 
 	static void BuildAndLeave(string category, string item, Vector3 where)

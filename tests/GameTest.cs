@@ -89,9 +89,10 @@ public abstract partial class GameTest : IDisposable
 		return go;
 	}
 
-	protected static void Click(string path)
+	/// <summary>A click on the object, at the point where the pointer hits it if given.</summary>
+	protected static void Click(string path, Vector3? point = null)
 	{
-		Host.Click(Find(path));
+		Host.Click(Find(path), point);
 		Host.Step();
 	}
 

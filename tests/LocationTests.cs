@@ -31,8 +31,7 @@ public class LocationTests : GameTest
 		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
 		// A walk at 3x speed, so the hours show on the pony.
 		Click("UI/Speed/3x");
-		Find("Ground").transform.position = new Vector3(6, 0, 4);
-		Click("Ground");
+		Click("Ground", new Vector3(6, 0, 4));
 		Wait(8);
 		Vector3 position = Find("Pony0").transform.position;
 		Assert.Equal(new Vector3(6, 0, 4), position);

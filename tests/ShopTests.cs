@@ -102,9 +102,9 @@ public class ShopTests : GameTest
 		PonyAI ai = DataManager.instance.gc.poniesAI.poniesAICity[0];
 		ai.friendshipLevel = 600;
 		GameObject other = Find("AIPonies/PonyAI0");
-		Find("Ground").transform.position = other.transform.position + new Vector3(0, 0, -6);
-		Click("Ground");
-		StepUntil(() => Vector3.Distance(Find("Pony0").transform.position, Find("Ground").transform.position) < 0.5f, 30f, "walk");
+		Vector3 near = other.transform.position + new Vector3(0, 0, -6);
+		Click("Ground", near);
+		StepUntil(() => Vector3.Distance(Find("Pony0").transform.position, near) < 0.5f, 30f, "walk");
 		Host.Click(other);
 		StepUntil(() => DialogManager.instance.dialog, 30f, "dialog");
 		Click("UI/Dialog/FirstContact/TalkButton");

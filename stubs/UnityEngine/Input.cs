@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Input. The host presses and holds keys and the mouse
-// button for the next frame and points at objects; there are no touches and no mouse movement.
+// button for the next frame and points at objects; the mouse moves only in the host's drags (the
+// "Mouse X" axis); there are no touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,6 +23,8 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
 		static HashSet<KeyCode> now = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
+		internal static float moveX;
+		static float mouseX;
 
 		internal static void NextFrame()
 		{
@@ -29,6 +32,8 @@ namespace UnityEngine
 			now = new HashSet<KeyCode>(held);
 			now.UnionWith(pressed);
 			pressed.Clear();
+			mouseX = moveX;
+			moveX = 0f;
 		}
 
 		internal static void Reset()
@@ -37,6 +42,7 @@ namespace UnityEngine
 			pressed.Clear();
 			now.Clear();
 			before.Clear();
+			moveX = mouseX = 0f;
 		}
 
 		public static bool GetKey(KeyCode key) { return now.Contains(key); }
@@ -46,9 +52,9 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-		/// <summary>Where the pointed object stands, as the pointer; zero when none.</summary>
-		public static Vector3 mousePosition { get { return Host.pointed != null ? Host.pointed.transform.position : Vector3.zero; } }
-		public static float GetAxis(string axisName) { return 0f; }
+		/// <summary>The point the host points at, as the pointer; zero when none.</summary>
+		public static Vector3 mousePosition { get { return Host.Pointer; } }
+		public static float GetAxis(string axisName) { return axisName == "Mouse X" ? mouseX : 0f; }
 		public static Touch[] touches { get { return new Touch[0]; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}

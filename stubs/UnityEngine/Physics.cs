@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Ray, RaycastHit and Physics.Raycast, which hits the
-// object the host points at (when its layer is in the mask), at that object's position.
+// object the host points at (when its layer is in the mask), at the point it names, else at that
+// object's position.
 namespace UnityEngine
 {
 	public struct Ray
@@ -24,7 +25,7 @@ namespace UnityEngine
 			GameObject go = Host.pointed;
 			if (go == null || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) return false;
 			hitInfo.collider = go.collider;
-			hitInfo.point = go.transform.position;
+			hitInfo.point = Host.Pointer;
 			return true;
 		}
 	}
