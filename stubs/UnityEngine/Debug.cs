@@ -9,5 +9,6 @@ namespace UnityEngine
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 		public static void Log(object message) { Host.Log(Text(message)); }
 		public static void LogError(object message) { Engine.Error(Text(message)); }
+		public static void LogException(Exception exception) { Engine.Report(exception); }
 	}
 }
