@@ -121,7 +121,6 @@ public class SettingsManager : MonoBehaviour {
 		PreviewLabs.PlayerPrefs.SetInt("MusicVolume", (int)(musicVolume * 100));
 		PreviewLabs.PlayerPrefs.SetInt("SoundVolume", (int)(AudioListener.volume * 100));
 		PreviewLabs.PlayerPrefs.SetInt("GuiColor", guiColor);
-		PreviewLabs.PlayerPrefs.SetString("Language", Localization.language);
 		// Nothing is written to disk until Flush, so settings changed without calling this are
 		// lost.
 		PreviewLabs.PlayerPrefs.Flush();

@@ -42,32 +42,23 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void SettingsAreKeptAcrossARestart()
 	{
-		// The language table the game's text would bring: two languages.
-		Localization.dictionary["KEY"] = new[] { "English", "Deutsch" };
-		try
-		{
-			Restart();
-			Click(Buttons + "SettingsButton");
-			Wait(2);
-			Find("UI/SettingsPanel/MusicSlider").GetComponent<UISlider>().value = 0.4f;
-			Find("UI/SettingsPanel/SoundSlider").GetComponent<UISlider>().value = 0.75f;
-			Assert.Equal("40%", Label("UI/SettingsPanel/MusicSlider/Label"));
-			Assert.Equal("75%", Label("UI/SettingsPanel/SoundSlider/Label"));
-			Click("UI/SettingsPanel/GuiColors/2");
-			Click("UI/SettingsPanel/Languages/Deutsch");
-			Click("UI/SettingsPanel/Buttons/BackButton");
-			Wait(2);
+		Click(Buttons + "SettingsButton");
+		Wait(2);
+		Find("UI/SettingsPanel/MusicSlider").GetComponent<UISlider>().value = 0.4f;
+		Find("UI/SettingsPanel/SoundSlider").GetComponent<UISlider>().value = 0.75f;
+		Assert.Equal("40%", Label("UI/SettingsPanel/MusicSlider/Label"));
+		Assert.Equal("75%", Label("UI/SettingsPanel/SoundSlider/Label"));
+		Click("UI/SettingsPanel/GuiColors/2");
+		// The shipped language table's second language.
+		Click("UI/SettingsPanel/Languages/Polski");
+		Click("UI/SettingsPanel/Buttons/BackButton");
+		Wait(2);
 
-			Restart();
-			Assert.Equal("40%", Label("UI/SettingsPanel/MusicSlider/Label"));
-			Assert.Equal("75%", Label("UI/SettingsPanel/SoundSlider/Label"));
-			Assert.True(Find("UI/SettingsPanel/GuiColors/2").GetComponent<UIToggle>().value);
-			Assert.Equal("Deutsch", Localization.language);
-			AssertNoErrors();
-		}
-		finally
-		{
-			Localization.dictionary.Remove("KEY");
-		}
+		Restart();
+		Assert.Equal("40%", Label("UI/SettingsPanel/MusicSlider/Label"));
+		Assert.Equal("75%", Label("UI/SettingsPanel/SoundSlider/Label"));
+		Assert.True(Find("UI/SettingsPanel/GuiColors/2").GetComponent<UIToggle>().value);
+		Assert.Equal("Polski", Localization.language);
+		AssertNoErrors();
 	}
 }

@@ -51,6 +51,8 @@ public class TutorialTests : GameTest
 		Wait(1.2f);
 		Assert.Equal("SCENARIO_MILLIONAIRE_TASK_0", Label("UI/Scenario/Tasks/0/Label"));
 		Assert.False(ScenarioManager.instance.scenarioTasks[0].value);
+		// Its three tasks only: the language table's NULL hides the other lines.
+		Assert.False(ScenarioManager.instance.scenarioTasks[3].gameObject.activeSelf);
 		Assert.Equal(0f, Find("UI/Scenario/ProgressSlider").GetComponent<UISlider>().value);
 		Host.PressKey(KeyCode.P);
 		Wait(1.2f);

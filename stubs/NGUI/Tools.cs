@@ -1,6 +1,7 @@
 // Stand-in for the NGUI UI package: NGUITools (AddChild), RealTime (unscaled time) and Localization
-// (the current language and the text of a key in it).
+// (the language table, the current language and the text of a key in it).
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public static class NGUITools
@@ -29,12 +30,25 @@ public static class RealTime
 	public static float deltaTime { get { return Time.unscaledDeltaTime; } }
 }
 
-/// <summary>The texts by key, one per known language; the "KEY" row names the languages. Get answers the
-/// key itself where the current language has no text for it (no game text is loaded here).</summary>
+/// <summary>The texts by key, one per known language, read as NGUI reads its Localization resource: here
+/// the CSV Localization.csv next to the game, whose "KEY" row names the languages. Get answers the key
+/// itself where the current language has no text for it. The language set is stored as NGUI stores it,
+/// under "Language", in the prefs the game reads it back from.</summary>
 public static class Localization
 {
-	public static Dictionary<string, string[]> dictionary = new Dictionary<string, string[]>();
+	public static Dictionary<string, string[]> dictionary = Load();
 	static string mLanguage;
+
+	static Dictionary<string, string[]> Load()
+	{
+		Dictionary<string, string[]> texts = new Dictionary<string, string[]>();
+		foreach (string line in File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(Localization).Assembly.Location), "Localization.csv")))
+		{
+			string[] cells = line.Split(',');
+			texts[cells[0]] = cells[1..];
+		}
+		return texts;
+	}
 
 	static Localization() { Host.Resetting += () => mLanguage = null; }
 
@@ -46,7 +60,7 @@ public static class Localization
 	public static string language
 	{
 		get { return mLanguage == null && knownLanguages.Length > 0 ? knownLanguages[0] : mLanguage; }
-		set { mLanguage = value; }
+		set { mLanguage = value; PreviewLabs.PlayerPrefs.SetString("Language", value); }
 	}
 
 	public static string Get(string key)
