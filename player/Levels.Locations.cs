@@ -49,8 +49,10 @@ public static partial class Levels
 		hud.sliderHunger = Add<UISlider>("UI/Hud/HungerSlider");
 		hud.sliderEnergy = Add<UISlider>("UI/Hud/EnergySlider");
 		hud.sliderLook = Add<UISlider>("UI/Hud/LookSlider");
-		hud.guiColors = new Color[GuiColors];
-		hud.guiColorsDark = new Color[GuiColors];
+		// The GUI colours the settings offer (pink, blue, green, violet), and their dark forms for a
+		// coloured button under the pointer.
+		hud.guiColors = new[] { new Color(1f, 0.6f, 0.8f), new Color(0.5f, 0.7f, 1f), new Color(0.6f, 0.9f, 0.5f), new Color(0.8f, 0.6f, 1f) };
+		hud.guiColorsDark = new[] { new Color(0.8f, 0.4f, 0.6f), new Color(0.3f, 0.5f, 0.8f), new Color(0.4f, 0.7f, 0.3f), new Color(0.6f, 0.4f, 0.8f) };
 		Add<HotKeyManager>("HotKeyManager");
 		PauseManager pause = Add<PauseManager>("UI/PauseManager");
 		for (int i = 0; i < GuiColors; i++)

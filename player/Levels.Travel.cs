@@ -125,14 +125,17 @@ public static partial class Levels
 		InterfaceManager hud = Obj("UI/InterfaceManager").GetComponent<InterfaceManager>();
 		hud.pauseInfo = Obj("UI/Hud/PauseInfo");
 		hud.pauseInfo.SetActive(false);
-		// The HUD's window buttons (the keys' twins).
+		// The HUD's window buttons (the keys' twins) and its background, tagged to take the GUI
+		// colour.
 		foreach (string toggle in new[] { "ToogleAchievements", "ToogleStatistics", "ToogleScenario", "ToggleMap", "ToggleBackpack", "ToggleNewspaper", "ToggleQuickTravel", "TooglePause" })
 		{
 			if (toggle != "ToggleMap" || name != PWGlobal.Location["FARM"])
 			{
-				Button("UI/Hud/Buttons/" + toggle.Substring(6), hud, toggle);
+				Button("UI/Hud/Buttons/" + toggle.Substring(6), hud, toggle).tag = "Colored";
+				Add<UISprite>("UI/Hud/Buttons/" + toggle.Substring(6));
 			}
 		}
+		Add<UISprite>("UI/Hud/Background").tag = "Colored";
 
 		// The newspaper: news and name days, job ads, then the cinema's and theater's programmes.
 		NewspaperManager news = Add<NewspaperManager>("UI/Newspaper");

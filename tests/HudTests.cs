@@ -81,6 +81,9 @@ public class HudTests : GameTest
 		System.DateTime paused = TimeManager.instance.time;
 		Find("UI/PauseMenu/MusicSlider").GetComponent<UISlider>().value = 0.5f;
 		Assert.Equal("50%", Label("UI/PauseMenu/MusicSlider/Label"));
+		Click("UI/PauseMenu/GuiColors/2");
+		Assert.Equal(InterfaceManager.instance.guiColors[2], Find("UI/Hud/Buttons/Statistics").GetComponent<UISprite>().color);
+		Assert.Equal(InterfaceManager.instance.guiColors[2], Find("UI/Hud/Background").GetComponent<UISprite>().color);
 
 		Click("UI/PauseMenu/Buttons/MainMenuButton");
 		StepUntil(() => Application.loadedLevelName == Levels.MainMenu, 10f, "main menu");
