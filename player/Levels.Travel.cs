@@ -125,6 +125,14 @@ public static partial class Levels
 		InterfaceManager hud = Obj("UI/InterfaceManager").GetComponent<InterfaceManager>();
 		hud.pauseInfo = Obj("UI/Hud/PauseInfo");
 		hud.pauseInfo.SetActive(false);
+		// A message for a while, and a "+n" one that rises over the HUD and goes (its prefab under
+		// the inactive Prefabs).
+		hud.messageLabel = Add<UILabel>("UI/Hud/Message");
+		hud.floatingMsgPrefab = Obj("Prefabs/HudMessage");
+		Add<UILabel>("Prefabs/HudMessage");
+		TweenPosition rise = Tween<TweenPosition>("Prefabs/HudMessage", null, null);
+		rise.to = new Vector3(0, 100, 0);
+		rise.enabled = true;
 		// The HUD's window buttons (the keys' twins) and its background, tagged to take the GUI
 		// colour.
 		foreach (string toggle in new[] { "ToogleAchievements", "ToogleStatistics", "ToogleScenario", "ToggleMap", "ToggleBackpack", "ToggleNewspaper", "ToggleQuickTravel", "TooglePause" })

@@ -66,6 +66,8 @@ public class ShopTests : GameTest
 		Assert.Equal(beauty + 5, DataManager.instance.gc.ponies[0].beauty);
 		Assert.Equal("2", Label(Backpack + "/Scroll/Content/3/ITEM_65/Amount"));
 		Assert.Contains(Resources.FindObjectsOfTypeAll<UILabel>(), l => l.text == "+10 STAT_LOOK, +5 STAT_BEAUTY");
+		Wait(1.5f);
+		Assert.DoesNotContain(Resources.FindObjectsOfTypeAll<UILabel>(), l => l.text == "+10 STAT_LOOK, +5 STAT_BEAUTY");
 		AssertNoErrors();
 	}
 
