@@ -72,6 +72,8 @@ public static partial class Levels
 		rotator.cursors = new[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
 		ScreenShotManager shots = Add<ScreenShotManager>("ScreenShotManager");
 		shots.scCamera = Add<Camera>("ScreenShotManager/Camera");
+		// Next also takes the avatar, once NextButtonClick has put the pony in its screenshot pose.
+		EventDelegate.Add(creator.nextButton.GetComponent<UIButton>().onClick, new EventDelegate(shots, "TakeHiResShot"));
 
 		// The third panel: scenario, farm, the couple's ponies and Play.
 		ScenarioChooser chooser = Add<ScenarioChooser>("ScenarioChooser");

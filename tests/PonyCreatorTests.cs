@@ -37,6 +37,7 @@ public class PonyCreatorTests : GameTest
 
 		GameContainer gc = Saved();
 		Assert.Equal("Anna", gc.info.profileName);
+		Assert.True(File.Exists(Path.Combine(Persistent, "Avatars", gc.gameId, "0.png")));
 		Assert.Equal((int)PWGlobal.ScenarioType.SINGLE, gc.info.scenarioType);
 		Assert.Equal((int)PWGlobal.FarmType.RIVER, gc.info.farmType);
 		Pony pony = Assert.Single(gc.ponies);
