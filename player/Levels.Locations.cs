@@ -32,6 +32,10 @@ public static partial class Levels
 		LocationManager location = Add<LocationManager>("LocationManager");
 		TimeManager time = Add<TimeManager>("TimeManager");
 		time.unistorm = Add<UniStormWeatherSystem_C>("UniStormWeatherSystem");
+		// Its rain and snow at rest, as nothing makes them fall: WeatherManager shows the clear sky
+		// only while neither emits.
+		Add<ParticleEmitter>("UniStormWeatherSystem/rain").minEmission = 0f;
+		Add<ParticleEmitter>("UniStormWeatherSystem/snow").minEmission = 0f;
 		// The speed toggles: pause, 1x, 2x, 3x.
 		time.speedButtons = new UIToggle[4];
 		foreach (System.Collections.Generic.KeyValuePair<string, int> speed in time.gameStates)

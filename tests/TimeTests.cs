@@ -38,6 +38,11 @@ public class TimeTests : GameTest
 		Click("UI/Speed/1x");
 		Wait(1);
 		Assert.InRange((clock.time - paused).TotalSeconds, 55, 65);
+
+		// 3x: the sky's next day comes within 40 s, and with it a forecast of its own.
+		Click("UI/Speed/3x");
+		Wait(40);
+		Assert.InRange(clock.unistorm.weatherForecaster, 1, 12);
 		AssertNoErrors();
 	}
 

@@ -1,9 +1,11 @@
 // Stand-in for UniStorm's UniStormWeatherSystem_C (the sky and weather system): keeps the time of
-// day (startTime, 0..1), the day counters and the current forecast. Unless timeStopped, startTime
-// moves on by Time.deltaTime / dayLength each frame (dayLength = scaled seconds per game day, as
-// TimeManager sets it to keep pace with its clock); passing 1 starts the next day. Its rain and snow
-// effects are child objects "rain" and "snow" (as in the package's prefab) unless linked otherwise;
-// they emit only while the forecast is rain (2, 3, 12): rain at 33 degrees or more, else snow.
+// day (startTime, 0..1), the day counters, the forecast and the temperature. Unless timeStopped,
+// startTime moves on by Time.deltaTime / dayLength each frame (dayLength = scaled seconds per game
+// day, as TimeManager sets it to keep pace with its clock); passing 1 starts the next day, for which
+// it picks a forecast (weatherForecaster, 1 to 12: fog, rain or snow, storms, clouds, clear) and a
+// temperature (10 to 89 degrees: rain at 33 or more, snow below). Its rain and snow are the child
+// objects "rain" and "snow" (as in the package's prefab) unless linked otherwise; nothing here makes
+// them fall.
 using UnityEngine;
 
 public class UniStormWeatherSystem_C : MonoBehaviour
@@ -32,16 +34,14 @@ public class UniStormWeatherSystem_C : MonoBehaviour
 
 	void Update()
 	{
-		bool precipitation = weatherForecaster == 2 || weatherForecaster == 3 || weatherForecaster == 12;
-		ParticleEmitter rainEmitter = rain.particleEmitter, snowEmitter = snow.particleEmitter;
-		rainEmitter.minEmission = precipitation && temperature >= 33 ? rainEmitter.maxEmission : 0f;
-		snowEmitter.minEmission = precipitation && temperature < 33 ? snowEmitter.maxEmission : 0f;
 		if (timeStopped || dayLength <= 0f) return;
 		startTime += Time.deltaTime / dayLength;
 		if (startTime >= 1f)
 		{
 			startTime -= 1f;
 			dayCounter++;
+			weatherForecaster = Random.Range(1, 13);
+			temperature = Random.Range(10, 90);
 		}
 	}
 }
