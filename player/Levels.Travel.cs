@@ -36,7 +36,6 @@ public static partial class Levels
 			travel.buttons[i].transform.localPosition = new Vector3(60 * i - 150, 0, 0);
 			UIEventTrigger trigger = Add<UIEventTrigger>(path);
 			EventDelegate.Add(trigger.onClick, new EventDelegate(travel, "TravelToLocation"));
-			EventDelegate.Add(trigger.onHoverOver, new EventDelegate(travel.cnc, "OnHoverOver"));
 		}
 		travel.currentLocation = System.Array.IndexOf(QuickTravelPlaces, place);
 

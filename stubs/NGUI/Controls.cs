@@ -11,11 +11,9 @@ public class UIButton : MonoBehaviour
 
 	public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 	[SerializeField] string mNormalSprite = "";
 	public string hoverSprite = "";
 	public string pressedSprite = "";
-	public string disabledSprite = "";
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	[NonSerialized] bool mInit, mOff;
@@ -44,8 +42,7 @@ public class UIButton : MonoBehaviour
 		set { Init(); mNormalSprite = value; if (isEnabled) SetSprite(value); }
 	}
 
-	/// <summary>Off: clicks do nothing and the target shows the disabled colour (and disabled sprite, if set).
-	/// The object's collider follows, as the UI camera only hits enabled colliders.</summary>
+	/// <summary>Off: clicks do nothing. The object's collider follows, as the UI camera only hits enabled colliders.</summary>
 	public bool isEnabled
 	{
 		get
@@ -60,8 +57,7 @@ public class UIButton : MonoBehaviour
 			if (cs.Length > 0) cs[0].enabled = value;
 			mOff = !value;
 			Init();
-			if (mWidget != null) mWidget.color = value ? mDefaultColor : disabledColor;
-			SetSprite(value || string.IsNullOrEmpty(disabledSprite) ? mNormalSprite : disabledSprite);
+			SetSprite(mNormalSprite);
 		}
 	}
 
@@ -75,33 +71,21 @@ public class UIButton : MonoBehaviour
 
 	void OnClick()
 	{
-		if (!isEnabled) return;
-		UIButton before = current;
-		current = this;
-		try { EventDelegate.Execute(onClick); }
-		finally { current = before; }
+		if (isEnabled) EventDelegate.Execute(onClick, ref current, this);
 	}
 }
 
 /// <summary>Sends functionName to the target (its own object when none) with the clicked object as the argument.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnPress, OnRelease }
-
 	public GameObject target;
 	public string functionName = "";
-	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Send(); }
-	void OnPress(bool isPressed) { if (enabled && trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(); }
-
-	void Send()
+	void OnClick()
 	{
-		if (string.IsNullOrEmpty(functionName)) return;
+		if (!enabled || string.IsNullOrEmpty(functionName)) return;
 		if (target == null) target = gameObject;
-		if (!includeChildren) { target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); return; }
-		foreach (Transform t in target.GetComponentsInChildren<Transform>()) t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
@@ -168,20 +152,16 @@ public class UIToggle : MonoBehaviour
 			foreach (UIToggle t in list.ToArray()) if (t != null && t != this && t.group == group) t.Set(false);
 		}
 		mIsActive = state;
-		UIToggle before = current;
-		current = this;
-		try { EventDelegate.Execute(onChange); }
-		finally { current = before; }
+		EventDelegate.Execute(onChange, ref current, this);
 	}
 }
 
-/// <summary>A value from 0 to 1 (in numberOfSteps steps when that is above 1). onChange runs, with
-/// current set, when the value changes after the bar has started, and once when it starts.</summary>
+/// <summary>A value from 0 to 1. onChange runs, with current set, when the value changes after the bar
+/// has started, and once when it starts.</summary>
 public class UIProgressBar : MonoBehaviour
 {
 	public static UIProgressBar current;
 
-	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] float mValue = 1f;
 	[NonSerialized] bool mStarted;
@@ -190,12 +170,12 @@ public class UIProgressBar : MonoBehaviour
 
 	public float value
 	{
-		get { return numberOfSteps > 1 ? Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1) : mValue; }
+		get { return mValue; }
 		set
 		{
-			float before = this.value;
+			float before = mValue;
 			mValue = Mathf.Clamp01(value);
-			if (mStarted && before != this.value) Notify();
+			if (mStarted && before != mValue) Notify();
 		}
 	}
 
@@ -205,13 +185,7 @@ public class UIProgressBar : MonoBehaviour
 		Notify();
 	}
 
-	void Notify()
-	{
-		UIProgressBar before = current;
-		current = this;
-		try { EventDelegate.Execute(onChange); }
-		finally { current = before; }
-	}
+	void Notify() { EventDelegate.Execute(onChange, ref current, this); }
 }
 
 public class UISlider : UIProgressBar {}
@@ -233,10 +207,7 @@ public class UIInput : MonoBehaviour
 		{
 			if (mValue == value) return;
 			mValue = value;
-			UIInput before = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = before; }
+			EventDelegate.Execute(onChange, ref current, this);
 		}
 	}
 }
@@ -246,23 +217,13 @@ public class UIEventTrigger : MonoBehaviour
 {
 	public static UIEventTrigger current;
 
-	public List<EventDelegate> onHoverOver = new List<EventDelegate>();
 	public List<EventDelegate> onPress = new List<EventDelegate>();
-	public List<EventDelegate> onRelease = new List<EventDelegate>();
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	static UIEventTrigger() { Host.Resetting += () => current = null; }
 
-	void OnPress(bool pressed) { Run(pressed ? onPress : onRelease); }
-	void OnClick() { Run(onClick); }
-
-	void Run(List<EventDelegate> list)
-	{
-		UIEventTrigger before = current;
-		current = this;
-		try { EventDelegate.Execute(list); }
-		finally { current = before; }
-	}
+	void OnPress(bool pressed) { if (pressed) EventDelegate.Execute(onPress, ref current, this); }
+	void OnClick() { EventDelegate.Execute(onClick, ref current, this); }
 }
 
 /// <summary>The camera that turns the pointer into UI messages. Disabled, or with an eventReceiverMask

@@ -14,7 +14,6 @@ public class EventDelegate
 
 	public MonoBehaviour target;
 	public string methodName;
-	public bool oneShot;
 	[NonSerialized] Callback mCallback;
 
 	public EventDelegate() {}
@@ -45,7 +44,7 @@ public class EventDelegate
 
 	bool Same(EventDelegate o) { return o != null && (mCallback != null ? mCallback == o.mCallback : o.mCallback == null && target == o.target && methodName == o.methodName); }
 
-	/// <summary>Runs every delegate of the list in order; one-shot ones are removed after their call.</summary>
+	/// <summary>Runs every delegate of the list in order.</summary>
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
@@ -54,10 +53,17 @@ public class EventDelegate
 			EventDelegate del = list[i];
 			if (del != null) del.Execute();
 			if (i >= list.Count) break;
-			if (list[i] != del) continue;
-			if (del != null && del.oneShot) { list.RemoveAt(i); continue; }
-			++i;
+			if (list[i] == del) ++i;
 		}
+	}
+
+	/// <summary>Runs the list with current (a control's static current) set to sender, then puts back the one before.</summary>
+	internal static void Execute<T>(List<EventDelegate> list, ref T current, T sender)
+	{
+		T before = current;
+		current = sender;
+		try { Execute(list); }
+		finally { current = before; }
 	}
 
 	public static void Add(List<EventDelegate> list, EventDelegate ev)

@@ -5,13 +5,8 @@ using UnityEngine;
 public class Spin : MonoBehaviour
 {
 	public Vector3 rotationsPerSecond = new Vector3(0f, 0.1f, 0f);
-	public bool ignoreTimeScale;
 
-	void Update()
-	{
-		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-		transform.localRotation = transform.localRotation * Quaternion.Euler(rotationsPerSecond * (delta * 360f));
-	}
+	void Update() { transform.localRotation = transform.localRotation * Quaternion.Euler(rotationsPerSecond * (Time.deltaTime * 360f)); }
 }
 
 /// <summary>Turns its transform toward the target each frame while one is set, speed setting how fast.</summary>

@@ -1,42 +1,12 @@
-// Stand-in for the NGUI UI package: layout helpers. UIGrid places its active children in cells,
-// UIItemStorage fills itself with copies of its template, UIScrollView moves its content, and
-// UIDragDropContainer only keeps its target.
+// Stand-in for the NGUI UI package: layout helpers. UIGrid only keeps repositionNow (nothing reads
+// where its children are), UIItemStorage fills itself with copies of its template, UIScrollView
+// moves its content, and UIDragDropContainer only keeps its target.
 using System;
 using UnityEngine;
 
-/// <summary>Lays out its active children in child order, cellWidth by cellHeight, maxPerLine to a line
-/// (0: one line). It does so at start and in the Update after repositionNow is set.</summary>
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public bool repositionNow;
-
-	void Start() { Reposition(); }
-
-	void Update()
-	{
-		if (!repositionNow) return;
-		repositionNow = false;
-		Reposition();
-	}
-
-	public void Reposition()
-	{
-		int x = 0, y = 0;
-		for (int i = 0; i < transform.childCount; i++)
-		{
-			Transform t = transform.GetChild(i);
-			if (!t.gameObject.activeSelf) continue;
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-		}
-	}
 }
 
 /// <summary>When it starts, adds maxItemCount copies of its template as children, row by row, maxColumns to

@@ -49,10 +49,7 @@ public abstract class UITweener : MonoBehaviour
 		mFactor = mReverse ? 0f : 1f;
 		Sample(mFactor, true);
 		enabled = false;
-		UITweener before = current;
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = before; }
+		EventDelegate.Execute(onFinished, ref current, this);
 	}
 
 	public void Play(bool forward)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the legacy particle emitter. Nothing is shown; it
-// keeps its settings and counts the particles it was asked to emit.
+// keeps its settings.
 namespace UnityEngine
 {
 	public class ParticleEmitter : Component
@@ -7,8 +7,7 @@ namespace UnityEngine
 		public bool emit = true;
 		public float minEmission = 50f;
 		public float maxEmission = 50f;
-		public int particleCount;
 
-		public void Emit(int count) { particleCount += count; }
+		public void Emit(int count) {}
 	}
 }

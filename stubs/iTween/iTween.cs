@@ -1,7 +1,7 @@
 // Stand-in for iTween (the tweening package): the static calls the scripts make (Hash, MoveTo,
 // RotateTo, RotateAdd, ValueTo). Each call adds an iTween component to the target, which runs the
-// tween in its Update over "time" after "delay" (scaled time unless "ignoretimescale"), then sends
-// "oncomplete". A new tween of the same kind on the same object replaces the running one.
+// tween in its Update over "time" after "delay" (scaled time), then sends "oncomplete". A new tween
+// of the same kind on the same object replaces the running one.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -13,7 +13,7 @@ public class iTween : MonoBehaviour
 	string kind;
 	Hashtable args;
 	bool started, done;
-	float elapsed, duration, delay, lastRealTime, lastFactor;
+	float elapsed, duration, delay, lastFactor;
 	Vector3 from, to;
 
 	public static Hashtable Hash(params object[] args)
@@ -44,7 +44,6 @@ public class iTween : MonoBehaviour
 		tween.args = args;
 		tween.duration = tween.Arg("time") != null ? Convert.ToSingle(tween.Arg("time")) : 1f;
 		tween.delay = tween.Arg("delay") != null ? Convert.ToSingle(tween.Arg("delay")) : 0f;
-		tween.lastRealTime = Time.realtimeSinceStartup;
 	}
 
 	// Keys are matched without regard to case ("easetype" and "easeType" both work).
@@ -61,11 +60,7 @@ public class iTween : MonoBehaviour
 	void Update()
 	{
 		if (done) return;
-		float dt = Time.deltaTime;
-		if (Arg("ignoretimescale") is bool && (bool)Arg("ignoretimescale"))
-			dt = Time.realtimeSinceStartup - lastRealTime;
-		lastRealTime = Time.realtimeSinceStartup;
-		elapsed += dt;
+		elapsed += Time.deltaTime;
 		if (elapsed < delay) return;
 		if (!started)
 		{
@@ -121,11 +116,7 @@ public class iTween : MonoBehaviour
 				lastFactor = f;
 				break;
 			case "value":
-				if (Arg("onupdate") != null)
-				{
-					GameObject receiver = Arg("onupdatetarget") as GameObject ?? gameObject;
-					receiver.SendMessage((string)Arg("onupdate"), current.x, SendMessageOptions.DontRequireReceiver);
-				}
+				if (Arg("onupdate") != null) gameObject.SendMessage((string)Arg("onupdate"), current.x, SendMessageOptions.DontRequireReceiver);
 				break;
 		}
 	}
@@ -137,7 +128,7 @@ public class iTween : MonoBehaviour
 		if (Arg("oncomplete") != null)
 		{
 			GameObject receiver = Arg("oncompletetarget") as GameObject ?? gameObject;
-			receiver.SendMessage((string)Arg("oncomplete"), Arg("oncompleteparams"), SendMessageOptions.DontRequireReceiver);
+			receiver.SendMessage((string)Arg("oncomplete"), SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
