@@ -255,26 +255,12 @@ public static partial class Levels
 		// The backpack (B): tabs by category, the items, the chosen item's info, amount and action.
 		const string window = "UI/Backpack/Panel";
 		backpack.panel = Window(window, backpack);
-		backpack.scrollView = Add<UIScrollView>(window + "/Scroll");
 		backpack.dragDropContainer = Add<UIDragDropContainer>(window + "/Scroll/Content");
-		backpack.categoryTabs = new UIToggle[ItemTabs.Length];
-		backpack.backpackContent = new GameObject[ItemTabs.Length];
-		for (int i = 0; i < ItemTabs.Length; i++)
-		{
-			backpack.categoryTabs[i] = Toggle(window + "/Tabs/" + ItemTabs[i], backpack, "OnTabChange", 41);
-			backpack.categoryTabs[i].gameObject.AddComponent<BoxCollider>();
-			backpack.backpackContent[i] = Add<UIGrid>(window + "/Scroll/Content/" + i).gameObject;
-		}
+		(backpack.scrollView, backpack.categoryTabs, backpack.backpackContent, backpack.itemInfo, backpack.itemName,
+			backpack.itemDescription, backpack.sliderParent, backpack.slider, backpack.amountValue) = ItemPanel(window, backpack, 41);
 		backpack.exitButton = Button(window + "/ExitButton", Obj("UI/InterfaceManager").GetComponent<InterfaceManager>(), "ToggleBackpack").gameObject;
 		backpack.exitPresentButton = Button(window + "/ExitPresentButton", backpack, "ExitGivePresent").gameObject;
 		backpack.exitPresentButton.SetActive(false);
-		backpack.itemInfo = Obj(window + "/ItemInfo");
-		backpack.itemName = Add<UILabel>(window + "/ItemInfo/Name");
-		backpack.itemDescription = Add<UILabel>(window + "/ItemInfo/Description");
-		backpack.sliderParent = Obj(window + "/ItemInfo/Amount");
-		backpack.slider = Slider(window + "/ItemInfo/Amount/Slider", backpack, "OnAmountSliderValueChange");
-		backpack.slider.value = 0f;
-		backpack.amountValue = Add<UILabel>(window + "/ItemInfo/Amount/Value");
 		backpack.sliderParent.SetActive(false);
 		backpack.useButton = Button(window + "/ItemInfo/UseButton", backpack, "OnActionButtonPressed");
 		backpack.useButtonLabel = Add<UILabel>(window + "/ItemInfo/UseButton/Label");
@@ -306,35 +292,43 @@ public static partial class Levels
 		const string shopPath = "UI/Building/BuildingPanel/Shop";
 		ShopManager shop = Add<ShopManager>(shopPath);
 		shop.panel = Add<UIPanel>(shopPath);
-		shop.scrollView = Add<UIScrollView>(shopPath + "/Scroll");
-		shop.categoryTabs = new UIToggle[ItemTabs.Length];
-		shop.shopContent = new GameObject[ItemTabs.Length];
-		for (int i = 0; i < ItemTabs.Length; i++)
-		{
-			shop.categoryTabs[i] = Toggle(shopPath + "/Tabs/" + ItemTabs[i], shop, "OnTabChange", 42);
-			shop.shopContent[i] = Add<UIGrid>(shopPath + "/Scroll/Content/" + i).gameObject;
-		}
+		(shop.scrollView, shop.categoryTabs, shop.shopContent, shop.itemInfo, shop.itemName,
+			shop.itemDescription, shop.sliderParent, shop.slider, shop.amountValue) = ItemPanel(shopPath, shop, 42);
 		for (int id = 0; id < backpack.itemPrefabs.Length; id++)
 		{
 			BackpackItemData data = backpack.itemPrefabs[id].GetComponent<BackpackItemData>();
 			GameObject item = Item(shopPath + "/Scroll/Content/" + (int)data.category + "/" + id, id, 43);
 			EventDelegate.Add(item.GetComponent<UIToggle>().onChange, new EventDelegate(shop, "ItemSelected"));
 		}
-		shop.itemInfo = Obj(shopPath + "/ItemInfo");
-		shop.itemName = Add<UILabel>(shopPath + "/ItemInfo/Name");
-		shop.itemDescription = Add<UILabel>(shopPath + "/ItemInfo/Description");
 		shop.buyPriceLabel = Add<UILabel>(shopPath + "/ItemInfo/Price");
 		shop.buyTotalLabel = Add<UILabel>(shopPath + "/ItemInfo/Total");
-		shop.sliderParent = Obj(shopPath + "/ItemInfo/Amount");
-		shop.slider = Slider(shopPath + "/ItemInfo/Amount/Slider", shop, "OnAmountSliderValueChange");
-		shop.slider.value = 0f;
-		shop.amountValue = Add<UILabel>(shopPath + "/ItemInfo/Amount/Value");
 		shop.buyButton = Button(shopPath + "/ItemInfo/BuyButton", shop, "BuyItem");
 		shop.itemInfo.SetActive(false);
 		shop.sellPriceLabel = Add<UILabel>(shopPath + "/Sell/Price");
 		shop.sellTotalLabel = Add<UILabel>(shopPath + "/Sell/Total");
 		shop.sellPriceLabel.gameObject.SetActive(false);
 		shop.sellTotalLabel.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// What the backpack's and the shop's windows at path share: the scroll view, a tab (with its
+	/// collider) and a grid of items a category, and the chosen item's info: name, description and
+	/// the amount's slider, at 0, and label.
+	/// </summary>
+	static (UIScrollView, UIToggle[], GameObject[], GameObject, UILabel, UILabel, GameObject, UISlider, UILabel) ItemPanel(string path, MonoBehaviour manager, int group)
+	{
+		UIToggle[] tabs = new UIToggle[ItemTabs.Length];
+		GameObject[] content = new GameObject[ItemTabs.Length];
+		for (int i = 0; i < ItemTabs.Length; i++)
+		{
+			tabs[i] = Toggle(path + "/Tabs/" + ItemTabs[i], manager, "OnTabChange", group);
+			tabs[i].gameObject.AddComponent<BoxCollider>();
+			content[i] = Add<UIGrid>(path + "/Scroll/Content/" + i).gameObject;
+		}
+		UISlider slider = Slider(path + "/ItemInfo/Amount/Slider", manager, "OnAmountSliderValueChange");
+		slider.value = 0f;
+		return (Add<UIScrollView>(path + "/Scroll"), tabs, content, Obj(path + "/ItemInfo"), Add<UILabel>(path + "/ItemInfo/Name"),
+			Add<UILabel>(path + "/ItemInfo/Description"), Obj(path + "/ItemInfo/Amount"), slider, Add<UILabel>(path + "/ItemInfo/Amount/Value"));
 	}
 
 	/// <summary>

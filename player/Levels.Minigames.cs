@@ -117,14 +117,8 @@ public static partial class Levels
 		Tween<TweenPosition>("Prefabs/Card/Label", null, null).to = new Vector3(0f, 60f, 0f);
 		Tween<TweenAlpha>("Prefabs/Card/Label", controller, "destroyLabel").to = 0f;
 
-		UIItemStorage storage = Add<UIItemStorage>("UI/Game/Grid");
-		storage.maxColumns = 4;
-		storage.maxRows = 3;
-		storage.maxItemCount = 12;
-		storage.template = card;
-		Add<UIWidget>("UI/Game/Grid");
+		show.container = CardGrid(card, 4, 3);
 		Add<ChangeNameCards>("UI/Game/Grid").countCards = 12;
-		show.container = storage.gameObject;
 	}
 
 	/// <summary>An image cut into tiles dealt shuffled; two clicks swap two tiles.</summary>
@@ -143,16 +137,22 @@ public static partial class Levels
 		Add<UIButton>("Prefabs/Tile");
 		Add<CardControllerPuzzle>("Prefabs/Tile");
 
-		UIItemStorage storage = Add<UIItemStorage>("UI/Game/Grid");
-		storage.maxColumns = 3;
-		storage.maxRows = 3;
-		storage.maxItemCount = 9;
-		storage.template = tile;
-		Add<UIWidget>("UI/Game/Grid");
+		replace.parent = CardGrid(tile, 3, 3);
 		Cards cards = Add<Cards>("UI/Game/Grid");
 		cards.screen = Add<UISprite>("UI/StartPanel/Preview");
 		cards.startPanel = Tween<TweenScale>("UI/StartPanel", null, null);
-		replace.parent = storage.gameObject;
+	}
+
+	/// <summary>The game's grid: columns by rows copies of the card, dealt when it starts.</summary>
+	static GameObject CardGrid(GameObject card, int columns, int rows)
+	{
+		UIItemStorage storage = Add<UIItemStorage>("UI/Game/Grid");
+		storage.maxColumns = columns;
+		storage.maxRows = rows;
+		storage.maxItemCount = columns * rows;
+		storage.template = card;
+		Add<UIWidget>("UI/Game/Grid");
+		return storage.gameObject;
 	}
 
 	/// <summary>A generated maze of walls, coins and clocks; the pony runs from one corner to the end in the other.</summary>
