@@ -333,7 +333,8 @@ public class JewelsCardCreate: MonoBehaviour {
 					
 			// Score is 10 per jewel plus 100 per jewel beyond three: a run of 5 gives 50 + 200 =
 			// 250.
-			MinigameManager.instance.points = addPoints += w * 10 + (matchList[i].jewels.Count -3) * 100;
+			addPoints += w * 10 + (matchList[i].jewels.Count -3) * 100;
+			MinigameManager.instance.points = addPoints;
 			
 			//animacja punktów
 			GameObject go2 = (GameObject)Instantiate(particle);

@@ -412,7 +412,10 @@ public class PonyCreatorManager : MonoBehaviour
 
         ChangeConfig("fur", sex);
         // Cilia follow the sex as in OnSexChange: a male has none.
-        ChangeConfig("cilia", sex == 0 ? 0 : -1);
+        if (sex == 0)
+            ChangeConfig("cilia", 0);
+        else
+            ChangeConfig("cilia", -1);
 
         if (sex == 0)
             ChangeConfig("hair", 0);

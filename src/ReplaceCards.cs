@@ -20,8 +20,9 @@ public class ReplaceCards : MonoBehaviour {
 	
 	void Update () {
 		// Points are recomputed every frame from the seconds left until the game ends.
-		if (!MinigameManager.instance.isGameOver)
+		if (!MinigameManager.instance.isGameOver) {
 			MinigameManager.instance.points = MinigameTimeManager.instance.GetTime() * pointsForTime;
+		}
 	}
 
 	public void addCard() {
