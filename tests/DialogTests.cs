@@ -5,30 +5,6 @@ using Xunit;
 
 public class DialogTests : GameTest
 {
-	/// <summary>Out of the farm by its exit into the city, until the game there has started.</summary>
-	static void ToTheCity()
-	{
-		Find("Teleports/Exit0").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
-	}
-
-	/// <summary>A walk up to the city's AI pony i, a click on it, until the dialog is open.</summary>
-	static void TalkTo(int i)
-	{
-		GameObject ai = Find("AIPonies/PonyAI" + i);
-		Click("Ground", ai.transform.position + new Vector3(0, 0, -6));
-		Wait(4);
-		Host.Click(ai);
-		StepUntil(() => DialogManager.instance.dialog, 10f, "dialog");
-	}
-
-	/// <summary>A line of the open category, until its bubbles are over.</summary>
-	static void Say(int category, string line)
-	{
-		Click("UI/Dialog/Content/Scroll/" + category + "/" + category + "-" + line);
-		StepUntil(() => !DialogManager.instance.action, 10f, "end of " + line);
-	}
-
 	/// <summary>Quit (which saves), then a new run: the profile, Play and Continue, until the game has started.</summary>
 	void QuitAndContinue(string level)
 	{

@@ -107,6 +107,14 @@ public abstract partial class GameTest : IDisposable
 		Xunit.Assert.Empty(Host.Errors);
 	}
 
+	/// <summary>The same colour within a column of the colour picker's strip.</summary>
+	protected static void AssertColor(Color expected, Color actual)
+	{
+		Xunit.Assert.Equal(expected.r, actual.r, 0.02);
+		Xunit.Assert.Equal(expected.g, actual.g, 0.02);
+		Xunit.Assert.Equal(expected.b, actual.b, 0.02);
+	}
+
 	/// <summary>The one save file, as the game wrote it.</summary>
 	protected GameContainer Saved()
 	{

@@ -29,11 +29,13 @@ public class HudTests : GameTest
 		Assert.False(Find("UI/Newspaper/Panel/Pages/0").activeSelf);
 		Assert.False(Find("UI/Newspaper/Panel/NextButton").GetComponent<UIButton>().isEnabled);
 
-		// Closed, another key opens its window.
+		// Closed, another key opens its window: the achievements, with the memory game's gold medal.
 		Host.PressKey(KeyCode.N);
 		StepUntil(() => !NewspaperManager.instance.newspaper && !InterfaceManager.instance.inTransition, 5f, "newspaper closed");
+		DataManager.instance.gc.ponies[0].medalMemory = 3;
 		Host.PressKey(KeyCode.A);
 		StepUntil(() => AchievementsManager.instance.achievements, 5f, "achievements");
+		Assert.Equal("MemoBowl1", AchievementsManager.instance.memory.spriteName);
 		AssertNoErrors();
 	}
 

@@ -26,9 +26,7 @@ public class LocationTests : GameTest
 	public void QuitInTheCityAndContinueFromTheMenu()
 	{
 		NewGame("Bella", "Anna", PWGlobal.ScenarioType.SINGLE, 0);
-		// Out through the farm's exit to the city.
-		Find("Teleports/Exit0").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
+		ToTheCity();
 		// A walk at 3x speed, so the hours show on the pony.
 		Click("UI/Speed/3x");
 		Click("Ground", new Vector3(6, 0, 4));

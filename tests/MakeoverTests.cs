@@ -27,7 +27,7 @@ public class MakeoverTests : GameTest
 		Host.Step();
 		Assert.Equal("350", Label(Cost));
 		Click("UI/FirstPanel/Buttons/OkButton");
-		BackInTheCity();
+		Arrive("CITY");
 
 		GameContainer gc = Saved();
 		Pony pony = gc.ponies[0];
@@ -65,7 +65,7 @@ public class MakeoverTests : GameTest
 		Wait(1f);
 		Assert.Equal(Levels.MakeoverStudio, Application.loadedLevelName);
 		Click("UI/FirstPanel/Buttons/CancelButton");
-		BackInTheCity();
+		Arrive("CITY");
 
 		GameContainer gc = Saved();
 		Pony pony = gc.ponies[0];
@@ -83,24 +83,10 @@ public class MakeoverTests : GameTest
 	void EnterStudio(int money)
 	{
 		NewGame();
-		Find("Teleports/Exit0").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-		BackInTheCity();
+		ToTheCity();
 		DataManager.instance.gc.info.money = money;
-		Find(Door).SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+		Enter(Door);
 		StepUntil(() => Application.loadedLevelName == Levels.MakeoverStudio, 10f, "makeover studio");
 		StepUntil(() => MakeoverStudioManager.instance.characterLoaded, 10f, "studio's pony");
-	}
-
-	static void BackInTheCity()
-	{
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
-	}
-
-	/// <summary>The same colour within a column of the picker's strip.</summary>
-	static void AssertColor(Color expected, Color actual)
-	{
-		Assert.Equal(expected.r, actual.r, 0.02);
-		Assert.Equal(expected.g, actual.g, 0.02);
-		Assert.Equal(expected.b, actual.b, 0.02);
 	}
 }

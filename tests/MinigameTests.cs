@@ -48,8 +48,6 @@ public class MinigameTests : GameTest
 		Host.Step();
 	}
 
-	/// <summary>The one save file, as the game wrote it.</summary>
-
 	static MinigameManager Manager { get { return MinigameManager.instance; } }
 
 	[Fact]

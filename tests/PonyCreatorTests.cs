@@ -93,12 +93,4 @@ public class PonyCreatorTests : GameTest
 		Array.Sort(pairs, string.CompareOrdinal);
 		return pairs;
 	}
-
-	/// <summary>The same colour within a step of the picker's 8-bit strip.</summary>
-	static void AssertColor(Color expected, Color actual)
-	{
-		Assert.Equal(expected.r, actual.r, 0.01);
-		Assert.Equal(expected.g, actual.g, 0.01);
-		Assert.Equal(expected.b, actual.b, 0.01);
-	}
 }

@@ -11,9 +11,8 @@ public class ShopTests : GameTest
 	void NewGameInTheShop()
 	{
 		NewGame();
-		Find("Teleports/Exit0").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
-		Find("Buildings/Shop/Door").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+		ToTheCity();
+		Enter("Buildings/Shop/Door");
 		Wait(2);
 	}
 
@@ -103,15 +102,9 @@ public class ShopTests : GameTest
 		// A pony long befriended, met again: a joke, then the fun lines.
 		PonyAI ai = DataManager.instance.gc.poniesAI.poniesAICity[0];
 		ai.friendshipLevel = 600;
-		GameObject other = Find("AIPonies/PonyAI0");
-		Vector3 near = other.transform.position + new Vector3(0, 0, -6);
-		Click("Ground", near);
-		StepUntil(() => Vector3.Distance(Find("Pony0").transform.position, near) < 0.5f, 30f, "walk");
-		Host.Click(other);
-		StepUntil(() => DialogManager.instance.dialog, 30f, "dialog");
+		TalkTo(0);
 		Click("UI/Dialog/FirstContact/TalkButton");
-		Click("UI/Dialog/Content/Scroll/0/0-Joke");
-		StepUntil(() => !DialogManager.instance.action, 10f, "end of the joke");
+		Say(0, "Joke");
 		int level = ai.friendshipLevel;
 		Click("UI/Dialog/Categories/2_Fun");
 		Click("UI/Dialog/Content/Scroll/2/2-GivePresent");

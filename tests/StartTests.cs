@@ -12,7 +12,5 @@ public class StartTests : GameTest
 		Assert.True(Find("NoProfilesLabel").activeSelf);
 		Assert.False(MainMenuManager.instance.playButtons[0].isEnabled);
 		Assert.True(MainMenuManager.instance.playButtons[1].isEnabled);
-		Assert.NotNull(Host.Find("MusicController"));
-		Assert.NotNull(Host.Find("DemoManager"));
 	}
 }

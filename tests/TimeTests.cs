@@ -62,8 +62,7 @@ public class TimeTests : GameTest
 		child.scale = new Vector3(0.8f, 0.8f, 0.8f);
 		DataManager.instance.gc.ponies = new[] { parents[0], parents[1], child };
 		// Out to the city, where only Bella's character is made.
-		Find("Teleports/Exit0").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
+		ToTheCity();
 		Pony[] ponies = DataManager.instance.gc.ponies;
 		PonyAI ai = DataManager.instance.gc.poniesAI.poniesAICity[0];
 		// The clock set half a minute before the month's end (its first frame counts the days skipped).

@@ -5,17 +5,6 @@ using Xunit;
 
 public class TravelTests : GameTest
 {
-	/// <summary>The pony walks into a trigger (an exit or a door), as the physics engine tells it.</summary>
-	static void Enter(string trigger)
-	{
-		Find(trigger).SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-	}
-
-	static void Arrive(string location)
-	{
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location[location] && !LoadingManager.instance.loading, 30f, location);
-	}
-
 	[Fact]
 	public void WalkFromTheFarmToTheCityAndBack()
 	{

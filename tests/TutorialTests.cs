@@ -29,12 +29,12 @@ public class TutorialTests : GameTest
 		Assert.Equal(0, DataManager.instance.gc.info.tutorialInfoWindow[1]);
 
 		// Leaving the farm shows hint 12 first; closing it goes on to the city.
-		Find("Teleports/Exit0").SendMessage("OnTriggerEnter", Find("Pony0").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+		Enter("Teleports/Exit0");
 		Wait(1.2f);
 		Assert.Equal(PWGlobal.Location["FARM"], Application.loadedLevelName);
 		Assert.Equal("TUT_TITLE_12", Label(Window + "/Title"));
 		Click(Window + "/CloseButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["CITY"] && !LoadingManager.instance.loading, 30f, "city");
+		Arrive("CITY");
 		Wait(1.2f);
 		Assert.Equal(1, DataManager.instance.gc.ponies[0].tutCityVisited);
 		Assert.Equal("LOCATION_CITY", Label(Window + "/Title"));
