@@ -305,7 +305,7 @@ public class MainMenuManager : MonoBehaviour
 	public void ShowLoading()
 	{
 		loadingPanel.SetActive(true);
-		DataManager.gameIdToLoad = ProfilesManager.instance.gameIdToLoad;
+		DataManager.gameIdToLoad = ProfilesManager.instance.saves[profileIndex].gameId;
 		DataManager.instance.LoadGame();
 		levelToLoad = DataManager.instance.gc.info.lastLocation;
 		// levelToLoad is static so that the LoadLastLocation callback can still read it after the

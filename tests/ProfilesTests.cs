@@ -66,5 +66,26 @@ public class ProfilesTests : GameTest
 		NewGame("Dot", "Dora");
 		Restart();
 		Assert.Equal(new[] { "Beth", "Cleo", "Dora" }, new[] { "0", "1", "2" }.Select(i => Label(Table + i + "/Name")));
+
+		// Dora selected, Cleo deleted: Continue loads Dora's save, now the second.
+		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
+		Wait(2);
+		Click(Table + "2");
+		Click("UI/ProfilesPanel/Buttons/SelectButton");
+		Wait(2);
+		Click("UI/MainMenuPanel/Buttons/ProfilesButton");
+		Wait(2);
+		Click(Table + "1/DeleteRoot/DeleteButton");
+		Wait(2);
+		Click(Table + "1/DeleteRoot/YesNo/YesButton");
+		Wait(2);
+		Click("UI/ProfilesPanel/Buttons/BackButton");
+		Wait(2);
+		Click("UI/MainMenuPanel/Buttons/PlayButton");
+		Wait(2);
+		Click("UI/PlayPanel/Buttons/ContinueButton");
+		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"] && !LoadingManager.instance.loading, 30f, "farm");
+		Assert.Equal("Dora", DataManager.instance.gc.info.profileName);
+		AssertNoErrors();
 	}
 }
