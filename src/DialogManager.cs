@@ -221,6 +221,7 @@ public class DialogManager : MonoBehaviour {
 		// The player select the "talk" button in the "first contact" menu
 		this.pony.GetComponent<PonyMovementController>().AddCurrentPonyToFriendsList();
 		this.fStatus = PWGlobal.FriendshipStatus["COLLEAGUE"];
+		this.UpdatePonyAIData();
 		this.firstContact.SetActive(false);
 		this.dialogButtons.SetActive(true);
 		this.RefreshCategoryButtons();

@@ -61,6 +61,8 @@ public class DialogTests : GameTest
 		Assert.Equal(ai.id, DataManager.instance.gc.ponies[0].friendsArray.Single().id);
 
 		TalkTo(i);
+		// Talk alone made it a colleague: no fun, love or Propose yet.
+		Assert.All(new[] { 1, 2, 3 }, c => Assert.False(DialogManager.instance.categoryButtons[c].isEnabled));
 		Say(0, "Joke");
 		Assert.Equal("BELOVED", DataManager.instance.gc.poniesAI.poniesAICity[i].friendshipStatus);
 		Click("UI/Dialog/Categories/3_Love");
