@@ -276,6 +276,8 @@ public class BackpackManager : MonoBehaviour {
 				price = itemData.price / 2;
 				ShopManager.instance.sellPriceLabel.text = Localization.Get("SHOP_PRICE") + " " + price;
 				ShopManager.instance.sellTotalLabel.gameObject.SetActive(true);
+				total = price;
+				ShopManager.instance.sellTotalLabel.text = Localization.Get("SHOP_TOTAL") + " " + total;
 			}else if(present){
 
 				if(giftType == "present"){
@@ -424,7 +426,7 @@ public class BackpackManager : MonoBehaviour {
 
 	public void SellItem(){
 		GameSoundsManager.instance.PlaySound("backpackSell");
-		// Pays half the price for each item sold; total is only set when the slider moves.
+		// Pays half the price for each item sold.
 		DataManager.instance.gc.info.money += price * currentAmount;
 		
 		BackpackItemData item = currentItem.GetComponent<BackpackItemData>();

@@ -84,6 +84,7 @@ public class ShopTests : GameTest
 		Click(Backpack + "/Scroll/Content/2/ITEM_40");
 		Assert.Equal("SELL", Label(Backpack + "/ItemInfo/UseButton/Label"));
 		Assert.Equal("SHOP_PRICE 50", Label(Shop + "/Sell/Price"));
+		Assert.Equal("SHOP_TOTAL 50", Label(Shop + "/Sell/Total"));
 		Click(Backpack + "/ItemInfo/UseButton");
 		Assert.Equal(10000 - 100 + 50, DataManager.instance.gc.info.money);
 		Assert.Null(Carried(40));
