@@ -214,7 +214,9 @@ public static partial class Levels
 		// The pause menu, on the layer the UI camera still hears while paused.
 		PauseManager pause = Obj("UI/PauseManager").GetComponent<PauseManager>();
 		pause.pauseMenuPanel = Obj("UI/PauseMenu");
-		Tween<TweenPosition>("UI/PauseMenu", pause, "TweenPauseMenuFinished").to = new Vector3(0, -600, 0);
+		TweenPosition slide = Tween<TweenPosition>("UI/PauseMenu", pause, "TweenPauseMenuFinished");
+		slide.to = new Vector3(0, -600, 0);
+		slide.duration = 0.3f;
 		pause.musicSlider = Slider("UI/PauseMenu/MusicSlider", pause, "OnMusicVolumeChange");
 		pause.soundSlider = Slider("UI/PauseMenu/SoundSlider", pause, "OnSoundVolumeChange");
 		pause.musicLabel = Add<UILabel>("UI/PauseMenu/MusicSlider/Label");
