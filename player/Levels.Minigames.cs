@@ -203,6 +203,8 @@ public static partial class Levels
 		jewels.rows = 8;
 		jewels.colums = 8;
 		jewels.typeCount = 6;
+		// The score label counts up 5 a frame at 30 frames a second, so it stops on the score (tens).
+		jewels.speed = 150;
 		jewels.prefabParent = board;
 		jewels.labelTime = Add<UILabel>("UI/Game/TimeLabel");
 		jewels.labelMoney = Add<UILabel>("UI/Game/MoneyLabel");

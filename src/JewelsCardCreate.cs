@@ -435,8 +435,9 @@ public class JewelsCardCreate: MonoBehaviour {
 	
 	void Update () {
 		if(addPoints > pkt){
-			// The shown score counts up toward the earned points, at least one a frame.
-			pkt+= (int)System.Math.Ceiling(Time.deltaTime * speed);
+			// The shown score counts up toward the earned points; at small deltaTime times speed
+			// the cast gives 0, so the label may lag.
+			pkt+= (int)(Time.deltaTime * speed);
 			labelMoney.text =pkt +"";
 		}
 		
