@@ -9,7 +9,7 @@ public class PuzzleItemController : MonoBehaviour {
 	public UISprite card;
 	UIButton button;
 
-	void Awake () {
+	void Start () {
 		button = GetComponent<UIButton>();
 		Select(false);
 	}

@@ -552,13 +552,18 @@ namespace UnityEngine
 		{
 			Time.Advance();
 			Input.NextFrame();
-			foreach (Component c in components.ToArray())
+			// Components made by a Start are started in the same pass, as in Unity.
+			for (bool any = true; any; )
 			{
-				if (!(c is MonoBehaviour) || c.started || !Runs(c)) continue;
-				c.started = true;
-				MethodInfo m = Loop(c, StartMsg);
-				object r = m != null ? Invoke(m, c) : null;
-				if (r is IEnumerator && !c.dead) StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
+				any = false;
+				foreach (Component c in components.ToArray())
+				{
+					if (!(c is MonoBehaviour) || c.started || !Runs(c)) continue;
+					any = c.started = true;
+					MethodInfo m = Loop(c, StartMsg);
+					object r = m != null ? Invoke(m, c) : null;
+					if (r is IEnumerator && !c.dead) StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
+				}
 			}
 			if (Time.timeScale > 0) Message(FixedUpdateMsg);
 			Message(UpdateMsg);
