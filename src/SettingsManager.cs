@@ -55,7 +55,7 @@ public class SettingsManager : MonoBehaviour {
 		string lang = PreviewLabs.PlayerPrefs.GetString("Language");
 		// The toggle is looked up by the stored language name, so each child of langRoot must be
 		// named after a language.
-		if(!string.IsNullOrEmpty(lang)){
+		if(lang != null){
 			langRoot.transform.FindChild(lang).GetComponent<UIToggle>().value = true;
 		}
 	}

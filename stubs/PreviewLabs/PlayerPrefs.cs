@@ -1,6 +1,6 @@
 // Stand-in for PreviewLabs.PlayerPrefs (file-based player preferences): typed values kept in
 // memory, read lazily from "PlayerPrefs.txt" under Application.persistentDataPath (again when that
-// path changes or the host resets) and written back by Flush. A missing key gives 0 or "".
+// path changes or the host resets) and written back by Flush. A missing key gives 0 or null.
 // File format: one "key:type:value" line per entry; '\', ':' and line breaks are escaped.
 using System;
 using System.Collections.Generic;
@@ -56,7 +56,7 @@ namespace PreviewLabs
 		public static string GetString(string key)
 		{
 			object value;
-			return Values.TryGetValue(key, out value) && value is string ? (string)value : "";
+			return Values.TryGetValue(key, out value) && value is string ? (string)value : null;
 		}
 
 		public static void Flush()
@@ -64,6 +64,8 @@ namespace PreviewLabs
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
+				// A null string is left out, so it reads back as it reads now: null.
+				if (pair.Value == null) continue;
 				string type = pair.Value is int ? "int" : "string";
 				text.Append(Escape(pair.Key)).Append(':').Append(type).Append(':').Append(Escape(Convert.ToString(pair.Value, CultureInfo.InvariantCulture))).Append('\n');
 			}
