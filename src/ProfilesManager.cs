@@ -47,7 +47,6 @@ public class ProfilesManager : MonoBehaviour {
 
         savePath = Application.persistentDataPath + Path.DirectorySeparatorChar + "Save";
         avatarsPath = Application.persistentDataPath + Path.DirectorySeparatorChar + "Avatars";
-        Directory.CreateDirectory(savePath);
 	}
 
 	// Use this for initialization
