@@ -64,8 +64,6 @@ namespace PreviewLabs
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				// A null string is left out, so it reads back as it reads now: null.
-				if (pair.Value == null) continue;
 				string type = pair.Value is int ? "int" : "string";
 				text.Append(Escape(pair.Key)).Append(':').Append(type).Append(':').Append(Escape(Convert.ToString(pair.Value, CultureInfo.InvariantCulture))).Append('\n');
 			}
