@@ -71,7 +71,7 @@ public class DialogTests : GameTest
 		Click("UI/Backpack/Panel/ItemInfo/UseButton");
 		Assert.True(Find("UI/Congratulations/Married").activeInHierarchy);
 		Click("UI/Congratulations/ExitButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"] && !LoadingManager.instance.loading, 30f, "farm");
+		Arrive("FARM");
 
 		Pony[] ponies = DataManager.instance.gc.ponies;
 		Assert.Equal(2, ponies.Length);
@@ -109,7 +109,7 @@ public class DialogTests : GameTest
 		Assert.Equal(PWGlobal.Location["CITY"], Application.loadedLevelName);
 		name.value = "Lily";
 		Click("UI/Congratulations/ExitButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"] && !LoadingManager.instance.loading, 30f, "farm");
+		Arrive("FARM");
 
 		Pony[] ponies = DataManager.instance.gc.ponies;
 		Assert.Equal(3, ponies.Length);

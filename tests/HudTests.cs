@@ -98,7 +98,7 @@ public class HudTests : GameTest
 		Click("UI/MainMenuPanel/Buttons/PlayButton");
 		Wait(2);
 		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"] && !LoadingManager.instance.loading, 30f, "farm");
+		Arrive("FARM");
 		Assert.Equal("Bella", Label("UI/Hud/NameLabel"));
 		Assert.Equal(1f, Time.timeScale);
 		AssertNoErrors();

@@ -84,7 +84,7 @@ public class ProfilesTests : GameTest
 		Click("UI/MainMenuPanel/Buttons/PlayButton");
 		Wait(2);
 		Click("UI/PlayPanel/Buttons/ContinueButton");
-		StepUntil(() => Application.loadedLevelName == PWGlobal.Location["FARM"] && !LoadingManager.instance.loading, 30f, "farm");
+		Arrive("FARM");
 		Assert.Equal("Dora", DataManager.instance.gc.info.profileName);
 		AssertNoErrors();
 	}
