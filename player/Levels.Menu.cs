@@ -56,8 +56,7 @@ public static partial class Levels
 		menu.loadingPanel = Obj("UI/LoadingPanel");
 		menu.loadingPanel.SetActive(false);
 		menu.quitQuestionWindow = Obj("UI/QuitQuestion");
-		// Its tween ends the transition, so Yes is taken once the question is up.
-		Tween<TweenPosition>("UI/QuitQuestion", menu, "TransitionFinished");
+		Tween<TweenPosition>("UI/QuitQuestion", null, null);
 		Message("UI/QuitQuestion/YesButton", menu.gameObject, "YesButtonClick");
 		Message("UI/QuitQuestion/NoButton", menu.gameObject, "NoButtonClick");
 

@@ -184,7 +184,8 @@ public class MainMenuManager : MonoBehaviour
 	
 	void YesButtonClick()
 	{
-		if (!inTransition)
+		// The open question holds inTransition, so Yes goes by the menu buttons being off.
+		if (!isMenuButtonsEnabled)
 		{
 			QuitGame();
 			inTransition = true;
