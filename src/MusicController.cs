@@ -41,8 +41,13 @@ public class MusicController : MonoBehaviour
 		{
 				if(focusStatus)
 				{
+						// Only a volume kept at a focus loss is given back; a gain with no loss
+						// before it leaves the volume as it is.
+						if(audio.mute)
+						{
+								AudioListener.volume = prevSoundsVolume;
+						}
 						audio.mute = false;
-						AudioListener.volume = prevSoundsVolume;
 				}else
 				{
 						audio.mute = true;

@@ -57,6 +57,9 @@ public class MainMenuTests : GameTest
 		Restart();
 		Assert.Equal("40%", Label("UI/SettingsPanel/MusicSlider/Label"));
 		Assert.Equal("75%", Label("UI/SettingsPanel/SoundSlider/Label"));
+		// The window gains focus (it had not lost it): the sounds keep their volume.
+		Find("MusicController").SendMessage("OnApplicationFocus", true, SendMessageOptions.RequireReceiver);
+		Assert.Equal(0.75f, AudioListener.volume, 3);
 		Assert.True(Find("UI/SettingsPanel/GuiColors/2").GetComponent<UIToggle>().value);
 		Assert.Equal("Polski", Localization.language);
 		AssertNoErrors();
