@@ -263,11 +263,14 @@ public class InterfaceManager : MonoBehaviour
 	
 	/// <summary>
 	/// Always hides the open window; speed zero is applied once hiding finishes. With no window
-	/// open, HideActiveWindow does nothing and the request waits in toOpenWindow.
+	/// open there is nothing to hide, so it is applied at once.
 	/// </summary>
 	public void ToggleZeroSpeed(){
 		toOpenWindow = PWGlobal.WindowType.ZERO_SPEED;
 		HideActiveWindow();
+		if(activeWindow == PWGlobal.WindowType.NONE){
+			FinishedHidingWindow();
+		}
 	}
 	
 	/// <summary>
