@@ -90,14 +90,15 @@ public class LoadingManager : MonoBehaviour
 		
 		loading = true;
 		
+		StartLoading();
+		
 		SceneFadeInOut.instance.FadeToClear("LoadLevel");
 	}
 	
 	public void ShowGame(){
 		anim.enabled = false;
 		
-		// The bar is emptied here so the next ShowLoading starts from zero. StartLoading is not
-		// called again, so the bar does not refill.
+		// The bar is emptied here so the next ShowLoading starts from zero.
 		Reset();
 		
 		loadingPanel.SetActive(false);
