@@ -373,7 +373,7 @@ public class BuildingManager : MonoBehaviour {
 					actionDescription.text =  Localization.Get(description) + " " + Localization.Get(nameAction);
 				}
 				else{
-					actionDescription.text = Localization.Get(this.name);
+					actionDescription.text = Localization.Get(nameAction);
 				}
 			}
 			else
