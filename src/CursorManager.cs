@@ -21,7 +21,7 @@ public class CursorManager : MonoBehaviour
 		{
 			currentCursor = 0;
 			previousCursor = currentCursor;
-			SetCursor(currentCursor);
+			Cursor.SetCursor(cursor[currentCursor], hotSpot[currentCursor], cursorMode);
 		}
 		else
 		{
