@@ -44,6 +44,7 @@ public class TutorialManager : MonoBehaviour
 			GameSoundsManager.instance.PlaySound("showWindow", 0);
 			
 			locationWindow = true;
+			windowType = 0;
 			
 			SetTutorial(true);
 
