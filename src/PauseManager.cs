@@ -51,15 +51,15 @@ public class PauseManager : MonoBehaviour
 	}
 	
 	private void InitShortcuts() {
-		shortcuts[0].text = "Escape - [i]" + Localization.Get("SHORTCUT_MENU") + "[/b]";
-		shortcuts[1].text = "A - [i]" + Localization.Get("SHORTCUT_ACHIEVEMENTS") + "[/b]";
-		shortcuts[2].text = "S - [i]" + Localization.Get("SHORTCUT_STATISTICS") + "[/b]";
-		shortcuts[3].text = "P - [i]" + Localization.Get("SHORTCUT_SCENARIO_PROGRESS") + "[/b]";
-		shortcuts[4].text = "C - [i]" + Localization.Get("SHORTCUT_BUILD_MODE") + "[/b]";
-		shortcuts[5].text = "M - [i]" + Localization.Get("SHORTCUT_MAP") + "[/b]";
-		shortcuts[6].text = "B - [i]" + Localization.Get("SHORTCUT_BACKPACK") + "[/b]";
-		shortcuts[7].text = "N - [i]" + Localization.Get("SHORTCUT_NEWSPAPER") + "[/b]";
-		shortcuts[8].text = "Q - [i]" + Localization.Get("SHORTCUT_QUICK_TRAVEL") + "[/b]";
+		shortcuts[0].text = "Escape - [i]" + Localization.Get("SHORTCUT_MENU") + "[/i]";
+		shortcuts[1].text = "A - [i]" + Localization.Get("SHORTCUT_ACHIEVEMENTS") + "[/i]";
+		shortcuts[2].text = "S - [i]" + Localization.Get("SHORTCUT_STATISTICS") + "[/i]";
+		shortcuts[3].text = "P - [i]" + Localization.Get("SHORTCUT_SCENARIO_PROGRESS") + "[/i]";
+		shortcuts[4].text = "C - [i]" + Localization.Get("SHORTCUT_BUILD_MODE") + "[/i]";
+		shortcuts[5].text = "M - [i]" + Localization.Get("SHORTCUT_MAP") + "[/i]";
+		shortcuts[6].text = "B - [i]" + Localization.Get("SHORTCUT_BACKPACK") + "[/i]";
+		shortcuts[7].text = "N - [i]" + Localization.Get("SHORTCUT_NEWSPAPER") + "[/i]";
+		shortcuts[8].text = "Q - [i]" + Localization.Get("SHORTCUT_QUICK_TRAVEL") + "[/i]";
 	}
 	
 	void Update ( ) {
