@@ -34,15 +34,14 @@ public static partial class Levels
 	}
 
 	/// <summary>
-	/// What Unity does at start-up: a clean engine, the data folders (the persistent one with the
-	/// game's Save folder), level 0 (the persistent objects), then the main menu.
+	/// What Unity does at start-up: a clean engine, the data folders, level 0 (the persistent
+	/// objects), then the main menu.
 	/// </summary>
 	public static void Start(string persistentDataPath, string streamingAssetsPath)
 	{
 		Host.Reset();
 		Host.PersistentDataPath = persistentDataPath;
 		Host.StreamingAssetsPath = streamingAssetsPath;
-		System.IO.Directory.CreateDirectory(System.IO.Path.Combine(persistentDataPath, "Save"));
 		Register();
 		Application.LoadLevel(0);
 		Host.Step(2);

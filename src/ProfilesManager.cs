@@ -342,6 +342,8 @@ public class ProfilesManager : MonoBehaviour {
     public void LoadSavedGamesList()
     {
         saveNameData = new List<SaveName>();
+        // Until the first game is saved there is no Save folder, and so no saves to list.
+        files = new string[0];
 
         if (Directory.Exists(savePath))
         {
@@ -385,7 +387,7 @@ public class ProfilesManager : MonoBehaviour {
         saves = new List<GameContainer>();
 
         // This uses files and filesNames from the last LoadSavedGamesList call, so it must run
-        // after it. If the Save folder is missing, files stays as it was.
+        // after it. If the Save folder is missing, files is empty.
         for (int i = 0; i < files.Length; i++)
         {
             string filename = filesNames[i] + ".xml";

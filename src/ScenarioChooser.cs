@@ -46,6 +46,9 @@ public class ScenarioChooser : MonoBehaviour
         savePath = Application.persistentDataPath + Path.DirectorySeparatorChar + "Save";
         avatarsPath = Application.persistentDataPath + Path.DirectorySeparatorChar + "Avatars";
 
+        // On first launch there is no Save folder yet: it is made here, so the list below reads
+        // an empty folder and SaveData has a folder to write the new game to.
+        Directory.CreateDirectory(savePath);
         //wczytywanie profili do nadania id profilu
         LoadSavedGamesList();
 

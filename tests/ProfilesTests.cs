@@ -11,6 +11,7 @@ public class ProfilesTests : GameTest
 	public void SavesAreListedSelectedAndDeleted()
 	{
 		string[] names = { "Anna", "Beth", "Cleo" };
+		Directory.CreateDirectory(Path.Combine(Persistent, "Save"));
 		for (int i = 0; i < names.Length; i++)
 		{
 			// A save as the new-game path leaves it: the file and the pony's avatar folder.
