@@ -76,13 +76,17 @@ public class XmlSerializationHelper : MonoBehaviour
 
 				if(t.Exists)
 				{
-						// The old file is deleted before the write. If writing throws, neither
-						// file holds the data.
-						t.Delete();
-
 						StreamWriter writer = tnew.CreateText();
 						writer.Write(data);
 						writer.Close();
+
+						// The old file is deleted only once the new one is written, so a failed
+						// write leaves the old save in place. A save within the same second keeps
+						// the name, and so the file just written.
+						if(_newFileName != _fileName)
+						{
+								t.Delete();
+						}
 				}else
 				{
 						return;
