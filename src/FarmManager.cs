@@ -12,7 +12,7 @@ public class FarmManager : MonoBehaviour {
 	/// While this is non-empty, Start always loads this fixed id, overriding whatever the load menu
 	/// set.
 	/// </summary>
-	private string GAME_ID = "0000";
+	private string GAME_ID = string.Empty;
 
 	void Awake() {
 		// Assing the class to a var for being able to acces without using GameObject.Find
