@@ -375,13 +375,13 @@ public class ScenarioChooser : MonoBehaviour
                 PonyCreatorManager.instance.ponies[i].marriedSince = gc.info.dateTimeInfo;
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_FAMILY";
             }
-            else if (currentScenario == (int)PWGlobal.ScenarioType.SPORTSCHAMPION)
+            else if (currentScenario == (int)PWGlobal.ScenarioType.MILLIONAIRE)
             {
                 PonyCreatorManager.instance.ponies[i].knowledge = 200;
                 PonyCreatorManager.instance.ponies[i].sociability = 200;
                 PonyCreatorManager.instance.ponies[i].aspirations = "ASPIRATION_MONEY";
             }
-            else if (currentScenario == (int)PWGlobal.ScenarioType.MILLIONAIRE)
+            else if (currentScenario == (int)PWGlobal.ScenarioType.SPORTSCHAMPION)
             {
                 PonyCreatorManager.instance.ponies[i].condition = 200;
                 PonyCreatorManager.instance.ponies[i].sociability = 200;

@@ -191,6 +191,40 @@ public class ScenarioManager : MonoBehaviour {
 			
 			DataManager.instance.gc.info.scenarioProgress = scenarioProgress;
 		}
+		else if(DataManager.instance.gc.info.scenarioType == 3) //champion
+		{
+			// Champion weights 16*5+20 add up to 100.
+			scenarioProgress = 0;
+			
+			//ec medals
+			if(DataManager.instance.gc.ponies[0].medalMemory == 3)
+			{
+				scenarioProgress += 16;
+			}
+			if(DataManager.instance.gc.ponies[0].medalPuzzle == 3)
+			{
+				scenarioProgress += 16;
+			}
+			if(DataManager.instance.gc.ponies[0].medalMaze == 3)
+			{
+				scenarioProgress += 16;
+			}
+			if(DataManager.instance.gc.ponies[0].medalRunner == 3)
+			{
+				scenarioProgress += 16;
+			}
+			if(DataManager.instance.gc.ponies[0].medalJewels == 3)
+			{
+				scenarioProgress += 16;
+			}
+			//contests medals
+			if(DataManager.instance.gc.ponies[0].wonContests >= 10)
+			{
+				scenarioProgress += 20;
+			}
+			
+			DataManager.instance.gc.info.scenarioProgress = scenarioProgress;
+		}
 		else if(DataManager.instance.gc.info.scenarioType == 4) //millionaires
 		{
 			scenarioProgress = 0;
@@ -216,8 +250,7 @@ public class ScenarioManager : MonoBehaviour {
 			DataManager.instance.gc.info.scenarioProgress = scenarioProgress;
 		}
 		
-		// Types 3 and 5 have no branch here, so their stored progress is never updated by this
-		// method.
+		// Type 5 has no branch here, so its stored progress is never updated by this method.
 		if(!scenarioSummary && DataManager.instance.gc.info.scenarioSummaryWindow == 0 && DataManager.instance.gc.info.scenarioProgress == 100)
 		{
 			ShowScenarioSummary();

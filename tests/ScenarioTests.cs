@@ -1,0 +1,37 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ScenarioTests : GameTest
+{
+	[Fact]
+	public void AChampionsFirstGameAimsAtSportAndEndsWithEveryMedal()
+	{
+		// The first game of all: the Save folder is not there yet.
+		Assert.False(Directory.Exists(Path.Combine(Persistent, "Save")));
+		NewGame("Bella", "Anna", PWGlobal.ScenarioType.SPORTSCHAMPION);
+		GameContainer save = Saved();
+		Assert.Equal("0000", save.gameId);
+		Assert.Equal("ASPIRATION_SPORTSCHAMPION", save.ponies[0].aspirations);
+		Assert.Equal(new[] { 200, 200, 0 }, new[] { save.ponies[0].condition, save.ponies[0].sociability, save.ponies[0].knowledge });
+		Assert.Equal(0, DataManager.instance.gc.info.scenarioProgress);
+		Application.Quit();
+		Host.Step(3);
+
+		// The save after a long game: gold in every minigame and ten contests won.
+		string file = Directory.GetFiles(Path.Combine(Persistent, "Save"))[0];
+		save = (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
+		Pony pony = save.ponies[0];
+		pony.medalMemory = pony.medalPuzzle = pony.medalMaze = pony.medalRunner = pony.medalJewels = 3;
+		pony.wonContests = 10;
+		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
+
+		ContinueFirstProfile(PWGlobal.Location["FARM"]);
+		StepUntil(() => !LoadingManager.instance.loading, 30f, "farm");
+		Wait(1.2f);
+		Assert.Equal(100, DataManager.instance.gc.info.scenarioProgress);
+		Assert.Equal("CHAMPION", Label("UI/ScenarioSummary/TypeLabel"));
+		Assert.Equal(Vector3.one, Find("UI/ScenarioSummary").transform.localScale);
+		AssertNoErrors();
+	}
+}
