@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,30 @@ public class TimeTests : GameTest
 		Click("UI/Speed/3x");
 		Wait(40);
 		Assert.InRange(clock.unistorm.weatherForecaster, 1, 12);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void AGameSavedAsleepGoesOnAt1x()
+	{
+		NewGame();
+		Application.Quit();
+		Host.Step(3);
+		string file = Directory.GetFiles(Path.Combine(Persistent, "Save"))[0];
+		GameContainer save = (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
+		// Saved in the city, where no pony switch on arrival sets the speed again.
+		save.info.gameState = TimeManager.instance.gameStates["SLEEP"];
+		save.info.lastLocation = PWGlobal.Location["CITY"];
+		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
+
+		ContinueFirstProfile(PWGlobal.Location["CITY"]);
+		StepUntil(() => !LoadingManager.instance.loading, 30f, "city");
+		TimeManager clock = TimeManager.instance;
+		Assert.Equal(1, clock.state);
+		// A game hour at 1x takes 60 s.
+		clock.time = clock.time.Date.AddHours(clock.hours);
+		Wait(61);
+		Assert.Equal(94, DataManager.instance.gc.ponies[0].hunger);
 		AssertNoErrors();
 	}
 
