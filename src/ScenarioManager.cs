@@ -278,6 +278,7 @@ public class ScenarioManager : MonoBehaviour {
 			else
 			{
 				scenarioTasks[i].GetComponentInChildren<UILabel>().text = s;
+				scenarioTasks[i].value = false;
 				if(DataManager.instance.gc.info.scenarioSummaryWindow == 1)
 				{
 					scenarioTasks[i].value = true;
