@@ -52,8 +52,8 @@ public class TimeManager : MonoBehaviour
 
     private int amount;
     private int amount1;
-    private float temp;
-    private float temp1;
+    private Dictionary<int, float> temp = new Dictionary<int, float>();
+    private Dictionary<int, float> temp1 = new Dictionary<int, float>();
     
     private UIToggle currentToggle;
     
@@ -408,14 +408,14 @@ public class TimeManager : MonoBehaviour
         {
             if(DataManager.instance.gc.ponies[i].sleeping == 1)
             {               
-                // One accumulator is shared by all sleeping ponies. At 1.2 per scaled second,
-                // energy rises by 1 about every 0.83 scaled seconds.
-                temp += sleepingMult * Time.deltaTime;
+                // Each sleeping pony has its own accumulator. At 1.2 per scaled second, energy
+                // rises by 1 about every 0.83 scaled seconds.
+                temp[i] = (temp.ContainsKey(i) ? temp[i] : 0) + sleepingMult * Time.deltaTime;
                 
-                if(temp > 1)
+                if(temp[i] > 1)
                 {
                     amount = 1;
-                    temp = 0;
+                    temp[i] = 0;
                 }
                 
                 if(amount > 0)
@@ -428,12 +428,12 @@ public class TimeManager : MonoBehaviour
             {
                 // At 12 per scaled second, passing 2 adds 2 look points about every 0.17 scaled
                 // seconds.
-                temp1 += showerMult * Time.deltaTime;
+                temp1[i] = (temp1.ContainsKey(i) ? temp1[i] : 0) + showerMult * Time.deltaTime;
                 
-                if(temp1 > 2)
+                if(temp1[i] > 2)
                 {
                     amount1 = 2;
-                    temp1 = 0;
+                    temp1[i] = 0;
                 }
                 
                 if(amount1 > 0)
