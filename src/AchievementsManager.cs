@@ -23,12 +23,23 @@ public class AchievementsManager : MonoBehaviour {
 	public string[] runnerSprites = {"NinjaBowl3","NinjaBowl2","NinjaBowl1"};
 	public string[] mazeSprites = {"MazeBowl3","MazeBowl2","MazeBowl1"};
 	public string[] jewelsSprites = {"GemBowl3","GemBowl2","GemBowl1"};
+	private UISprite[] slots;
+	private string[] slotSprites;
+	private Color[] slotColors;
 
 
 	void Awake () {
 		instance = this;
 		achievements = false;
 		ts = panel.gameObject.GetComponent<TweenScale>();
+		// The scene's sprite and colour of each slot, for a game the shown pony has no medal in.
+		slots = new UISprite[]{memory, puzzle, runner, maze, jewels, trophy};
+		slotSprites = new string[slots.Length];
+		slotColors = new Color[slots.Length];
+		for(int i=0; i<slots.Length; i++){
+			slotSprites[i] = slots[i].spriteName;
+			slotColors[i] = slots[i].color;
+		}
 	}
 	
 
@@ -42,8 +53,12 @@ public class AchievementsManager : MonoBehaviour {
 	}
 
 	public void InitiateInterface(){
-		// A medal of 0 leaves the slot's sprite and color untouched, so an unearned game keeps
-		// whatever the scene set up.
+		// Each slot starts as the scene set it up, so a medal of 0 (and a trophy not earned) shows
+		// no medal of a pony shown before.
+		for(int i=0; i<slots.Length; i++){
+			slots[i].spriteName = slotSprites[i];
+			slots[i].color = slotColors[i];
+		}
 		if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].medalMemory != 0){
 			memory.color = Color.white;
 			memory.spriteName = memorySprites[DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].medalMemory - 1];

@@ -52,10 +52,13 @@ public class PonyLookManager : MonoBehaviour {
 			ponyCtrl.blanket.renderer.material.mainTexture = blanketTextures[p.blanket];
 		}
 		
-		// Cilia is only ever switched off here, so once hidden it stays hidden for later ponies.
 		if(p.cilia == -1)
 		{
 			ponyCtrl.cilia.gameObject.SetActive(false);
+		}
+		else
+		{
+			ponyCtrl.cilia.gameObject.SetActive(true);
 		}
 		
 		if(p.glasses == -1)

@@ -119,6 +119,11 @@ public class FarmTests : GameTest
 	public void SwitchPonies()
 	{
 		NewGame("Bella", "Anna", PWGlobal.ScenarioType.COUPLE);
+		// Bella's gold medal in the memory game, in her achievements.
+		DataManager.instance.gc.ponies[0].medalMemory = 3;
+		ToggleAchievements(true);
+		Assert.Equal("MemoBowl1", AchievementsManager.instance.memory.spriteName);
+		ToggleAchievements(false);
 		Click("UI/Hud/PonyListButton");
 		Wait(1.5f);
 		Assert.Equal(new[] { "Bella", PartnerName }, Enumerable.Range(0, 2).Select(i => Label("UI/PonyList/Content/Grid/" + i + "/Name")));
@@ -134,7 +139,22 @@ public class FarmTests : GameTest
 		Wait(5);
 		Assert.Equal(new Vector3(6, 0, 4), Find("Pony1").transform.position);
 		Assert.Equal(bella, Find("Pony0").transform.position);
+
+		// The stallion has no medal and no cilia; Bella, switched back to, has her cilia again.
+		ToggleAchievements(true);
+		Assert.NotEqual("MemoBowl1", AchievementsManager.instance.memory.spriteName);
+		ToggleAchievements(false);
+		Assert.False(Find("UI/PonyLookManager/Pony/pony_cilia").activeSelf);
+		Click("UI/PonyList/Content/Grid/0");
+		Assert.True(Find("UI/PonyLookManager/Pony/pony_cilia").activeSelf);
 		AssertNoErrors();
+	}
+
+	/// <summary>The achievements key, until the cabinet is open or closed.</summary>
+	static void ToggleAchievements(bool open)
+	{
+		Host.PressKey(KeyCode.A);
+		StepUntil(() => AchievementsManager.instance.achievements == open && !InterfaceManager.instance.inTransition, 5f, "achievements");
 	}
 
 	/// <summary>In build mode: a category and one of its things.</summary>
