@@ -42,9 +42,9 @@ public class PonyFriendLookManager : MonoBehaviour
 		}
 		// CILIA
 		if ( p.cilia == -1 ) {
-			// Cilia are only hidden, never re-shown, so a later pony with cilia 0 keeps them off
-			// after a -1 pony.
 			ponyLook.cilia.gameObject.SetActive(false);
+		} else {
+			ponyLook.cilia.gameObject.SetActive(true);
 		}
 		// GLASSES
 		if ( p.glasses == -1 ) {

@@ -119,4 +119,26 @@ public class DialogTests : GameTest
 		Assert.NotNull(Host.Find("Pony2"));
 		AssertNoErrors();
 	}
+
+	[Fact]
+	public void TheFriendCardShowsEachFriendsCilia()
+	{
+		NewGame();
+		// Two friends, as a save after some talks holds them: a stallion without cilia, then a mare.
+		PonyAI[] city = DataManager.instance.gc.poniesAI.poniesAICity;
+		Pony pony = DataManager.instance.gc.ponies[0];
+		pony.friendsArray.Add(Array.Find(city, p => p.cilia == -1));
+		pony.friendsArray.Add(Array.Find(city, p => p.cilia == 0));
+		pony.friends = 2;
+		const string cilia = "UI/Statistics/FriendPanel/FriendLook/Pony/pony_cilia";
+
+		Click("UI/Hud/Buttons/Statistics");
+		StepUntil(() => StatisticsManager.instance.statistics, 5f, "statistics");
+		Click("UI/Statistics/Panel/Tabs/2Friends");
+		Click("UI/Statistics/Panel/Content/2/FriendList/Grid/0");
+		Assert.False(Find(cilia).activeSelf);
+		Click("UI/Statistics/FriendPanel/NextButton");
+		Assert.True(Find(cilia).activeSelf);
+		AssertNoErrors();
+	}
 }
