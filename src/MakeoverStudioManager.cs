@@ -209,6 +209,7 @@ public class MakeoverStudioManager : MonoBehaviour {
 		cilia = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].cilia;
 		glasses = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].glasses;
 		tattoo = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].tattoo;
+		eyes = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].eyes;
 		
 		// Selecting the fur toggle at start opens the fur colour panel through
 		// OnChangeGeneralOption.

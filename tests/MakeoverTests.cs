@@ -32,6 +32,7 @@ public class MakeoverTests : GameTest
 		GameContainer gc = Saved();
 		Pony pony = gc.ponies[0];
 		Assert.Equal(hair, pony.hair);
+		Assert.Equal(1, pony.eyes);
 		AssertColor(new HSBColor(hue, 0.45f, 1f).ToColor(), pony.furColor);
 		Assert.Equal(look.Replace(oldHair, "pony_hair_" + hair), pony.customizedPonyLook);
 		Assert.Equal(650, gc.info.money);
@@ -85,6 +86,8 @@ public class MakeoverTests : GameTest
 		NewGame();
 		ToTheCity();
 		DataManager.instance.gc.info.money = money;
+		// Eyes other than the first, as a save may hold them.
+		DataManager.instance.gc.ponies[0].eyes = 1;
 		Enter(Door);
 		StepUntil(() => Application.loadedLevelName == Levels.MakeoverStudio, 10f, "makeover studio");
 		StepUntil(() => MakeoverStudioManager.instance.characterLoaded, 10f, "studio's pony");
