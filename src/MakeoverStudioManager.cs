@@ -695,8 +695,10 @@ public class MakeoverStudioManager : MonoBehaviour {
 		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].glassesColor = glassesColor;
 		
 		// Saves the config the generator now holds, so an unfinished rebuild still saves the
-		// latest prepared config.
-		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].customizedPonyLook = generator.GetConfig();
+		// latest prepared config; before the first load there is none and the saved look stays.
+		if(generator != null){
+			DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].customizedPonyLook = generator.GetConfig();
+		}
 	}
 	
 	/// <summary>
@@ -788,14 +790,17 @@ public class MakeoverStudioManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Each ChangeConfig starts a rebuild that the level change cuts short; working colours are
-	/// left unsaved, so the saved pony keeps its look.
+	/// left unsaved, so the saved pony keeps its look. Before the first pony is built nothing has
+	/// changed, so nothing is rebuilt.
 	/// </summary>
 	public void CancelButtonClick(){
-		ChangeConfig("hair",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].hair);
-		ChangeConfig("tail",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].tail);
-		ChangeConfig("blanket",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].blanket);
-		ChangeConfig("tattoo",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].tattoo);
-		ChangeConfig("glasses",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].glasses);
+		if(pony){
+			ChangeConfig("hair",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].hair);
+			ChangeConfig("tail",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].tail);
+			ChangeConfig("blanket",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].blanket);
+			ChangeConfig("tattoo",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].tattoo);
+			ChangeConfig("glasses",DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].glasses);
+		}
 		DataManager.instance.gc.info.wasInMakeoverStudio = 1;
 		DataManager.instance.SaveGame();
 		Application.LoadLevel(PWGlobal.Location["CITY"]);
