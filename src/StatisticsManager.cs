@@ -301,6 +301,8 @@ public class StatisticsManager : MonoBehaviour
 			// more friends.
 			if(friends.Count > 4)
 				friendScrollBar.SetActive(true);
+			else
+				friendScrollBar.SetActive(false);
 		}
 		else
 		{
