@@ -145,9 +145,9 @@ public class PonyCreatorManager : MonoBehaviour
         editButton.SetActive(true);
         loadIndicator.SetActive(false);
         ActivateParticles(false);
-        // A fresh CapsuleCollider is added on every rebuild, so a regenerated pony that keeps old
-        // components ends up with more than one.
-        AddColliderToPony();
+        // A new pony gets its CapsuleCollider; a pony regenerated in place keeps the one it has.
+        if (pony.GetComponents<CapsuleCollider>().Length == 0)
+            AddColliderToPony();
         // Materials may change with the config, so the part-to-material map is rebuilt before
         // colours are applied to it.
         CreateMaterialsDictionaryWithParams(ponyGenerator.GetConfig());
