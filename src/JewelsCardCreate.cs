@@ -308,8 +308,6 @@ public class JewelsCardCreate: MonoBehaviour {
 								indeksmiejnce_f.y--;
 								Posf = new Vector3(padding + (indeksmiejnce_f.x + 0.5f ) * spacing, -padding -(indeksmiejnce_f.y+0.5f)* spacing,0);
 								}
-						}else{
-							index_f.y--;
 						}
 					}while(index_f.y > 0);
 					}

@@ -214,6 +214,64 @@ public class MinigameTests : GameTest
 		AssertNoErrors();
 	}
 
+	[Fact]
+	public void JewelsLongRunsFallIntoPlace()
+	{
+		Enter("JewelsFinal");
+		Click("UI/StartPanel/StartButton");
+		JewelsCardCreate board = JewelsCardCreate.instance;
+		// A board of five types with no run; the sixth makes the runs.
+		for (int x = 0; x < 8; x++)
+		{
+			for (int y = 0; y < 8; y++)
+			{
+				Put(board, x, y, (x + 2 * y) % 5);
+			}
+		}
+		// A column of four: the jewel in row 4 of column 3 swapped with its right neighbour.
+		Put(board, 3, 2, 5);
+		Put(board, 3, 3, 5);
+		Put(board, 3, 5, 5);
+		Put(board, 4, 4, 5);
+		Drag(board, 3, 4, 4, 4);
+		Wait(6f);
+		AssertWhole(board);
+
+		AssertNoErrors();
+	}
+
+	static void Put(JewelsCardCreate board, int x, int y, int type)
+	{
+		board.jewels[x, y].type = type;
+		board.jewels[x, y].go.GetComponent<UISprite>().spriteName = "gem" + (type + 1);
+	}
+
+	/// <summary>A press on one jewel and a drag onto the other.</summary>
+	static void Drag(JewelsCardCreate board, int x1, int y1, int x2, int y2)
+	{
+		Host.Click(board.jewels[x1, y1].go);
+		Host.Step();
+		Host.PointAt(board.jewels[x2, y2].go);
+		Host.Step();
+	}
+
+	/// <summary>Every cell holds its own live jewel, in its place and of its type, and no other jewel is left.</summary>
+	static void AssertWhole(JewelsCardCreate board)
+	{
+		for (int x = 0; x < 8; x++)
+		{
+			for (int y = 0; y < 8; y++)
+			{
+				GameObject go = board.jewels[x, y].go;
+				Assert.True(go != null, "no jewel at " + x + "," + y);
+				Assert.Equal(new Vector2(x, y), go.GetComponent<JewelInfo>().index);
+				Assert.Equal(new Vector3(10 + (x + 0.5f) * 128, -10 - (y + 0.5f) * 128, 0), go.transform.localPosition);
+				Assert.Equal("gem" + (board.jewels[x, y].type + 1), go.GetComponent<UISprite>().spriteName);
+			}
+		}
+		Assert.Equal(64, board.prefabParent.GetComponentsInChildren<JewelInfo>().Length);
+	}
+
 	/// <summary>Presses the first jewel that makes a run when swapped with a neighbour, and drags onto that neighbour.</summary>
 	static void Swap(JewelsCardCreate board)
 	{
