@@ -265,6 +265,18 @@ public class JewelsCardCreate: MonoBehaviour {
 		int num=0;
 		if(matchList.Count>0){
 		bool o;
+		// The runs' jewels are taken before any of them falls; a jewel in a row run and a column
+		// run (an L or a T) is cleared once, in the column run, which is listed later.
+		List<GameObject> runJewels = new List<GameObject>();
+		foreach(Match m in matchList){
+			foreach(Vector2 v in m.jewels){
+				if(runJewels.Contains(jewels[(int)v.x,(int)v.y].go)){
+					runJewels[runJewels.IndexOf(jewels[(int)v.x,(int)v.y].go)] = null;
+				}
+				runJewels.Add(jewels[(int)v.x,(int)v.y].go);
+			}
+		}
+		int n = 0;
 		for(int i=0;i<matchList.Count;i++){
 			num = matchList[i].jewels.Count;
 			
@@ -278,7 +290,7 @@ public class JewelsCardCreate: MonoBehaviour {
 					o=false;
 				}
 				
-				GameObject fo = jewels[(int)matchList[i].jewels[j].x,(int)matchList[i].jewels[j].y].go;
+				GameObject fo = runJewels[n++];
 				
 				if(fo != null){
 					//index usuwanego elementu 
@@ -304,6 +316,8 @@ public class JewelsCardCreate: MonoBehaviour {
 
 								jewels[(int)indeksmiejnce_f.x,(int)indeksmiejnce_f.y].go = lol;
 								jewels[(int)indeksmiejnce_f.x,(int)indeksmiejnce_f.y].type = jewels[(int)index_f.x,(int)index_f.y].type;
+								// The cell left behind is empty, so a later run in this column skips it.
+								jewels[(int)index_f.x,(int)index_f.y].go = null;
 								
 								indeksmiejnce_f.y--;
 								Posf = new Vector3(padding + (indeksmiejnce_f.x + 0.5f ) * spacing, -padding -(indeksmiejnce_f.y+0.5f)* spacing,0);

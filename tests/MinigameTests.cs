@@ -215,12 +215,27 @@ public class MinigameTests : GameTest
 	}
 
 	[Fact]
-	public void JewelsLongRunsFallIntoPlace()
+	public void JewelsClearedRunsLetTheJewelsAboveFall()
 	{
 		Enter("JewelsFinal");
 		Click("UI/StartPanel/StartButton");
 		JewelsCardCreate board = JewelsCardCreate.instance;
-		// A board of five types with no run; the sixth makes the runs.
+		// A column of four (column 3, rows 2 to 5): the jewel in row 1 falls four rows.
+		Clear(board, new[] { 3, 2, 5, 3, 3, 5, 3, 5, 5, 4, 4, 5 }, 3, 4, 4, 4, 3, 1, 3, 5);
+		// A corner: a row and a column of three that share the jewel swapped into (3, 4).
+		Clear(board, new[] { 3, 2, 5, 3, 3, 5, 4, 4, 5, 5, 4, 5, 2, 4, 5 }, 2, 4, 3, 4, 3, 1, 3, 4);
+		// One swap makes a run in row 3 and one in row 4: columns 3 to 5 each lose two jewels.
+		Clear(board, new[] { 3, 3, 1, 3, 4, 5, 4, 3, 5, 5, 3, 5, 4, 4, 1, 5, 4, 1 }, 3, 3, 3, 4, 3, 0, 3, 2);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// A board of five types with no run, cells given as x, y, type; the jewel at (x1, y1) dragged
+	/// onto (x2, y2). Once the runs are cleared, the jewel that was at (fromX, fromY) is at (toX, toY)
+	/// and every cell holds its own live jewel, in its place and of its type, and no other is left.
+	/// </summary>
+	static void Clear(JewelsCardCreate board, int[] cells, int x1, int y1, int x2, int y2, int fromX, int fromY, int toX, int toY)
+	{
 		for (int x = 0; x < 8; x++)
 		{
 			for (int y = 0; y < 8; y++)
@@ -228,36 +243,18 @@ public class MinigameTests : GameTest
 				Put(board, x, y, (x + 2 * y) % 5);
 			}
 		}
-		// A column of four: the jewel in row 4 of column 3 swapped with its right neighbour.
-		Put(board, 3, 2, 5);
-		Put(board, 3, 3, 5);
-		Put(board, 3, 5, 5);
-		Put(board, 4, 4, 5);
-		Drag(board, 3, 4, 4, 4);
-		Wait(6f);
-		AssertWhole(board);
-
-		AssertNoErrors();
-	}
-
-	static void Put(JewelsCardCreate board, int x, int y, int type)
-	{
-		board.jewels[x, y].type = type;
-		board.jewels[x, y].go.GetComponent<UISprite>().spriteName = "gem" + (type + 1);
-	}
-
-	/// <summary>A press on one jewel and a drag onto the other.</summary>
-	static void Drag(JewelsCardCreate board, int x1, int y1, int x2, int y2)
-	{
+		for (int i = 0; i < cells.Length; i += 3)
+		{
+			Put(board, cells[i], cells[i + 1], cells[i + 2]);
+		}
+		GameObject falling = board.jewels[fromX, fromY].go;
 		Host.Click(board.jewels[x1, y1].go);
 		Host.Step();
 		Host.PointAt(board.jewels[x2, y2].go);
 		Host.Step();
-	}
-
-	/// <summary>Every cell holds its own live jewel, in its place and of its type, and no other jewel is left.</summary>
-	static void AssertWhole(JewelsCardCreate board)
-	{
+		// The runs go and the jewels fall; the next check for runs comes later.
+		Wait(1.5f);
+		Assert.Same(falling, board.jewels[toX, toY].go);
 		for (int x = 0; x < 8; x++)
 		{
 			for (int y = 0; y < 8; y++)
@@ -270,6 +267,12 @@ public class MinigameTests : GameTest
 			}
 		}
 		Assert.Equal(64, board.prefabParent.GetComponentsInChildren<JewelInfo>().Length);
+	}
+
+	static void Put(JewelsCardCreate board, int x, int y, int type)
+	{
+		board.jewels[x, y].type = type;
+		board.jewels[x, y].go.GetComponent<UISprite>().spriteName = "gem" + (type + 1);
 	}
 
 	/// <summary>Presses the first jewel that makes a run when swapped with a neighbour, and drags onto that neighbour.</summary>
