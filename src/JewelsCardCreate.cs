@@ -220,9 +220,9 @@ public class JewelsCardCreate: MonoBehaviour {
 
 				type.Remove(one.type);       
 				
-				// Random.Range with ints excludes its upper bound, so the last remaining type is
-				// never picked; with two types only one choice is left.
-				int c = type[UnityEngine.Random.Range(0,type.Count-1)];
+				// Any type but the jewel's own may come: the int Random.Range excludes its upper
+				// bound, the list's count.
+				int c = type[UnityEngine.Random.Range(0,type.Count)];
 			
 			    one.type = c; 
 			    one.go.GetComponent<UISprite>().spriteName = "gem"+(c+1);
