@@ -12,17 +12,20 @@ public class Maze2DUserControl : MonoBehaviour {
 		}
 	
 		void FixedUpdate () {
-			// Checked in order left, right, up, down, so only one axis is ever nonzero.
-			if (Input.GetKey (KeyCode.LeftArrow) && keyDown == false) {
+			// Checked in order left, right, up, down each step, so only one axis is ever nonzero
+			// and a held key keeps moving.
+			h = 0;
+			v = 0;
+			if (Input.GetKey (KeyCode.LeftArrow)) {
 				h = -1;
 				keyDown = true;
-			} else if (Input.GetKey (KeyCode.RightArrow) && keyDown == false) {
+			} else if (Input.GetKey (KeyCode.RightArrow)) {
 				h = 1;
 				keyDown = true;
-			} else if (Input.GetKey (KeyCode.UpArrow) && keyDown == false) {
+			} else if (Input.GetKey (KeyCode.UpArrow)) {
 				v = 1;
 				keyDown = true;
-			} else if (Input.GetKey (KeyCode.DownArrow) && keyDown == false) {
+			} else if (Input.GetKey (KeyCode.DownArrow)) {
 				v = -1;
 				keyDown = true;
 			}else {

@@ -149,6 +149,9 @@ public class MinigameTests : GameTest
 		Host.HoldKey(KeyCode.LeftArrow, true);
 		Host.Step();
 		Assert.Equal(-10f, player.GetComponent<Rigidbody2D>().velocity.x);
+		// A key held down keeps the pony going.
+		Host.Step();
+		Assert.Equal(-10f, player.GetComponent<Rigidbody2D>().velocity.x);
 		Host.HoldKey(KeyCode.LeftArrow, false);
 
 		// The pony runs over every coin and a clock, then reaches the end.
