@@ -49,14 +49,13 @@ public class ShowCards : MonoBehaviour {
 			first = UIButton.current.gameObject;
 			first.GetComponent<BoxCollider>().enabled = false;
 		} else if (count == 2) {
-			// Input stays blocked while the pair is judged; on a miss it is reopened only after
-			// timeCards flips both back.
+			// Input stays blocked while the pair is judged; a pair reopens it in ShowPoints once
+			// its flip ends, a miss only after timeCards flips both back.
 			MinigameManager.instance.UIInputEnabled(false);
 			second = UIButton.current.gameObject;
 			second.GetComponent<BoxCollider>().enabled = false;
 						
 			if (first.transform.FindChild("Reverse").GetComponent<UISprite> ().spriteName == second.transform.FindChild("Reverse").GetComponent<UISprite> ().spriteName) {
-				MinigameManager.instance.UIInputEnabled(true);
 				AudioSource.PlayClipAtPoint(SoundManager.instance.matchMemory, Vector3.zero);
 				pair = true;
 			}
@@ -95,8 +94,8 @@ public class ShowCards : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs at the end of each flip tween; only a matched pair resets count here, while a miss
-	/// resets it in timeCards.
+	/// Runs at the end of each flip tween; only a matched pair resets count and reopens input
+	/// here, while a miss does both in timeCards.
 	/// </summary>
 	public void ShowPoints () {
 		if (pair) {
@@ -107,6 +106,7 @@ public class ShowCards : MonoBehaviour {
 			first.transform.Find ("Label").GetComponent<TweenAlpha> ().PlayForward ();
 			second.transform.Find("Label").GetComponent<TweenAlpha>().PlayForward();
 			count = 0;
+			MinigameManager.instance.UIInputEnabled(true);
 			MinigameManager.instance.points += pointsPair;
 		}
 		pair = false;

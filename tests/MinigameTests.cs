@@ -67,7 +67,15 @@ public class MinigameTests : GameTest
 		Click("UI/Game/Grid/Card " + other);
 		Wait(1.5f);
 		Assert.Equal(0, Manager.points);
+		// A third card clicked while a pair still turns stays down.
+		int mate = System.Linq.Enumerable.First(System.Linq.Enumerable.Range(1, 11), j => Face(j) == Face(0));
+		Click("UI/Game/Grid/Card 0");
+		Click("UI/Game/Grid/Card " + mate);
+		Click("UI/Game/Grid/Card " + (mate == 1 ? 2 : 1));
+		Wait(0.6f);
+		Assert.Equal(0f, Find("UI/Game/Grid/Card " + (mate == 1 ? 2 : 1)).transform.localEulerAngles.y);
 		bool[] done = new bool[12];
+		done[0] = done[mate] = true;
 		for (int i = 0; i < 12; i++)
 		{
 			for (int j = i + 1; j < 12 && !done[i]; j++)
