@@ -39,7 +39,7 @@ public class Cards : MonoBehaviour {
 			w = columns*spacing + 2*padding;
 		}
 		else {
-			w = spacing*rows + 2*padding;
+			w = spacing*item + 2*padding;
 		}
 		
 		if (item == columns*rows) {

@@ -37,13 +37,13 @@ public class ChangeNameCards : MonoBehaviour {
 		// ShowCards ends the game when points reach this.
 		ShowCards.instance.maxPoints = (item/2)*ShowCards.instance.pointsPair;
 
-		// Width: columns wide once items fill a row, else rows wide. For example 4 columns,
-		// spacing 100, padding 10 gives 420.
+		// Width: columns wide once items fill a row, else as wide as the items. For example 4
+		// columns, spacing 100, padding 10 gives 420.
 		if (item > columns) {
 			w = columns*spacing + 2*padding;
 		}
 		else {
-			w = spacing*rows + 2*padding;
+			w = spacing*item + 2*padding;
 		}
 		
 		if (item == columns*rows) {

@@ -25,12 +25,12 @@ public class JewelsCardsManager : MonoBehaviour {
 		spacing = _items.spacing;
 		padding = _items.padding;
 		
-		// More items than one row: width is the full column count; otherwise it uses rows, which
-		// assumes a square grid.
+		// More items than one row: width is the full column count; otherwise the one row is as
+		// wide as its items.
 		if(item > columns) {
 			w = (int)columns * spacing + 2 * padding;	
 		}else{
-			w = spacing * rows +2* padding;
+			w = spacing * item +2* padding;
 		}
 		
 		if(item == columns*rows){
