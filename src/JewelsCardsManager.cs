@@ -76,6 +76,7 @@ public class JewelsCardsManager : MonoBehaviour {
 		string c = null;
 		int ile = 0;
 		for(int i=0; i < columns;i++){
+			ile = 0;
 			for(int j=0; j < rows-1; j++){
 				a = GameObject.Find(i+""+j).GetComponent<UISprite>().spriteName;
 				b =	GameObject.Find(i+""+(j+1)).GetComponent<UISprite>().spriteName;
@@ -85,8 +86,8 @@ public class JewelsCardsManager : MonoBehaviour {
 					ile=0;
 				}
 				
-				// After the third equal sprite in a line its last one is recolored; ile is not
-				// reset between lines, so a run can carry into the next column.
+				// After the third equal sprite in a line its last one is recolored; ile starts
+				// again at each line, so a run does not carry into the next one.
 				if(ile == 2){
 					do{
 						c = nameSprite[(int)Random.Range(0,nameSprite.Length)];
@@ -99,6 +100,7 @@ public class JewelsCardsManager : MonoBehaviour {
 		
 		
 		for(int j=0; j < rows; j++){
+			ile = 0;
 			for(int i=0; i < columns-1;i++){
 				a = GameObject.Find(i+""+j).GetComponent<UISprite>().spriteName;
 				b =	GameObject.Find((i+1)+""+j).GetComponent<UISprite>().spriteName;
