@@ -198,6 +198,7 @@ public class JewelsGameManager : MonoBehaviour {
 							tween.to = tmp.transform.localPosition;
 							
 							tmp.transform.localPosition = toDestroy.transform.localPosition;
+							tween.ResetToBeginning();
 							tween.PlayForward();
 							
 							string nameTmp1 = toDestroy.name;
