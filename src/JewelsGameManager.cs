@@ -249,6 +249,8 @@ public class JewelsGameManager : MonoBehaviour {
 		
 		// When both sprites are equal, this check is skipped.
 		if(first.GetComponent<UISprite>().spriteName != second.GetComponent<UISprite>().spriteName){
+			// The second's runs may have made first fall, so its number is read from its name again.
+			x2 = int.Parse(first.name);
 			showCardsUp(x2, first, 1);
 			showCardsDown(x2, first, -1);
 			checkCards(first);
