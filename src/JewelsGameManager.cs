@@ -226,6 +226,9 @@ public class JewelsGameManager : MonoBehaviour {
 						tween.to = tmp.transform.localPosition;
 						tween.PlayForward();
 						go.name = tmp.name;
+						// Destroy waits for the frame's end; inactive now, the old cell is no longer
+						// found by the name it shares with the new jewel.
+						tmp.SetActive(false);
 						Destroy(tmp);		
 					}
 				}
