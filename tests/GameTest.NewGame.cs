@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -80,6 +81,17 @@ public abstract partial class GameTest
 		Wait(2);
 		Click("UI/PlayPanel/Buttons/ContinueButton");
 		StepUntil(() => Application.loadedLevelName == level, 10f, level);
+	}
+
+	/// <summary>The one save, edited as a longer game would have left it, then Continue until its level has started.</summary>
+	protected void ContinueEdited(string level, Action<GameContainer> edit)
+	{
+		string file = Xunit.Assert.Single(Directory.GetFiles(Path.Combine(Persistent, "Save")));
+		GameContainer save = Saved();
+		edit(save);
+		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
+		ContinueFirstProfile(level);
+		StepUntil(() => !LoadingManager.instance.loading, 30f, level);
 	}
 
 	/// <summary>Frames until done holds, at most seconds of game time.</summary>

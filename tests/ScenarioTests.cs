@@ -19,15 +19,12 @@ public class ScenarioTests : GameTest
 		Host.Step(3);
 
 		// The save after a long game: gold in every minigame and ten contests won.
-		string file = Directory.GetFiles(Path.Combine(Persistent, "Save"))[0];
-		save = (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
-		Pony pony = save.ponies[0];
-		pony.medalMemory = pony.medalPuzzle = pony.medalMaze = pony.medalRunner = pony.medalJewels = 3;
-		pony.wonContests = 10;
-		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
-
-		ContinueFirstProfile(PWGlobal.Location["FARM"]);
-		StepUntil(() => !LoadingManager.instance.loading, 30f, "farm");
+		ContinueEdited(PWGlobal.Location["FARM"], edited =>
+		{
+			Pony pony = edited.ponies[0];
+			pony.medalMemory = pony.medalPuzzle = pony.medalMaze = pony.medalRunner = pony.medalJewels = 3;
+			pony.wonContests = 10;
+		});
 		Wait(1.2f);
 		Assert.Equal(100, DataManager.instance.gc.info.scenarioProgress);
 		Assert.Equal("CHAMPION", Label("UI/ScenarioSummary/TypeLabel"));

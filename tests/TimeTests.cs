@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -53,15 +52,13 @@ public class TimeTests : GameTest
 		NewGame();
 		Application.Quit();
 		Host.Step(3);
-		string file = Directory.GetFiles(Path.Combine(Persistent, "Save"))[0];
-		GameContainer save = (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
 		// Saved in the city, where no pony switch on arrival sets the speed again.
-		save.info.gameState = TimeManager.instance.gameStates["SLEEP"];
-		save.info.lastLocation = PWGlobal.Location["CITY"];
-		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
-
-		ContinueFirstProfile(PWGlobal.Location["CITY"]);
-		StepUntil(() => !LoadingManager.instance.loading, 30f, "city");
+		int sleep = TimeManager.instance.gameStates["SLEEP"];
+		ContinueEdited(PWGlobal.Location["CITY"], save =>
+		{
+			save.info.gameState = sleep;
+			save.info.lastLocation = PWGlobal.Location["CITY"];
+		});
 		TimeManager clock = TimeManager.instance;
 		Assert.Equal(1, clock.state);
 		// A game hour at 1x takes 60 s.

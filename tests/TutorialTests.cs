@@ -1,5 +1,3 @@
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -60,15 +58,12 @@ public class TutorialTests : GameTest
 		Application.Quit();
 		Host.Step(3);
 		// The save after a long game: a promotion, over half a million, over 50 000 spent on the farm.
-		string file = Directory.GetFiles(Path.Combine(Persistent, "Save")).Single();
-		GameContainer save = (GameContainer)XmlSerializationHelper.DeserializeObject(File.ReadAllText(file), typeof(GameContainer));
-		save.ponies[0].promotions = 1;
-		save.info.money = 600000;
-		save.info.moneySpendOnFarm = 60000;
-		File.WriteAllText(file, XmlSerializationHelper.SerializeObject(save, typeof(GameContainer)));
-
-		ContinueFirstProfile(PWGlobal.Location["FARM"]);
-		StepUntil(() => !LoadingManager.instance.loading, 30f, "farm");
+		ContinueEdited(PWGlobal.Location["FARM"], save =>
+		{
+			save.ponies[0].promotions = 1;
+			save.info.money = 600000;
+			save.info.moneySpendOnFarm = 60000;
+		});
 		Wait(1.2f);
 		Assert.Equal(100, DataManager.instance.gc.info.scenarioProgress);
 		Assert.Equal("MILLIONAIRE", Label("UI/ScenarioSummary/TypeLabel"));
