@@ -50,10 +50,10 @@ public class TimeManager : MonoBehaviour
     /// </summary>
     private float[] weatherSpeedFactorValues = new float[]{0,1440,720,240,240};
 
-    private int amount;
-    private int amount1;
-    private Dictionary<int, float> temp = new Dictionary<int, float>();
-    private Dictionary<int, float> temp1 = new Dictionary<int, float>();
+    private int energyToAdd;
+    private int lookToAdd;
+    private Dictionary<int, float> sleepEnergyProgress = new Dictionary<int, float>();
+    private Dictionary<int, float> showerLookProgress = new Dictionary<int, float>();
     
     private UIToggle currentToggle;
     
@@ -410,36 +410,36 @@ public class TimeManager : MonoBehaviour
             {               
                 // Each sleeping pony has its own accumulator. At 1.2 per scaled second, energy
                 // rises by 1 about every 0.83 scaled seconds.
-                temp[i] = (temp.ContainsKey(i) ? temp[i] : 0) + sleepingMult * Time.deltaTime;
+                sleepEnergyProgress[i] = (sleepEnergyProgress.ContainsKey(i) ? sleepEnergyProgress[i] : 0) + sleepingMult * Time.deltaTime;
                 
-                if(temp[i] > 1)
+                if(sleepEnergyProgress[i] > 1)
                 {
-                    amount = 1;
-                    temp[i] = 0;
+                    energyToAdd = 1;
+                    sleepEnergyProgress[i] = 0;
                 }
                 
-                if(amount > 0)
+                if(energyToAdd > 0)
                 {
-                    LocationManager.instance.ChangeStat(i, PWGlobal.StatType.ENERGY, "add", amount);
-                    amount = 0;
+                    LocationManager.instance.ChangeStat(i, PWGlobal.StatType.ENERGY, "add", energyToAdd);
+                    energyToAdd = 0;
                 }
             }
             else if(DataManager.instance.gc.ponies[i].takingShower == 1)
             {
                 // At 12 per scaled second, passing 2 adds 2 look points about every 0.17 scaled
                 // seconds.
-                temp1[i] = (temp1.ContainsKey(i) ? temp1[i] : 0) + showerMult * Time.deltaTime;
+                showerLookProgress[i] = (showerLookProgress.ContainsKey(i) ? showerLookProgress[i] : 0) + showerMult * Time.deltaTime;
                 
-                if(temp1[i] > 2)
+                if(showerLookProgress[i] > 2)
                 {
-                    amount1 = 2;
-                    temp1[i] = 0;
+                    lookToAdd = 2;
+                    showerLookProgress[i] = 0;
                 }
                 
-                if(amount1 > 0)
+                if(lookToAdd > 0)
                 {
-                    LocationManager.instance.ChangeStat(i, PWGlobal.StatType.LOOK, "add", amount1);
-                    amount1 = 0;    
+                    LocationManager.instance.ChangeStat(i, PWGlobal.StatType.LOOK, "add", lookToAdd);
+                    lookToAdd = 0;    
                 }
             }
         }
