@@ -475,14 +475,14 @@ public class TimeManager : MonoBehaviour
 	
 	public void UpdatePoniesAIAge()
 	{
-	    UpdatePonyiesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAICity);
-        UpdatePonyiesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIPark);
-        UpdatePonyiesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIEntCenter);
-        UpdatePonyiesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIPonds);
-        UpdatePonyiesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIForest);
+	    UpdatePoniesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAICity);
+        UpdatePoniesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIPark);
+        UpdatePoniesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIEntCenter);
+        UpdatePoniesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIPonds);
+        UpdatePoniesAIAgeArray(DataManager.instance.gc.poniesAI.poniesAIForest);
 	}
 	
-	public void UpdatePonyiesAIAgeArray(PonyAI[] array)
+	public void UpdatePoniesAIAgeArray(PonyAI[] array)
 	{        
 		for(int i=0; i<array.Length; i++)
 		{
