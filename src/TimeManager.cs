@@ -519,20 +519,20 @@ public class TimeManager : MonoBehaviour
             {
                 // Growth is 0.1 per game month on every axis. When x reaches 1 the character is
                 // shown at full size and isChild is cleared.
-                Vector3 temp = DataManager.instance.gc.ponies[i].scale + new Vector3(0.1f, 0.1f, 0.1f);
+                Vector3 newScale = DataManager.instance.gc.ponies[i].scale + new Vector3(0.1f, 0.1f, 0.1f);
                                
-                if(temp.x >= 1f)
+                if(newScale.x >= 1f)
                 {
-                    temp = Vector3.one;
+                    newScale = Vector3.one;
                     DataManager.instance.gc.ponies[i].isChild = 0;
                 }
-                DataManager.instance.gc.ponies[i].scale = temp;
+                DataManager.instance.gc.ponies[i].scale = newScale;
 
                 // On the farm, character i matches pony i. Elsewhere only the active pony's exists.
                 if(Application.loadedLevelName == PWGlobal.Location["FARM"])
-                CharactersManager.instance.characters[i].transform.localScale = temp;
+                CharactersManager.instance.characters[i].transform.localScale = newScale;
                 else if(i == DataManager.instance.gc.info.activePony)
-                CharactersManager.instance.characters[i].transform.localScale = temp;        
+                CharactersManager.instance.characters[i].transform.localScale = newScale;        
             }
         }
 	}
