@@ -445,11 +445,11 @@ public class TimeManager : MonoBehaviour
         }
     }
 	
-	public void SpeedButtonsActive(bool state)
+	public void SpeedButtonsActive(bool active)
 	{
 		for(int x = 0; x < speedButtons.Length; x++)
 		{
-			speedButtons[x].GetComponent<BoxCollider>().enabled = state;
+			speedButtons[x].GetComponent<BoxCollider>().enabled = active;
 		}
 	}
 	
