@@ -182,19 +182,19 @@ public class TimeManager : MonoBehaviour
         }
     }
     
-    public void ChangeGameSpeedParam(int s, bool setPrevState)
+    public void ChangeGameSpeedParam(int speed, bool setPrevState)
     {
         SetPrevState(state, setPrevState);
         
         // onChange is cleared while the value is set in code so ChangeGameSpeed does not run again
         // from this change. It is reattached afterwards.
-        if(s < 4)
+        if(speed < 4)
         {
-            speedButtons[s].onChange.Clear();
-            speedButtons[s].value = true;
-            SetGameSpeed(s);
+            speedButtons[speed].onChange.Clear();
+            speedButtons[speed].value = true;
+            SetGameSpeed(speed);
         
-            speedButtons[s].onChange.Add(new EventDelegate(instance, "ChangeGameSpeed"));
+            speedButtons[speed].onChange.Add(new EventDelegate(instance, "ChangeGameSpeed"));
         }
         else
         {
@@ -205,7 +205,7 @@ public class TimeManager : MonoBehaviour
                 speedButtons[state].optionCanBeNone = true;
                 speedButtons[state].value = false;
             }
-            SetGameSpeed(s);
+            SetGameSpeed(speed);
         }
     }
     
@@ -237,11 +237,11 @@ public class TimeManager : MonoBehaviour
         ChangeGameSpeedParam(prevState, false);
     }
     
-    public void SetPrevState(int s, bool setPrevState)
+    public void SetPrevState(int newPrevState, bool setPrevState)
     {
         if(setPrevState)
         {
-            prevState = s;
+            prevState = newPrevState;
         }
     }
     
