@@ -52,8 +52,7 @@ public static class PWUtilities
     else
       tatoo = "";
 
-    string RroperlyStringForm = "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tatoo;
-    return (RroperlyStringForm);
+    return "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tatoo;
   }
 
   /// <summary>
@@ -91,7 +90,6 @@ public static class PWUtilities
     else
       tatoo = "|tattoo|pony_tattoo_0-0";
 
-    string RroperlyStringForm = "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tatoo;
-    return (RroperlyStringForm);
+    return "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tatoo;
   }
 }
