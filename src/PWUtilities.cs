@@ -29,7 +29,7 @@ public static class PWUtilities
     string glasses;
     string hair;
     string tail;
-    string tatoo;
+    string tattoo;
     if (pony.blanket > -1)
       blanket = "|blanket|pony_blanket_0-" + pony.blanket;
     else
@@ -48,11 +48,11 @@ public static class PWUtilities
     hair = "|hair|pony_hair_" + pony.hair;
     tail = "|tail|pony_tail_" + pony.tail;
     if (pony.tattoo > -1)
-      tatoo = "|tattoo|pony_tattoo_0-" + pony.tattoo;
+      tattoo = "|tattoo|pony_tattoo_0-" + pony.tattoo;
     else
-      tatoo = "";
+      tattoo = "";
 
-    return "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tatoo;
+    return "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tattoo;
   }
 
   /// <summary>
@@ -68,7 +68,7 @@ public static class PWUtilities
     string glasses;
     string hair;
     string tail;
-    string tatoo;
+    string tattoo;
     if (pony.blanket > -1)
       blanket = "|blanket|pony_blanket_0-" + pony.blanket;
     else
@@ -86,10 +86,10 @@ public static class PWUtilities
     hair = "|hair|pony_hair_" + pony.hair;
     tail = "|tail|pony_tail_" + pony.tail;
     if (pony.tattoo >= 0)
-      tatoo = "|tattoo|pony_tattoo_0-" + pony.tattoo;
+      tattoo = "|tattoo|pony_tattoo_0-" + pony.tattoo;
     else
-      tatoo = "|tattoo|pony_tattoo_0-0";
+      tattoo = "|tattoo|pony_tattoo_0-0";
 
-    return "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tatoo;
+    return "pony" + blanket + cilia + eye + fur + glasses + hair + tail + tattoo;
   }
 }
