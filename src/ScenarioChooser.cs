@@ -123,7 +123,7 @@ public class ScenarioChooser : MonoBehaviour
 
     public void CheckIfYouCanPlay()
     {
-        int output = PonyCreatorManager.instance.GetPonyCount();
+        int ponyCount = PonyCreatorManager.instance.GetPonyCount();
 
         UIButton playButtonComponent = playButton.GetComponent<UIButton>();
         DisabledIcon disabledIcon = playButton.GetComponentInChildren<DisabledIcon>();
@@ -140,7 +140,7 @@ public class ScenarioChooser : MonoBehaviour
             minPony = 1;
         }
 
-        if (output >= minPony)
+        if (ponyCount >= minPony)
         {
             playButtonComponent.isEnabled = true;
             disabledIcon.IsEnabled = true;
