@@ -130,8 +130,8 @@ public class ScenarioChooser : MonoBehaviour
 
         int minPony;
 
-        // Scenario 2 needs two ponies before Play is enabled. All other scenarios need one.
-        if (currentScenario == 2)
+        // The couple scenario needs two ponies before Play is enabled. All other scenarios need one.
+        if (currentScenario == (int)PWGlobal.ScenarioType.COUPLE)
         {
             minPony = 2;
         }
