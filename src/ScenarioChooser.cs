@@ -413,7 +413,7 @@ public class ScenarioChooser : MonoBehaviour
 
         GeneralInfo info = new GeneralInfo();
         info.profileName = PonyCreatorManager.instance.profileInput.value;
-        info.scenarioType = (int)currentScenario;
+        info.scenarioType = currentScenario;
         info.money = 10000;
         info.farmType = farmType;
         info.weather = weather;
