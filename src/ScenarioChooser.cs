@@ -204,9 +204,9 @@ public class ScenarioChooser : MonoBehaviour
         ponyListInCoupleScenario.GetComponent<UIGrid>().repositionNow = true;
     }
 
-    private void SetOccupationIcon(int i, UISprite occupationIcon)
+    private void SetOccupationIcon(int occupation, UISprite occupationIcon)
     {
-        switch (i)
+        switch (occupation)
         {
             case (int)PWGlobal.PonyOccupationFarm.SALESMAN:
                 occupationIcon.spriteName = "icon_salesman";
