@@ -252,16 +252,16 @@ public class ScenarioChooser : MonoBehaviour
         bool state = UIToggle.current.value;
         if (state)
         {
-            string myString = UIToggle.current.name;
+            string toggleName = UIToggle.current.name;
             // Only the last character is read, so this works for PonyItem0 to PonyItem9 only.
-            PonyCreatorManager.instance.currentPonyIndex = int.Parse(myString.Substring(myString.Length - 1));
+            PonyCreatorManager.instance.currentPonyIndex = int.Parse(toggleName.Substring(toggleName.Length - 1));
         }
     }
 
 	public void DeletePony(GameObject sender)
 	{
-        string myString = sender.transform.parent.name;
-        int currentPonyIndex = int.Parse(myString.Substring(myString.Length - 1));
+        string itemName = sender.transform.parent.name;
+        int currentPonyIndex = int.Parse(itemName.Substring(itemName.Length - 1));
 
         //wyłączenie przycisku X drugiej ponki
         sender.transform.parent.parent.FindChild("PonyItem" + (1 - currentPonyIndex)).FindChild("Delete").gameObject.SetActive(false);
