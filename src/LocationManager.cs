@@ -446,7 +446,7 @@ public class LocationManager : MonoBehaviour
 		Pony newChild = new Pony();
 		
 		//get a random between 0 and 1 to choose one of the parent to take a characteristic from
-		int wichParent = Random.Range(0,2);
+		int whichParent = Random.Range(0,2);
 		
 		newChild.isChild			= 1;
 		
@@ -480,7 +480,7 @@ public class LocationManager : MonoBehaviour
 		newChild.furColor 			= parents[Random.Range(0,2)].furColor;
 		newChild.hairColor			= parents[Random.Range(0,2)].hairColor;
 		newChild.tailColor			= parents[Random.Range(0,2)].tailColor;
-		newChild.glassesColor		= parents[wichParent].glassesColor;
+		newChild.glassesColor		= parents[whichParent].glassesColor;
 		
 		// Built after all look fields above are set, since it is made from newChild itself.
 		newChild.customizedPonyLook			= PWUtilities.CreateCustomizedPonyLook(newChild);
