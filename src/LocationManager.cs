@@ -418,20 +418,20 @@ public class LocationManager : MonoBehaviour
 		newPartner.marriedSince = TimeManager.instance.time;
 		
 		// The partner is appended, so the active pony's index stays valid for the lines below.
-		Pony[] tempPonies = DataManager.instance.gc.ponies;
+		Pony[] oldPonies = DataManager.instance.gc.ponies;
 		//get bigger
-		Pony[] tempPonies2 = new Pony[tempPonies.Length + 1];
+		Pony[] newPonies = new Pony[oldPonies.Length + 1];
 		//copy back
-		for (var i = 0; i < tempPonies.Length; i++)
+		for (var i = 0; i < oldPonies.Length; i++)
 		{
-			tempPonies2[i] = tempPonies[i];
+			newPonies[i] = oldPonies[i];
 		}
 		
 		//add the new one
-		tempPonies2[tempPonies2.Length - 1] = newPartner;
+		newPonies[newPonies.Length - 1] = newPartner;
 	
 		//save it in the storage
-		DataManager.instance.gc.ponies = tempPonies2;
+		DataManager.instance.gc.ponies = newPonies;
 		
 		//do something about the active pony that is now married
 		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].maritalStatus = "MS_MARRIED";
@@ -496,23 +496,23 @@ public class LocationManager : MonoBehaviour
 		//when are she/he becoming an adult?
 		newChild.startAge = 1;
 		
-		Pony[] tempPonies = DataManager.instance.gc.ponies;
+		Pony[] oldPonies = DataManager.instance.gc.ponies;
 		//get bigger
-		Pony[] tempPonies2 = new Pony[tempPonies.Length + 1];
+		Pony[] newPonies = new Pony[oldPonies.Length + 1];
 		//copy back
-		for (var i = 0; i < tempPonies.Length; i++)
+		for (var i = 0; i < oldPonies.Length; i++)
 		{
-			tempPonies2[i] = tempPonies[i];
+			newPonies[i] = oldPonies[i];
 			// Every pony already in the array gets its children count raised, whether or not it is
 			// in parents.
-			tempPonies2[i].children++; //add a child to the parents
+			newPonies[i].children++; //add a child to the parents
 		}
 		
 		//add the new one
-		tempPonies2[tempPonies2.Length - 1] = newChild;
+		newPonies[newPonies.Length - 1] = newChild;
 	
 		//save it in the storage
-		DataManager.instance.gc.ponies = tempPonies2;
+		DataManager.instance.gc.ponies = newPonies;
 		
 		//:)
 		CongratulationsManager.instance.Load();
