@@ -109,17 +109,17 @@ public class PlantGrowController : MonoBehaviour
 
 		public int GetAmount()
 		{
-				int am = amount;
+				int harvest = amount;
 
 				if(plantType == PWGlobal.PlantType.PUMPKIN || plantType == PWGlobal.PlantType.CARROT || plantType == PWGlobal.PlantType.CABBAGE || plantType == PWGlobal.PlantType.TOMATO || plantType == PWGlobal.PlantType.PEA)
 				{
 						if(DataManager.instance.gc.info.wellCount > 0)
 						{
 								// A well adds 2 to vegetable yields, so 5 becomes 7.
-								am += 2;
+								harvest += 2;
 						}
 				}
 
-				return am;
+				return harvest;
 		}
 }
