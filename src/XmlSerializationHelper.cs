@@ -49,16 +49,16 @@ public class XmlSerializationHelper : MonoBehaviour
 		public static void CreateXML(string data, string _fileLocation, string _fileName)
 		{
 				StreamWriter writer;
-				FileInfo t = new FileInfo(_fileLocation + Path.DirectorySeparatorChar + _fileName);
+				FileInfo file = new FileInfo(_fileLocation + Path.DirectorySeparatorChar + _fileName);
 
-				if(!t.Exists)
+				if(!file.Exists)
 				{
-						writer = t.CreateText();
+						writer = file.CreateText();
 
 				}else
 				{
-						t.Delete();
-						writer = t.CreateText();
+						file.Delete();
+						writer = file.CreateText();
 				}
 		
 				writer.Write(data);
@@ -71,12 +71,12 @@ public class XmlSerializationHelper : MonoBehaviour
 		/// </summary>
 		public static void ModifyXML(string data, string _fileLocation, string _fileName, string _newFileName)
 		{
-				FileInfo t = new FileInfo(_fileLocation + Path.DirectorySeparatorChar + _fileName);
-				FileInfo tnew = new FileInfo(_fileLocation + Path.DirectorySeparatorChar + _newFileName);
+				FileInfo file = new FileInfo(_fileLocation + Path.DirectorySeparatorChar + _fileName);
+				FileInfo newFile = new FileInfo(_fileLocation + Path.DirectorySeparatorChar + _newFileName);
 
-				if(t.Exists)
+				if(file.Exists)
 				{
-						StreamWriter writer = tnew.CreateText();
+						StreamWriter writer = newFile.CreateText();
 						writer.Write(data);
 						writer.Close();
 
@@ -85,7 +85,7 @@ public class XmlSerializationHelper : MonoBehaviour
 						// the name, and so the file just written.
 						if(_newFileName != _fileName)
 						{
-								t.Delete();
+								file.Delete();
 						}
 				}else
 				{
