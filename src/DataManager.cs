@@ -42,8 +42,8 @@ public class DataManager : MonoBehaviour
 		{
 			int index = ids.IndexOf(gameIdToLoad);
 			string fileName = filesNames[index] + ".xml";
-			string _data = XmlSerializationHelper.LoadXML(_fileLocation, fileName);
-			gc = (GameContainer)XmlSerializationHelper.DeserializeObject(_data, typeof(GameContainer));
+			string xml = XmlSerializationHelper.LoadXML(_fileLocation, fileName);
+			gc = (GameContainer)XmlSerializationHelper.DeserializeObject(xml, typeof(GameContainer));
 		}
 		return gc;
 	}
