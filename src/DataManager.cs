@@ -50,8 +50,7 @@ public class DataManager : MonoBehaviour
 	
 	public void SaveGame()
 	{
-		DateTime dt = System.DateTime.Now;
-		string timestamp = dt.ToString("ddMMyyyy_HHmmss"); 
+		string timestamp = DateTime.Now.ToString("ddMMyyyy_HHmmss"); 
 		
 		// Live game state is gathered only in these location scenes. Elsewhere gc is saved as it
 		// already is.
