@@ -270,14 +270,14 @@ public class ScenarioManager : MonoBehaviour {
 		
 		for(int i=0; i<scenarioTasks.Length; i++)
 		{
-			string s = Localization.Get("SCENARIO_"+scenarios[DataManager.instance.gc.info.scenarioType]+"_TASK_"+i);
-			if(s == "NULL")
+			string taskText = Localization.Get("SCENARIO_"+scenarios[DataManager.instance.gc.info.scenarioType]+"_TASK_"+i);
+			if(taskText == "NULL")
 			{
 				scenarioTasks[i].gameObject.SetActive(false);
 			}
 			else
 			{
-				scenarioTasks[i].GetComponentInChildren<UILabel>().text = s;
+				scenarioTasks[i].GetComponentInChildren<UILabel>().text = taskText;
 				scenarioTasks[i].value = false;
 				if(DataManager.instance.gc.info.scenarioSummaryWindow == 1)
 				{
