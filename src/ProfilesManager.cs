@@ -134,7 +134,7 @@ public class ProfilesManager : MonoBehaviour {
                 go.transform.FindChild("ScenarioProgress").GetComponent<UISlider>().value = profiles[i].scenarioProgress / 100f;
                 UISprite scenarioIcon = go.transform.FindChild("ScenarioIcon").GetComponent<UISprite>();
                 // A scenario value outside 0 to 5 leaves the prefab's default sprite.
-                switch ((int)profiles[i].scenarioType)
+                switch (profiles[i].scenarioType)
                 {
                     case 0:
                         scenarioIcon.spriteName = "tutorial_mission";
