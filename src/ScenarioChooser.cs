@@ -179,7 +179,7 @@ public class ScenarioChooser : MonoBehaviour
                 sexIcon.spriteName = "icon_man";
             }
 
-            SetOccupationIcon((int)PonyCreatorManager.instance.ponies[i].occupation, occupationIcon);
+            SetOccupationIcon(PonyCreatorManager.instance.ponies[i].occupation, occupationIcon);
 
             GameObject xButton = ponyItem.transform.FindChild("Delete").gameObject;
 
