@@ -417,22 +417,22 @@ public class StatisticsManager : MonoBehaviour
 		//checking which kind of statistic it is and updating it
 		if(statType == "likesToTalkAbout")
 		{
-			int maxValue = -1; //index of the highest rated dialog topic
-			int maxValueIndex = 0; //highest rating of a dialog topic
+			int favouriteTopicIndex = -1; //index of the highest rated dialog topic
+			int favouriteTopicRating = 0; //highest rating of a dialog topic
 			//checking what are the favourite dialog path talks
 			for(int i=0; i<DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].dialogTopics.Length; i++)
 			{ 
-				if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].dialogTopics[i] > maxValueIndex)
+				if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].dialogTopics[i] > favouriteTopicRating)
 				{
-					maxValue = i;
-					maxValueIndex = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].dialogTopics[i]; 	
+					favouriteTopicIndex = i;
+					favouriteTopicRating = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].dialogTopics[i]; 	
 				}
 			}
 			
 			//checking whether any dialog topic was rated at all
-			if(maxValue != -1)
+			if(favouriteTopicIndex != -1)
 			{
-				DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].likesToTalkAbout = PWGlobal.Topics[maxValue];
+				DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].likesToTalkAbout = PWGlobal.Topics[favouriteTopicIndex];
 			}
 			else
 			{
