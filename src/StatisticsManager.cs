@@ -184,11 +184,11 @@ public class StatisticsManager : MonoBehaviour
 		}
 	}
 	
-	public void RefreshTabContent(int ati)
+	public void RefreshTabContent(int tabIndex)
 	{
 		for(int i=0; i<statsContent.Length; i++)
 		{
-			if(i == ati)
+			if(i == tabIndex)
 			{
 				statsContent[i].SetActive(true);
 				// Index 2 is the friends page. Its list is rebuilt every time the page is shown,
