@@ -284,7 +284,7 @@ public class StatisticsManager : MonoBehaviour
 		{
 			for(int i=0; i<friends.Count; i++)
 			{
-				GameObject listItem = (GameObject)NGUITools.AddChild(friendListGrid.gameObject,friendListItemPrefab);
+				GameObject listItem = NGUITools.AddChild(friendListGrid.gameObject,friendListItemPrefab);
 				// ToggleFriendInfo parses this name back into the friend index.
 				listItem.name = i.ToString();
 				
