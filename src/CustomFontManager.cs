@@ -46,7 +46,7 @@ public class CustomFontManager : MonoBehaviour
 			if(find)
 			{
 				// FindObjectsOfTypeAll also returns inactive labels.
-				labels = Resources.FindObjectsOfTypeAll<UILabel>() as UILabel[];
+				labels = Resources.FindObjectsOfTypeAll<UILabel>();
 			}
 			// langFonts is matched to langKeys by index. An unlisted language falls back to
 			// defaultFont.
