@@ -45,7 +45,7 @@ public class ColorPicker : MonoBehaviour
 		Texture2D temp = (Texture2D)texture.mainTexture;
 		// Samples the middle row at the slider position; a value of 1 gives x equal to width,
 		// which is one column past the last pixel.
-		color = temp.GetPixel((int)(value * (float)width), height/2);
+		color = temp.GetPixel((int)(value * width), height/2);
 		
 		// The picked colour goes only to the manager of the two scenes named here; in other scenes
 		// only the thumb changes.
