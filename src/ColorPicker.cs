@@ -21,7 +21,7 @@ public class ColorPicker : MonoBehaviour
 	/// </summary>
 	public void FillSliderWithColors(int width, int height)
 	{
-		Texture2D texturetemp = new Texture2D(width, height);
+		Texture2D hueStrip = new Texture2D(width, height);
 		float h = 0;
 		HSBColor hsbColor = new HSBColor(h, 1, 1, 1);
 
@@ -30,22 +30,22 @@ public class ColorPicker : MonoBehaviour
 			for (int y = 0; y < height; y++)
 			{
 				hsbColor = new HSBColor(h, 1, 1, 1);
-				texturetemp.SetPixel(x, y, hsbColor.ToColor());
+				hueStrip.SetPixel(x, y, hsbColor.ToColor());
 			}
 			h += 1.0f / width;
 		}
-		texturetemp.Apply();
-		texture.mainTexture = texturetemp;
+		hueStrip.Apply();
+		texture.mainTexture = hueStrip;
 	}
 	
 	public void ChangeColor()
 	{
 		float value = UIProgressBar.current.value;
 		Color color;
-		Texture2D temp = (Texture2D)texture.mainTexture;
+		Texture2D hueStrip = (Texture2D)texture.mainTexture;
 		// Samples the middle row at the slider position; a value of 1 gives x equal to width,
 		// which is one column past the last pixel.
-		color = temp.GetPixel((int)(value * width), height/2);
+		color = hueStrip.GetPixel((int)(value * width), height/2);
 		
 		// The picked colour goes only to the manager of the two scenes named here; in other scenes
 		// only the thumb changes.
