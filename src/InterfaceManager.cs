@@ -49,7 +49,7 @@ public class InterfaceManager : MonoBehaviour
 	
 	private PWGlobal.WindowType toOpenWindow;
 	
-	private GameObject[] gameObjects;
+	private GameObject[] coloredObjects;
 	
 	void Awake () 
 	{
@@ -57,15 +57,15 @@ public class InterfaceManager : MonoBehaviour
 		
 		// Collects sprites and buttons tagged Colored once, so UpdateGuiColor can recolor them
 		// later. Objects tagged after Awake are not included.
-		gameObjects = GameObject.FindGameObjectsWithTag("Colored");
-		if(gameObjects != null && gameObjects.Length > 0){
-			for(int i = 0; i < gameObjects.Length; i++){
-				UISprite coloredSprite = gameObjects[i].GetComponent<UISprite>();
+		coloredObjects = GameObject.FindGameObjectsWithTag("Colored");
+		if(coloredObjects != null && coloredObjects.Length > 0){
+			for(int i = 0; i < coloredObjects.Length; i++){
+				UISprite coloredSprite = coloredObjects[i].GetComponent<UISprite>();
 				if(coloredSprite != null){
 					coloredSprites.Add(coloredSprite); 
 				}
 				
-				UIButton coloredButton = gameObjects[i].GetComponent<UIButton>();
+				UIButton coloredButton = coloredObjects[i].GetComponent<UIButton>();
 				if(coloredButton != null){
 					coloredButtons.Add(coloredButton); 
 				}
