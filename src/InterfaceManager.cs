@@ -142,7 +142,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(8);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.ACHIEVEMENTS);	
+				ToggleWindow(PWGlobal.WindowType.ACHIEVEMENTS);	
 			}
 		} 
 		else {
@@ -157,7 +157,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(9);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.STATISTICS);
+				ToggleWindow(PWGlobal.WindowType.STATISTICS);
 			}
 		} 
 		else {
@@ -172,7 +172,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(7);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.QUICK_TRAVEL);
+				ToggleWindow(PWGlobal.WindowType.QUICK_TRAVEL);
 			}
 		} 
 		else {
@@ -187,7 +187,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(5);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.BACKPACK);	
+				ToggleWindow(PWGlobal.WindowType.BACKPACK);	
 			}
 		} 
 		else {
@@ -202,7 +202,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(6);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.NEWSPAPER);	
+				ToggleWindow(PWGlobal.WindowType.NEWSPAPER);	
 			}
 		} 
 		else {
@@ -217,7 +217,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(10);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.SCENARIO);
+				ToggleWindow(PWGlobal.WindowType.SCENARIO);
 			}
 		} 
 		else {
@@ -232,7 +232,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(11);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.MAP);
+				ToggleWindow(PWGlobal.WindowType.MAP);
 			}
 		} 
 		else {
@@ -247,7 +247,7 @@ public class InterfaceManager : MonoBehaviour
 	public void TooglePause(){
 		if(!inTransition && (activeWindow == PWGlobal.WindowType.NONE || activeWindow == PWGlobal.WindowType.PAUSE)){
 			PauseManager.instance.ResetHelp();
-			ToogleWindow(PWGlobal.WindowType.PAUSE);
+			ToggleWindow(PWGlobal.WindowType.PAUSE);
 		} 
 		else {
 			toOpenWindow = PWGlobal.WindowType.PAUSE;
@@ -278,7 +278,7 @@ public class InterfaceManager : MonoBehaviour
 	/// match the real window state. An open dialog or play-toy session blocks everything except
 	/// pause, and a running tutorial blocks all windows.
 	/// </summary>
-	public void ToogleWindow(PWGlobal.WindowType windowType){
+	public void ToggleWindow(PWGlobal.WindowType windowType){
 		if(DialogManager.instance && DialogManager.instance.dialog && windowType != PWGlobal.WindowType.PAUSE){
 			return;
 		}
@@ -394,7 +394,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(8);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.ACHIEVEMENTS);
+				ToggleWindow(PWGlobal.WindowType.ACHIEVEMENTS);
 			}
 			
 		}
@@ -404,7 +404,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(9);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.STATISTICS);
+				ToggleWindow(PWGlobal.WindowType.STATISTICS);
 			}
 			
 		}
@@ -414,7 +414,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(7);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.QUICK_TRAVEL);
+				ToggleWindow(PWGlobal.WindowType.QUICK_TRAVEL);
 			}
 			
 		}
@@ -424,7 +424,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(5);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.BACKPACK);
+				ToggleWindow(PWGlobal.WindowType.BACKPACK);
 			}
 			
 		}
@@ -434,7 +434,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(6);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.NEWSPAPER);
+				ToggleWindow(PWGlobal.WindowType.NEWSPAPER);
 			}
 			
 		}
@@ -444,7 +444,7 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(10);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.SCENARIO);
+				ToggleWindow(PWGlobal.WindowType.SCENARIO);
 			}
 			
 		}
@@ -454,12 +454,12 @@ public class InterfaceManager : MonoBehaviour
 				TutorialManager.instance.ShowInfoWindow(11);
 			}
 			else {
-				ToogleWindow(PWGlobal.WindowType.MAP);
+				ToggleWindow(PWGlobal.WindowType.MAP);
 			}
 			
 		}
 		else if(toOpenWindow == PWGlobal.WindowType.PAUSE){
-			ToogleWindow(PWGlobal.WindowType.PAUSE);
+			ToggleWindow(PWGlobal.WindowType.PAUSE);
 		}
 		else if(toOpenWindow == PWGlobal.WindowType.ZERO_SPEED){
 			// Speed zero pauses time, re-enables the speed buttons and hands input back to the
@@ -472,7 +472,7 @@ public class InterfaceManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Clears activeWindow before opening the queued window, so ToogleWindow can set it again. The
+	/// Clears activeWindow before opening the queued window, so ToggleWindow can set it again. The
 	/// queue is cleared after the open call.
 	/// </summary>
 	public void FinishedHidingWindow(){

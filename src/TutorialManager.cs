@@ -112,31 +112,31 @@ public class TutorialManager : MonoBehaviour
 			// closed.
 			if (windowType == 5)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.BACKPACK);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.BACKPACK);
 			}
 			else if (windowType == 6)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.NEWSPAPER);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.NEWSPAPER);
 			}
 			else if (windowType == 7)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.QUICK_TRAVEL);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.QUICK_TRAVEL);
 			}
 			else if (windowType == 8)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.ACHIEVEMENTS);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.ACHIEVEMENTS);
 			}
 			else if (windowType == 9)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.STATISTICS);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.STATISTICS);
 			}
 			else if (windowType == 10)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.SCENARIO);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.SCENARIO);
 			}
 			else if (windowType == 11)
 			{
-				InterfaceManager.instance.ToogleWindow(PWGlobal.WindowType.MAP);
+				InterfaceManager.instance.ToggleWindow(PWGlobal.WindowType.MAP);
 			}
 			else if (windowType == 12)
 			{
