@@ -10,7 +10,7 @@ public class GUIManager : MonoBehaviour
 	
 	public bool guiHit;
 	
-	private int layer;
+	private int guiLayerMask;
 	
 	private Camera guiCamera;
 	
@@ -20,7 +20,7 @@ public class GUIManager : MonoBehaviour
 		
 		// Mask of layers 8 and 11 together: 256 + 2048 = 2304; only colliders on these two layers
 		// count as interface hits.
-		layer = (1 << 8) + (1 << 11);
+		guiLayerMask = (1 << 8) + (1 << 11);
 		
 		GameObject guiCameraGameObject = GameObject.FindGameObjectWithTag("GUICamera");
 		if(guiCameraGameObject){
@@ -40,7 +40,7 @@ public class GUIManager : MonoBehaviour
 			Ray ray = guiCamera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			
-			if (Physics.Raycast(ray, out hit, Mathf.Infinity, layer)) {
+			if (Physics.Raycast(ray, out hit, Mathf.Infinity, guiLayerMask)) {
 				guiHit = true;
 			} 
 			else {
@@ -59,7 +59,7 @@ public class GUIManager : MonoBehaviour
 			Ray ray = guiCamera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hitinfo;
 			
-			if (Physics.Raycast(ray, out hitinfo, Mathf.Infinity, layer)) {
+			if (Physics.Raycast(ray, out hitinfo, Mathf.Infinity, guiLayerMask)) {
 				hit = true;
 			} else {
 				hit = false;
