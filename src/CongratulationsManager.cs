@@ -11,7 +11,7 @@ public class CongratulationsManager : MonoBehaviour
 	public DisabledIcon exitButtonIcon;
 	public UIInput nameInput;
 	
-	private string param = string.Empty;
+	private string occasion = string.Empty;
 	private int childSex;
 	
 	private void Awake()
@@ -33,21 +33,21 @@ public class CongratulationsManager : MonoBehaviour
 	/// The exit button starts disabled. A wedding enables it at once, while a birth waits for a
 	/// child name longer than three characters.
 	/// </summary>
-	public void Show(string p)
+	public void Show(string newOccasion)
 	{
 		HotKeyManager.instance.BlockAllKeys();
-		param = p;
+		occasion = newOccasion;
 		panel.gameObject.SetActive(true);
 		exitButton.isEnabled = false;
 		exitButtonIcon.IsEnabled = false;
-		if(param == "married")
+		if(occasion == "married")
 		{
 			marriedContent.SetActive(true);
 			exitButton.isEnabled = true;
 			exitButtonIcon.IsEnabled = true;
 			GameSoundsManager.instance.PlaySound("getMarried", 0.0f, false);
 		}	
-		else if(param == "child")
+		else if(occasion == "child")
 		{
 			// The integer Random.Range excludes its maximum, so this gives 0 or 1.
 			childSex = Random.Range(0,2);
@@ -58,11 +58,11 @@ public class CongratulationsManager : MonoBehaviour
 	
 	public void LoadFarm()
 	{
-		if(param == "married")
+		if(occasion == "married")
 		{
 			DialogManager.instance.CreatePartner();
 		}
-		else if(param == "child")
+		else if(occasion == "child")
 		{
 			// The child is built from the first two saved ponies, so the save must hold at least
 			// two.
