@@ -66,10 +66,10 @@ public class CongratulationsManager : MonoBehaviour
 		{
 			// The child is built from the first two saved ponies, so the save must hold at least
 			// two.
-			Pony[] p = new Pony[2];
-			p[0] = DataManager.instance.gc.ponies[0];
-			p[1] = DataManager.instance.gc.ponies[1];
-			LocationManager.instance.CreateChild(p, nameInput.value, childSex);
+			Pony[] parents = new Pony[2];
+			parents[0] = DataManager.instance.gc.ponies[0];
+			parents[1] = DataManager.instance.gc.ponies[1];
+			LocationManager.instance.CreateChild(parents, nameInput.value, childSex);
 		}
 	}
 	
