@@ -67,8 +67,8 @@ public class MainMenuManager : MonoBehaviour
 			isContinueEnabled = true;
 			SwitchContinueButton(true);
 			
-			Transform table = ProfilesManager.instance.contentTable.transform.FindChild(profileIndex.ToString());
-			table.GetComponent<UIToggle>().value = true;
+			Transform profileItem = ProfilesManager.instance.contentTable.transform.FindChild(profileIndex.ToString());
+			profileItem.GetComponent<UIToggle>().value = true;
 		}
 		else
 		{
@@ -128,8 +128,8 @@ public class MainMenuManager : MonoBehaviour
 			
 			if (isContinueEnabled)
 			{
-				Transform table = ProfilesManager.instance.contentTable.transform.FindChild(profileIndex.ToString());
-				table.GetComponent<UIToggle>().value = true;
+				Transform profileItem = ProfilesManager.instance.contentTable.transform.FindChild(profileIndex.ToString());
+				profileItem.GetComponent<UIToggle>().value = true;
 			}
 			inTransition = true;
 		}
