@@ -60,8 +60,8 @@ public class MainMenuManager : MonoBehaviour
 		if (ProfilesManager.currentSelectedIndex != -1)
 		{
 			profileIndex = ProfilesManager.currentSelectedIndex;
-			UILabel name = profileNamePanel.transform.FindChild("TopRight/NameLabel").GetComponent<UILabel>();
-			name.text = ProfilesManager.instance.GetCurrentProfileName();
+			UILabel nameLabel = profileNamePanel.transform.FindChild("TopRight/NameLabel").GetComponent<UILabel>();
+			nameLabel.text = ProfilesManager.instance.GetCurrentProfileName();
 			LoadPony();
 			ShowProfileName(false);
 			isContinueEnabled = true;
