@@ -14,10 +14,10 @@ public class MusicController : MonoBehaviour
 
 		void Awake()
 		{
-				AudioSource audioCpt = GetComponent<AudioSource>();
+				AudioSource audioSource = GetComponent<AudioSource>();
 				// Music ignores AudioListener.volume, so zeroing that on focus loss silences the
 				// other sounds only. Music is muted separately.
-				audioCpt.ignoreListenerVolume = true;
+				audioSource.ignoreListenerVolume = true;
 		
 				// Only the first instance survives scene loads. Any later copy destroys itself.
 				if(instance != null && instance != this)
