@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class MoneyLabel : MonoBehaviour
 {
-    private UILabel  money;
+    private UILabel  label;
     void Awake()
     {
         // Needs a UILabel on the same GameObject, or Update will fail.
-        money = GetComponent<UILabel>();
+        label = GetComponent<UILabel>();
     }
 
     // Use this for initialization
@@ -22,7 +22,7 @@ public class MoneyLabel : MonoBehaviour
         {
             // Rewritten every frame, so balance changes show without any event; empty
             // concatenation turns the number into text.
-            money.text = DataManager.instance.gc.info.money + "";
+            label.text = DataManager.instance.gc.info.money + "";
         }
 	}
 }
