@@ -116,8 +116,7 @@ public class PauseManager : MonoBehaviour
 	}
 
 	public void OnSoundVolumeChange ( ) {
-		float volume = UIProgressBar.current.value;
-		AudioListener.volume = volume;
+		AudioListener.volume = UIProgressBar.current.value;
 		// Truncates to a whole percent, e.g. 0.756 shows 75%.
 		soundLabel.text = ( ( int )( AudioListener.volume * 100.0f ) ) + "%";
 	}
@@ -128,8 +127,7 @@ public class PauseManager : MonoBehaviour
 	}
 
 	public void OnGuiColorChange ( ) {
-		bool val = UIToggle.current.value;
-		if ( val ) {
+		if ( UIToggle.current.value ) {
 			// The toggle name is the color number, so it must parse as an integer.
 			SettingsManager.guiColor = int.Parse ( UIToggle.current.name );
 			InterfaceManager.instance.UpdateGuiColor ( );
