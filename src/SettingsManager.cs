@@ -94,12 +94,10 @@ public class SettingsManager : MonoBehaviour {
 	}
 	
 	public void OnLanguageChange(){
-		bool val = UIToggle.current.value;
 		// Toggles in a group also fire when switched off, so only the newly checked one is acted
 		// on.
-		if(val){
-			string lang = UIToggle.current.name;
-			Localization.language = lang;
+		if(UIToggle.current.value){
+			Localization.language = UIToggle.current.name;
 			
 			MainMenuManager.instance.RefreshTitle();
 			if(CustomFontManager.instance){
@@ -109,8 +107,7 @@ public class SettingsManager : MonoBehaviour {
 	}
 	
 	public void OnGuiColorChange(){
-		bool val = UIToggle.current.value;
-		if(val){
+		if(UIToggle.current.value){
 			// The toggle's object name is the colour number; a non-numeric name makes int.Parse
 			// throw.
 			guiColor = int.Parse(UIToggle.current.name);
