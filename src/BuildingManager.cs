@@ -136,16 +136,16 @@ public class BuildingManager : MonoBehaviour {
 				DataManager.instance.gc.info.money += DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].moneyPerHour * hourToWork;
 				DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].workingTime += hourToWork;
 				hourSlider.value = 0f;
-				// Promotion step a is the next position index; positions run 0 to 2, so a value of
+				// nextPromotion is the next position index; positions run 0 to 2, so a value of
 				// 3 or more means the top position is already held and no promotion is checked.
-				int a = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].promotions + 1;
-				if(a < 3){
-					int b = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].workingTime;
-					int c = PWGlobal.HoursTillPromotion[(int) occupationBuildingType,a];
-					if(b >= c){//promocja czas!
+				int nextPromotion = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].promotions + 1;
+				if(nextPromotion < 3){
+					int workingTime = DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].workingTime;
+					int hoursTillPromotion = PWGlobal.HoursTillPromotion[(int) occupationBuildingType,nextPromotion];
+					if(workingTime >= hoursTillPromotion){//promocja czas!
 						// On promotion job is cleared inside the coroutine, and the action window
 						// stays open until the promotion window has closed.
-						StartCoroutine(Promotion(a));
+						StartCoroutine(Promotion(nextPromotion));
 					}
 					else{
 						job = false;
@@ -463,8 +463,8 @@ public class BuildingManager : MonoBehaviour {
 	public void AskForJob(){
 		// The mode is chosen by comparing the button's shown text with the localized strings, so
 		// both keys must stay distinct.
-		string a = askForJobButton.gameObject.transform.FindChild("Praca").GetComponent<UILabel>().text;
-		if(a == Localization.Get("BUILDING_ASK_JOB")){
+		string jobButtonText = askForJobButton.gameObject.transform.FindChild("Praca").GetComponent<UILabel>().text;
+		if(jobButtonText == Localization.Get("BUILDING_ASK_JOB")){
 			if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].occupationsArray.Contains((int) occupationBuildingType)){
 				compatibleOccupationName.text = Localization.Get(PWGlobal.Occupation[(int) occupationBuildingType]) + ": " + Localization.Get(PWGlobal.PositionType[(int) occupationBuildingType, 0]);
 				compatibleSalary.text = PWGlobal.Salary[(int) occupationBuildingType, 0] +string.Empty;
@@ -480,7 +480,7 @@ public class BuildingManager : MonoBehaviour {
 				inCompatibleOccupationName.text = Localization.Get(PWGlobal.Occupation[(int) occupationBuildingType]);
 				inCompatible.SetActive(true);
 			}
-		}else if(a == Localization.Get("BUILDING_JOB")){
+		}else if(jobButtonText == Localization.Get("BUILDING_JOB")){
 			if(!CheckIfCanWork()){
 				cantWork.SetActive(true);
 				cantWorkLabel.text = Localization.Get("INFORMATION_CANT_WORK") + "[f2ba00]" + Localization.Get(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].mood) + "[-]";
