@@ -572,8 +572,7 @@ public class BuildingManager : MonoBehaviour {
 	
 	public void OnAmountSliderValueChange(){
 		// Slider 0..1 maps to 1..8 hours, for example 0.5 gives 4.5, which rounds to 4.
-		float a = hourSlider.value*7 + 1;
-		hourToWork = Mathf.RoundToInt(a);
+		hourToWork = Mathf.RoundToInt(hourSlider.value*7 + 1);
 		hourLabel.text = hourToWork.ToString();
 	}
 	
