@@ -580,11 +580,11 @@ public class BuildingManager : MonoBehaviour {
 		job = false;
 		// Partial hours come from progress times duration, rounded to whole hours: 0.4 of 240
 		// minutes is 1.6 hours, paid as 2; under half an hour pays nothing.
-		float a = actionTimeSlider.value * durationInMinutes;
-		a /= 60f;
-		int b = Mathf.RoundToInt(a);
-		DataManager.instance.gc.info.money += b * DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].moneyPerHour;
-		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].workingTime += b;
+		float hoursDone = actionTimeSlider.value * durationInMinutes;
+		hoursDone /= 60f;
+		int wholeHours = Mathf.RoundToInt(hoursDone);
+		DataManager.instance.gc.info.money += wholeHours * DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].moneyPerHour;
+		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].workingTime += wholeHours;
 		TimeManager.instance.ChangeGameSpeedParam(1, false);
 		actionWindow.SetActive(false);
 		GameSoundsManager.instance.StopSound();
@@ -593,10 +593,10 @@ public class BuildingManager : MonoBehaviour {
 	
 	public void StopLearn(){
 		learn = false;
-		float a = actionTimeSlider.value * durationInMinutes;
-		a /= 60f;
-		int b = Mathf.RoundToInt(a);
-		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourseHours += b;
+		float hoursDone = actionTimeSlider.value * durationInMinutes;
+		hoursDone /= 60f;
+		int wholeHours = Mathf.RoundToInt(hoursDone);
+		DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourseHours += wholeHours;
 		UniversityManager.instance.CheckCourse();
 		TimeManager.instance.ChangeGameSpeedParam(1, false);
 		actionWindow.SetActive(false);
