@@ -17,10 +17,6 @@ public class BuildingTeleportController: MonoBehaviour {
 	public bool checkIfIsChild;
 
 	private string buildingName;
-	/// <summary>
-	/// Type: Dictionary&lt;string, int&gt;.
-	/// </summary>
-	private static Dictionary<string, int> dv;
 	
 	private bool open;
 	private bool enter;
