@@ -321,15 +321,15 @@ public class BuildingTeleportController: MonoBehaviour {
 	/// 6:00 itself.
 	/// </summary>
 	bool OpenHours(){
-		System.TimeSpan f = new System.TimeSpan((int)openTimeFrom.x, (int)openTimeFrom.y, 0);
-		System.TimeSpan t = new System.TimeSpan((int)openTimeTo.x, (int)openTimeTo.y, 0);
-		System.TimeSpan c = TimeManager.instance.time.TimeOfDay;
+		System.TimeSpan from = new System.TimeSpan((int)openTimeFrom.x, (int)openTimeFrom.y, 0);
+		System.TimeSpan to = new System.TimeSpan((int)openTimeTo.x, (int)openTimeTo.y, 0);
+		System.TimeSpan now = TimeManager.instance.time.TimeOfDay;
 		
-		if(f < t){
+		if(from < to){
 			// Both ends of a same-day range count as open.
-			return f <= c && c <= t;
+			return from <= now && now <= to;
 		}else{
-			return !(t <= c && c <= f);
+			return !(to <= now && now <= from);
 		}
 	}
 	
