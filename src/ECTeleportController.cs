@@ -107,16 +107,16 @@ public class ECTeleportController : MonoBehaviour {
 	
 	bool OpenHours(){
 		if(checkIfOpen){
-			System.TimeSpan f = new System.TimeSpan((int)openTimeFrom.x, (int)openTimeFrom.y, 0);
-			System.TimeSpan t = new System.TimeSpan((int)openTimeTo.x, (int)openTimeTo.y, 0);
-			System.TimeSpan c = TimeManager.instance.time.TimeOfDay;
+			System.TimeSpan from = new System.TimeSpan((int)openTimeFrom.x, (int)openTimeFrom.y, 0);
+			System.TimeSpan to = new System.TimeSpan((int)openTimeTo.x, (int)openTimeTo.y, 0);
+			System.TimeSpan now = TimeManager.instance.time.TimeOfDay;
 		
-			if(f < t){
-				return f <= c && c <= t;
+			if(from < to){
+				return from <= now && now <= to;
 			}else{
 				// The range wraps past midnight when "from" is not earlier than "to". Both
 				// boundaries then count as closed.
-				return !(t <= c && c <= f);
+				return !(to <= now && now <= from);
 			}
 		}
 		else{
