@@ -57,8 +57,8 @@ public class BuildingTeleportController: MonoBehaviour {
 	/// </summary>
 	Collider other;
 	
-	void OnTriggerEnter(Collider tempOther) {
-		other = tempOther;
+	void OnTriggerEnter(Collider enteringCollider) {
+		other = enteringCollider;
 		if (other.tag == "Player") {
 			//Zatrzymaj ruch ponyka
 			other.GetComponent<PonyMovementController> ().StopMove ();
