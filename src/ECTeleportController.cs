@@ -31,8 +31,8 @@ public class ECTeleportController : MonoBehaviour {
 	/// <summary>
 	/// The collider is kept for EnterMinigame, which may run later from the tutorial window.
 	/// </summary>
-	void OnTriggerEnter(Collider tempOther) {
-		other = tempOther;
+	void OnTriggerEnter(Collider enteringCollider) {
+		other = enteringCollider;
 		if (other.tag == "Player") {
 			other.GetComponent<PonyMovementController> ().StopMove ();
 			
