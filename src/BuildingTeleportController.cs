@@ -305,11 +305,11 @@ public class BuildingTeleportController: MonoBehaviour {
 		}
 	}
 
-	void BuildingName(string name, string buildingName){
+	void BuildingName(string nameKey, string buildingName){
 		BuildingManager.instance.occupationBuildingType = occupType;
 		BuildingManager.instance.currentBuilding = buildingName;
-		BuildingManager.instance.buildingNameLabel.text = Localization.Get(name);
-		BuildingManager.instance.buildingOpenNameLabel.text = Localization.Get(name);
+		BuildingManager.instance.buildingNameLabel.text = Localization.Get(nameKey);
+		BuildingManager.instance.buildingOpenNameLabel.text = Localization.Get(nameKey);
 		// Hours are not padded but minutes always use two digits. Example: (9,5) shows as 9:05.
 		BuildingManager.instance.buildingOpenHoursLabel.text = openTimeFrom.x + ":" + ((int)openTimeFrom.y).ToString("D2") + " - " + openTimeTo.x + ":" + ((int)openTimeTo.y).ToString("D2");
 		BuildingManager.instance.rightTexture.mainTexture = texture;
