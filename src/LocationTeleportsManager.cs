@@ -26,15 +26,15 @@ public class LocationTeleportsManager : MonoBehaviour
 	/// A minigame return comes first, then a return from the makeover studio in the city, then the
 	/// spawn point that matches the last location.
 	/// </summary>
-	public void SetPonySpawnPoint(Transform t)
+	public void SetPonySpawnPoint(Transform pony)
 	{
 		if(MinigameTeleportsManager.instance && DataManager.instance.gc.info.lastMinigame != string.Empty)
 		{
-			MinigameTeleportsManager.instance.SetPonySpawnPoint(t);
+			MinigameTeleportsManager.instance.SetPonySpawnPoint(pony);
 		}
 		else if(Application.loadedLevelName == PWGlobal.Location["CITY"] && DataManager.instance.gc.info.wasInMakeoverStudio == 1 && makeoverStudioSpawnPoint)
 		{
-			SetPosAndRot(t, makeoverStudioSpawnPoint);
+			SetPosAndRot(pony, makeoverStudioSpawnPoint);
 			
 			// Cleared after use so the makeover studio spawn applies to one arrival only.
 			DataManager.instance.gc.info.wasInMakeoverStudio = 0;
@@ -52,7 +52,7 @@ public class LocationTeleportsManager : MonoBehaviour
 				}
 				else
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 			}
 			//from city
@@ -60,38 +60,38 @@ public class LocationTeleportsManager : MonoBehaviour
 			{
 				if(lastLevel == PWGlobal.Location["CITY"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["FARM"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["PARK"] || lastLevel == PWGlobal.Location["PONDS"])
 				{
-					SetPosAndRot(t, teleportControllers[1].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[1].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["EC"] || lastLevel == PWGlobal.Location["FOREST"])
 				{
-					SetPosAndRot(t, teleportControllers[2].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[2].spawnPoint);
 				}
 			} //from park
 			else if(Application.loadedLevelName == PWGlobal.Location["PARK"])
 			{
 				if(lastLevel == PWGlobal.Location["PARK"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["CITY"] || lastLevel == PWGlobal.Location["FARM"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["EC"])
 				{
-					SetPosAndRot(t, teleportControllers[1].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[1].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["PONDS"] || lastLevel == PWGlobal.Location["FOREST"])
 				{
-					SetPosAndRot(t, teleportControllers[2].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[2].spawnPoint);
 				}
 			} 
 			//from ec
@@ -99,19 +99,19 @@ public class LocationTeleportsManager : MonoBehaviour
 			{
 				if(lastLevel == PWGlobal.Location["EC"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["CITY"] || lastLevel == PWGlobal.Location["FARM"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["PARK"])
 				{
-					SetPosAndRot(t, teleportControllers[1].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[1].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["PONDS"] || lastLevel == PWGlobal.Location["FOREST"])
 				{
-					SetPosAndRot(t, teleportControllers[2].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[2].spawnPoint);
 				}
 			} 
 			//from pond
@@ -119,15 +119,15 @@ public class LocationTeleportsManager : MonoBehaviour
 			{
 				if(lastLevel == PWGlobal.Location["PONDS"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["PARK"] || lastLevel == PWGlobal.Location["CITY"] || lastLevel == PWGlobal.Location["FARM"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["FOREST"] || lastLevel == PWGlobal.Location["EC"])
 				{
-					SetPosAndRot(t, teleportControllers[1].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[1].spawnPoint);
 				}
 			} 
 			//from forest
@@ -135,15 +135,15 @@ public class LocationTeleportsManager : MonoBehaviour
 			{
 				if(lastLevel == PWGlobal.Location["FOREST"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["PONDS"] || lastLevel == PWGlobal.Location["PARK"] || lastLevel == PWGlobal.Location["CITY"] || lastLevel == PWGlobal.Location["FARM"])
 				{
-					SetPosAndRot(t, teleportControllers[0].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[0].spawnPoint);
 				}
 				else if(lastLevel == PWGlobal.Location["EC"])
 				{
-					SetPosAndRot(t, teleportControllers[1].spawnPoint);
+					SetPosAndRot(pony, teleportControllers[1].spawnPoint);
 				}
 			}
 		}
