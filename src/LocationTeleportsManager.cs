@@ -152,19 +152,19 @@ public class LocationTeleportsManager : MonoBehaviour
 	private void SetPosAndRot(Transform pony, Transform spawnPoint)
 	{
 		//disable the nav mesh agent and set the position and the rotation
-		NavMeshAgent nma = pony.gameObject.GetComponent<NavMeshAgent>();
+		NavMeshAgent agent = pony.gameObject.GetComponent<NavMeshAgent>();
 		
-		nma.Stop(true);
-		nma.updatePosition = false;
-		nma.updateRotation = false;
-		nma.enabled = false;
+		agent.Stop(true);
+		agent.updatePosition = false;
+		agent.updateRotation = false;
+		agent.enabled = false;
 		
 		pony.position = spawnPoint.position;
 		pony.eulerAngles = spawnPoint.eulerAngles;
 		
 		//enable the agent
-		nma.enabled = true;
-		nma.updatePosition = true;
-		nma.updateRotation = true;
+		agent.enabled = true;
+		agent.updatePosition = true;
+		agent.updateRotation = true;
 	}
 }
