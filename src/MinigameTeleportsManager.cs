@@ -22,28 +22,28 @@ public class MinigameTeleportsManager : MonoBehaviour
     /// If lastMinigame matches none of the five keys the pony is left where it is;
     /// teleportControllers needs at least five entries.
     /// </summary>
-    public void SetPonySpawnPoint(Transform t)
+    public void SetPonySpawnPoint(Transform pony)
     {
         string checkLastMinigame = DataManager.instance.gc.info.lastMinigame;
         if (checkLastMinigame == PWGlobal.Minigame["MEMORY"])
         {
-            SetPosAndRot(t, teleportControllers[0].spawnPoint);
+            SetPosAndRot(pony, teleportControllers[0].spawnPoint);
         }
         else if (checkLastMinigame == PWGlobal.Minigame["PUZZLE"])
         {
-            SetPosAndRot(t, teleportControllers[1].spawnPoint);
+            SetPosAndRot(pony, teleportControllers[1].spawnPoint);
         }
         else if (checkLastMinigame == PWGlobal.Minigame["MAZE"])
         {
-            SetPosAndRot(t, teleportControllers[2].spawnPoint);
+            SetPosAndRot(pony, teleportControllers[2].spawnPoint);
         }
         else if (checkLastMinigame == PWGlobal.Minigame["RUNNER"])
         {
-            SetPosAndRot(t, teleportControllers[3].spawnPoint);
+            SetPosAndRot(pony, teleportControllers[3].spawnPoint);
         }
         else if (checkLastMinigame == PWGlobal.Minigame["JEWELS"])
         {
-            SetPosAndRot(t, teleportControllers[4].spawnPoint);
+            SetPosAndRot(pony, teleportControllers[4].spawnPoint);
         }
     }
 
