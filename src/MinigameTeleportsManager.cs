@@ -24,24 +24,24 @@ public class MinigameTeleportsManager : MonoBehaviour
     /// </summary>
     public void SetPonySpawnPoint(Transform pony)
     {
-        string checkLastMinigame = DataManager.instance.gc.info.lastMinigame;
-        if (checkLastMinigame == PWGlobal.Minigame["MEMORY"])
+        string lastMinigame = DataManager.instance.gc.info.lastMinigame;
+        if (lastMinigame == PWGlobal.Minigame["MEMORY"])
         {
             SetPosAndRot(pony, teleportControllers[0].spawnPoint);
         }
-        else if (checkLastMinigame == PWGlobal.Minigame["PUZZLE"])
+        else if (lastMinigame == PWGlobal.Minigame["PUZZLE"])
         {
             SetPosAndRot(pony, teleportControllers[1].spawnPoint);
         }
-        else if (checkLastMinigame == PWGlobal.Minigame["MAZE"])
+        else if (lastMinigame == PWGlobal.Minigame["MAZE"])
         {
             SetPosAndRot(pony, teleportControllers[2].spawnPoint);
         }
-        else if (checkLastMinigame == PWGlobal.Minigame["RUNNER"])
+        else if (lastMinigame == PWGlobal.Minigame["RUNNER"])
         {
             SetPosAndRot(pony, teleportControllers[3].spawnPoint);
         }
-        else if (checkLastMinigame == PWGlobal.Minigame["JEWELS"])
+        else if (lastMinigame == PWGlobal.Minigame["JEWELS"])
         {
             SetPosAndRot(pony, teleportControllers[4].spawnPoint);
         }
