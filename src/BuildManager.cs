@@ -377,36 +377,36 @@ public class BuildManager : MonoBehaviour {
 	/// </summary>
 	public void SaveBuildedItems() {
 		int count = grid.transform.childCount;
-		BuildedItem[] temp = new BuildedItem[count];
+		BuildedItem[] savedItems = new BuildedItem[count];
 		
 		for (int i = 0; i < count; i++) {
 			BuildedItemData bid = grid.transform.GetChild(i).gameObject.GetComponent<BuildedItemData>();
 			if (bid) {
-				BuildedItem tempBuildedItem = new BuildedItem();
-				tempBuildedItem.id = bid.id;
-				tempBuildedItem.name = bid.name;
-				tempBuildedItem.item = bid.item;
-				tempBuildedItem.price = bid.price;
-				tempBuildedItem.farmCapacity = bid.farmCapacity;
-				tempBuildedItem.poniesInside = bid.poniesInside;
-				tempBuildedItem.category = bid.category;
-				tempBuildedItem.position = bid.position;
-				tempBuildedItem.rotation = bid.rotation;
+				BuildedItem savedItem = new BuildedItem();
+				savedItem.id = bid.id;
+				savedItem.name = bid.name;
+				savedItem.item = bid.item;
+				savedItem.price = bid.price;
+				savedItem.farmCapacity = bid.farmCapacity;
+				savedItem.poniesInside = bid.poniesInside;
+				savedItem.category = bid.category;
+				savedItem.position = bid.position;
+				savedItem.rotation = bid.rotation;
 				
 				PlantGrowController pgc = grid.transform.GetChild(i).gameObject.GetComponent<PlantGrowController>();
 				if (pgc) {
-					tempBuildedItem.startGrowTime = pgc.startGrowTime;
-					tempBuildedItem.planted = pgc.planted;
-					tempBuildedItem.ripePlant = pgc.ripePlant;
+					savedItem.startGrowTime = pgc.startGrowTime;
+					savedItem.planted = pgc.planted;
+					savedItem.ripePlant = pgc.ripePlant;
 				}
 				
 				// Children without BuildedItemData leave a null slot at the same index, so the
 				// array length always equals the grid's child count.
-				temp[i] = tempBuildedItem;
+				savedItems[i] = savedItem;
 			}
 		}
 		
-		DataManager.instance.gc.buildedItems = temp;
+		DataManager.instance.gc.buildedItems = savedItems;
 	}
 	
 	/// <summary>
