@@ -414,10 +414,10 @@ public class BuildManager : MonoBehaviour {
 	/// is restored before Init so growth resumes from the saved start time.
 	/// </summary>
 	public void LoadBuildedItems() {
-		BuildedItem[] temp = DataManager.instance.gc.buildedItems;
+		BuildedItem[] savedItems = DataManager.instance.gc.buildedItems;
 		
-		for (int i = 0, l = temp.Length; i < l; i++) {
-			BuildedItem bid = temp[i];
+		for (int i = 0, l = savedItems.Length; i < l; i++) {
+			BuildedItem bid = savedItems[i];
 			GameObject go = (GameObject)Instantiate(GetItemPrefabForCategoryAndItem(bid.category, bid.item), bid.position, Quaternion.identity);
 			
 			BuildedItemData bidd = go.GetComponent<BuildedItemData>();
