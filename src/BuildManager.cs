@@ -464,25 +464,25 @@ public class BuildManager : MonoBehaviour {
 	/// stables, 5 sidewalks. Any other value returns null, and an item index out of range throws.
 	/// </summary>
 	GameObject GetItemPrefabForCategoryAndItem(int category, int item) {	
-		GameObject temp = null;
+		GameObject prefab = null;
 		
 		if (category == 0) { // Decorations
-			temp = decorations[item];
+			prefab = decorations[item];
 		} else if (category == 1) { // Plants
-			temp = plants[item];
+			prefab = plants[item];
 		} else if (category == 2) { // Fences			
-			temp = fences[item];
+			prefab = fences[item];
 		} else if (category == 3) { // Equipment
-			temp = equipment[item];
+			prefab = equipment[item];
 		} else if (category == 4) { // Stables	
-			temp = stables[item];
+			prefab = stables[item];
 		} else if (category == 5) { // Sidewalks
-			temp = sidewalks[item];
+			prefab = sidewalks[item];
 		} else {
 			Debug.Log("Wrong category or item");
 			}
 			
-		return temp;
+		return prefab;
 	}
 	
 	public void DeselectItem() {
@@ -514,15 +514,15 @@ public class BuildManager : MonoBehaviour {
 	/// lookup throws.
 	/// </summary>
 	public GameObject FindBuildedObject(int id) {
-		GameObject temp = null;
+		GameObject found = null;
 		
 		foreach(Transform child in grid.transform) {
 			if (id == child.gameObject.GetComponent<BuildedItemData>().id) {
-				temp = child.gameObject;
+				found = child.gameObject;
 				break;
 			}
 		}
 		
-		return temp;
+		return found;
 	}
 }
