@@ -231,7 +231,7 @@ public class BuildManager : MonoBehaviour {
 		GameObject go = (GameObject)Instantiate(currentItemPrefab, pos, Quaternion.identity);
 		// The price comes from the preview object, which Build set, so currentGo must still exist
 		// while painting.
-		int tempPrice = currentGo.GetComponent<BuildedItemController>().price;
+		int price = currentGo.GetComponent<BuildedItemController>().price;
 		
 		BuildedItemController bic = go.GetComponent<BuildedItemController>();
 		bic.objectToRotate.transform.localRotation = rot;
@@ -248,7 +248,7 @@ public class BuildManager : MonoBehaviour {
 		bid.item = currentItem;
 		
 		bid.category = currentCategory;
-		bid.price = tempPrice;
+		bid.price = price;
 		bid.position = pos;
 		bid.rotation = bic.objectToRotate.transform.localEulerAngles;
 		
@@ -272,10 +272,10 @@ public class BuildManager : MonoBehaviour {
 		go.transform.parent = grid.transform;
 		// Coins are shown and charged even if money goes below zero; no balance check is made
 		// here.
-		CreatePoints(go, tempPrice, false);
+		CreatePoints(go, price, false);
 		
-		DataManager.instance.gc.info.money -= tempPrice;
-		DataManager.instance.gc.info.moneySpendOnFarm += tempPrice;
+		DataManager.instance.gc.info.money -= price;
+		DataManager.instance.gc.info.moneySpendOnFarm += price;
 		
 		NavMeshObstacle nmo = go.GetComponent<NavMeshObstacle>();
 		if (nmo) {
