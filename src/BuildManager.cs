@@ -367,8 +367,7 @@ public class BuildManager : MonoBehaviour {
 	public void CreatePoints(GameObject target, int price, bool add) {
 		GameObject go = NGUITools.AddChild(pointsParent, pointsPrefab);
 
-        FloatingPoints mSpawnParticles = go.GetComponent<FloatingPoints>();
-        mSpawnParticles.SpawnPoints(target, price, add);
+        go.GetComponent<FloatingPoints>().SpawnPoints(target, price, add);
 	}
 	
 	/// <summary>
