@@ -369,19 +369,19 @@ public class BackpackManager : MonoBehaviour {
 	}
 	
 	public void UseItem(){
-		int amount1 = 0;
-		int amount2 = 0;
+		int statGain = 0;
+		int statGain2 = 0;
 
 		BackpackItemData item = currentItem.GetComponent<BackpackItemData>();
 		
 		if(maxAmount - currentAmount == 0){
-			amount1 = currentAmount * item.statAmount;
-			amount2 = currentAmount * item.statAmount2;
+			statGain = currentAmount * item.statAmount;
+			statGain2 = currentAmount * item.statAmount2;
 			RemoveItem();
 			
 		}else{
-			amount1 = currentAmount * item.statAmount;
-			amount2 = currentAmount * item.statAmount2;
+			statGain = currentAmount * item.statAmount;
+			statGain2 = currentAmount * item.statAmount2;
 			item.quantity -= currentAmount;
 			item.RefreshLabel();
 			maxAmount -= currentAmount;
@@ -409,13 +409,13 @@ public class BackpackManager : MonoBehaviour {
 			string message =  string.Empty;
 			
 			if(item.statType != PWGlobal.StatType.NONE){
-				LocationManager.instance.ChangeStat(item.statType, "add", amount1);
-				message = "+" + amount1 + " " + Localization.Get("STAT_" + item.statType);
+				LocationManager.instance.ChangeStat(item.statType, "add", statGain);
+				message = "+" + statGain + " " + Localization.Get("STAT_" + item.statType);
 			}
 			
 			if(item.statType2 != PWGlobal.StatType.NONE){
-				LocationManager.instance.ChangeStat(item.statType2, "add", amount2);
-				message += ", +" + amount2 + " " + Localization.Get("STAT_" + item.statType2);
+				LocationManager.instance.ChangeStat(item.statType2, "add", statGain2);
+				message += ", +" + statGain2 + " " + Localization.Get("STAT_" + item.statType2);
 			}
 
 			if(message != string.Empty){
