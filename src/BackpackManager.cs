@@ -43,7 +43,7 @@ public class BackpackManager : MonoBehaviour {
 	void Awake () {
 		instance = this;
 		backpack = false;
-		ts = panel.gameObject.GetComponent<TweenScale>();
+		scaleTween = panel.gameObject.GetComponent<TweenScale>();
 	}
 
 	void Start () {
@@ -145,12 +145,12 @@ public class BackpackManager : MonoBehaviour {
 	}
 
 	#region TWEEN
-	private TweenScale ts;
+	private TweenScale scaleTween;
 	private bool tween;
 	
 	public void ToogleBackpack () {
 		if(!tween) {
-			ts.Toggle ();
+			scaleTween.Toggle ();
 			tween = true;
 
 			if(!backpack){
