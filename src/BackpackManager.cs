@@ -67,23 +67,23 @@ public class BackpackManager : MonoBehaviour {
 		}
 	}
 
-	public void RefreshTabContent(int ati){
+	public void RefreshTabContent(int tabIndex){
 		DeselectCurrentObject();
 
 		for(int i=0; i<backpackContent.Length; i++){
-			if(i == ati){
+			if(i == tabIndex){
 				backpackContent[i].SetActive(true);
 			}else{
 				backpackContent[i].SetActive(false);
 			}
 		}
 
-		foreach(Transform child in backpackContent[ati].transform){
+		foreach(Transform child in backpackContent[tabIndex].transform){
 			child.localScale = Vector3.one;
 		}
 
 		scrollView.ResetPosition();
-		backpackContent[ati].GetComponent<UIGrid>().repositionNow = true;	
+		backpackContent[tabIndex].GetComponent<UIGrid>().repositionNow = true;	
 	}
 
 	public void ShowInShop(bool state){
