@@ -471,8 +471,7 @@ public class BackpackManager : MonoBehaviour {
 
 		// Maps the slider range 0 to 1 onto amounts 1 to maxAmount, e.g. maxAmount 5 and value 0.5
 		// give round(3) = 3.
-		float indexValue = slider.value * (maxAmount-1) + 1;
-		currentAmount = Mathf.RoundToInt(indexValue);
+		currentAmount = Mathf.RoundToInt(slider.value * (maxAmount-1) + 1);
 		amountValue.text = currentAmount.ToString();
 		
 		if(inShop){
