@@ -498,8 +498,7 @@ public class BackpackManager : MonoBehaviour {
 	}
 	
 	public void LoadBackpack(){
-		List<BackpackItem> backpackItems = new List<BackpackItem>();
-		backpackItems = DataManager.instance.gc.backpack.backpackItems;
+		List<BackpackItem> backpackItems = DataManager.instance.gc.backpack.backpackItems;
 		
 		for(int j=0; j<backpackItems.Count; j++){
 			// The saved index is trusted as is, so entries must be saved in list order for UI
