@@ -130,7 +130,7 @@ public class BackpackManager : MonoBehaviour {
 			categoryTabs[0].collider.enabled = true;
 			categoryTabs[1].collider.enabled = true;
 			categoryTabs[3].collider.enabled = true;
-			exitPresentButton.SetActive(false);;
+			exitPresentButton.SetActive(false);
 			exitButton.SetActive(true);
 			panel.transform.localScale = Vector3.zero;
 			panel.transform.localPosition = Vector3.zero;
