@@ -89,12 +89,12 @@ public class ShopManager : MonoBehaviour {
 		}
 	}
 	
-	public void RefreshTabContent(int ati)
+	public void RefreshTabContent(int tabIndex)
 	{
 		DeselectCurrentObject();
 		for(int i=0; i<shopContent.Length; i++)
 		{
-			if(i == ati)
+			if(i == tabIndex)
 			{
 				shopContent[i].SetActive(true);
 			}	
@@ -105,12 +105,12 @@ public class ShopManager : MonoBehaviour {
 		}
 		
 		// Item scale is reset to 1 before the grid repositions.
-		foreach(Transform t in shopContent[ati].transform)
+		foreach(Transform t in shopContent[tabIndex].transform)
 		{
 			t.localScale = Vector3.one;
 		}
 		
-		shopContent[ati].GetComponent<UIGrid>().repositionNow = true;
+		shopContent[tabIndex].GetComponent<UIGrid>().repositionNow = true;
 		
 	}
 	
