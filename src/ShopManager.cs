@@ -120,12 +120,12 @@ public class ShopManager : MonoBehaviour {
 		{
 			currentItem = UIToggle.current;
 			itemInfo.SetActive(true);
-			BackpackItemData bid = currentItem.GetComponent<BackpackItemData>();
-			itemName.text = Localization.Get(bid.name);
-			itemDescription.text = Localization.Get(bid.description);
+			BackpackItemData itemData = currentItem.GetComponent<BackpackItemData>();
+			itemName.text = Localization.Get(itemData.name);
+			itemDescription.text = Localization.Get(itemData.description);
 			
 			buyPriceLabel.gameObject.SetActive(true);
-			price = bid.price;
+			price = itemData.price;
 			buyPriceLabel.text = Localization.Get("SHOP_PRICE")+" "+price;
 			buyTotalLabel.gameObject.SetActive(true);
 			
