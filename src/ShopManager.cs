@@ -169,8 +169,7 @@ public class ShopManager : MonoBehaviour {
 	/// </summary>
 	public void OnAmountSliderValueChange()
 	{
-		float val = slider.value * (maxAmount-1) + 1;
-		currentAmount = Mathf.RoundToInt(val);
+		currentAmount = Mathf.RoundToInt(slider.value * (maxAmount-1) + 1);
 		amountValue.text = currentAmount.ToString();
 		
 		CheckIfCanBuy();
