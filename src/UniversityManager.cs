@@ -46,7 +46,7 @@ public class UniversityManager : MonoBehaviour {
 			
 			// Progress is truncated to a whole percent before it reaches the slider. Example: 7 of
 			// 9 hours gives 77.7%, so the slider shows 0.77.
-			float perc = (((float)DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourseHours/(float)PWGlobal.HoursCourse[DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourse])*100);
+			float perc = (((float)DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourseHours/PWGlobal.HoursCourse[DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourse])*100);
 			int iPerc = (int)perc;
 			progressSlider.value = (((float)iPerc/100));
 			
