@@ -46,9 +46,9 @@ public class UniversityManager : MonoBehaviour {
 			
 			// Progress is truncated to a whole percent before it reaches the slider. Example: 7 of
 			// 9 hours gives 77.7%, so the slider shows 0.77.
-			float perc = (((float)DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourseHours/PWGlobal.HoursCourse[DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourse])*100);
-			int iPerc = (int)perc;
-			progressSlider.value = (((float)iPerc/100));
+			float percent = (((float)DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourseHours/PWGlobal.HoursCourse[DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].currentCourse])*100);
+			int wholePercent = (int)percent;
+			progressSlider.value = (((float)wholePercent/100));
 			
 			// Once the required hours are reached, the course completes the next time this method
 			// runs.
