@@ -64,7 +64,7 @@ public class UniversityCourseController : MonoBehaviour
 						
 						for(int i = 0; i < requirements.Length; i++)
 						{
-								if(!CompareState(i))
+								if(!MeetsRequirement(i))
 								{
 										courseSignUp.isEnabled = false;
 										break;
@@ -91,7 +91,7 @@ public class UniversityCourseController : MonoBehaviour
 		/// <summary>
 		/// A stat other than the four handled here counts as unmet, which disables sign-up.
 		/// </summary>
-		bool CompareState(int i)
+		bool MeetsRequirement(int i)
 		{
 				PWGlobal.StatType state = requirements[i].requirement;
 				
