@@ -93,30 +93,30 @@ public class UniversityCourseController : MonoBehaviour
 		/// </summary>
 		bool MeetsRequirement(int i)
 		{
-				PWGlobal.StatType state = requirements[i].requirement;
+				PWGlobal.StatType stat = requirements[i].requirement;
 				
-				if(state == PWGlobal.StatType.KNOWLEDGE)
+				if(stat == PWGlobal.StatType.KNOWLEDGE)
 				{
 						if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].knowledge >= requirements[i].value)
 								return true;
 						else
 								return false;
 						
-				}else if(state == PWGlobal.StatType.BEAUTY)
+				}else if(stat == PWGlobal.StatType.BEAUTY)
 				{
 						if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].beauty >= requirements[i].value)
 								return true;
 						else
 								return false;
 						
-				}else if(state == PWGlobal.StatType.CONDITION)
+				}else if(stat == PWGlobal.StatType.CONDITION)
 				{
 						if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].condition >= requirements[i].value)
 								return true;
 						else
 								return false;
 						
-				}else if(state == PWGlobal.StatType.SOCIABILITY)
+				}else if(stat == PWGlobal.StatType.SOCIABILITY)
 				{
 						if(DataManager.instance.gc.ponies[DataManager.instance.gc.info.activePony].sociability >= requirements[i].value)
 								return true;
