@@ -35,9 +35,9 @@ public class ActionsManager : MonoBehaviour {
 	/// Stores the pony and the shower object for StartShower or HideShowerInterface, which must
 	/// follow this call.
 	/// </summary>
-	public void ShowShowerInterface(PonyMovementController p, GameObject a){
-		pmc = p;
-		actionObject = a;
+	public void ShowShowerInterface(PonyMovementController pony, GameObject usedObject){
+		pmc = pony;
+		actionObject = usedObject;
 		showerStart.SetActive(true);
 	}
 
@@ -102,9 +102,9 @@ public class ActionsManager : MonoBehaviour {
 
 	#region SLEEP
 
-	public void ShowSleepInterface(PonyMovementController p, GameObject a){
-		pmc = p;
-		actionObject = a;
+	public void ShowSleepInterface(PonyMovementController pony, GameObject usedObject){
+		pmc = pony;
+		actionObject = usedObject;
 		sleepStart.SetActive(true);
 	}
 	
@@ -193,9 +193,9 @@ public class ActionsManager : MonoBehaviour {
 
 	#region PICK UP PLANT
 
-	public void ShowPickUpPlantInterface(PonyMovementController p, GameObject a){
-		pmc = p;
-		actionObject = a;
+	public void ShowPickUpPlantInterface(PonyMovementController pony, GameObject usedObject){
+		pmc = pony;
+		actionObject = usedObject;
 		pickupPlant.SetActive(true);
 	}
 
