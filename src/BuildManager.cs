@@ -419,16 +419,16 @@ public class BuildManager : MonoBehaviour {
 			BuildedItem bid = savedItems[i];
 			GameObject go = (GameObject)Instantiate(GetItemPrefabForCategoryAndItem(bid.category, bid.item), bid.position, Quaternion.identity);
 			
-			BuildedItemData bidd = go.GetComponent<BuildedItemData>();
-			bidd.id = bid.id;
-			bidd.name = bid.name;
-			bidd.item = bid.item;
-			bidd.category = bid.category;
-			bidd.price = bid.price;
-			bidd.farmCapacity = bid.farmCapacity;
-			bidd.poniesInside = bid.poniesInside;
-			bidd.position = bid.position;
-			bidd.rotation = bid.rotation;
+			BuildedItemData itemData = go.GetComponent<BuildedItemData>();
+			itemData.id = bid.id;
+			itemData.name = bid.name;
+			itemData.item = bid.item;
+			itemData.category = bid.category;
+			itemData.price = bid.price;
+			itemData.farmCapacity = bid.farmCapacity;
+			itemData.poniesInside = bid.poniesInside;
+			itemData.position = bid.position;
+			itemData.rotation = bid.rotation;
 			
 			BuildedItemController bic = go.GetComponent<BuildedItemController>();
 			bic.objectToRotate.transform.localEulerAngles = bid.rotation;
