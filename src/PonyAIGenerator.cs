@@ -15,7 +15,7 @@ public class PonyAIGenerator : MonoBehaviour
 	public int poniesAIEntCenterAmount = 10;
 	public int poniesAIPondsAmount = 10;
 	public int poniesAIForestAmount = 10;
-	private int tempID;
+	private int nextID;
 	
 	#region INITIALIZERS
 	void Awake ( ) {
@@ -23,7 +23,7 @@ public class PonyAIGenerator : MonoBehaviour
 	}
 	
 	void Start ( ) {
-		tempID = 1;
+		nextID = 1;
 	}
 	
 	void Update ( ) {
@@ -32,7 +32,7 @@ public class PonyAIGenerator : MonoBehaviour
 	#endregion
 	
 	/// <summary>
-	/// Ids keep rising across calls because tempID is only reset in Start.
+	/// Ids keep rising across calls because nextID is only reset in Start.
 	/// </summary>
 	public PoniesAI GeneratePonies ( System.DateTime birth ) {
 		PoniesAI p = new PoniesAI ( );
@@ -78,8 +78,8 @@ public class PonyAIGenerator : MonoBehaviour
 		PonyAI p = new PonyAI ( );
 		// ID
 		if(id == -1) {
-			p.id = tempID;
-			tempID++;
+			p.id = nextID;
+			nextID++;
 		}
 		else {
 			p.id = id;
