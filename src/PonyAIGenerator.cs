@@ -107,35 +107,35 @@ public class PonyAIGenerator : MonoBehaviour
 		// MARITAL STATUS
 		p.maritalStatus = PWGlobal.MaritalStatus[ Random.Range ( 0, PWGlobal.MaritalStatus.Length ) ];
 		// LIKES TO TALK ABOUT
-		System.Collections.Generic.List<string> tempTopics = new System.Collections.Generic.List<string>();
+		System.Collections.Generic.List<string> topicPool = new System.Collections.Generic.List<string>();
 		for(int i = 0; i < PWGlobal.Topics.Length; i++){
-			tempTopics.Add(PWGlobal.Topics[i]);
+			topicPool.Add(PWGlobal.Topics[i]);
 		}
 		// Count is 2 to 4 but the loop runs inclusive, so 3 to 5 topics are picked; both lists
 		// draw from the same pool without repeats, needing at least 10 topics.
 		int likesToTalkAmount = Random.Range (2, 5);
-		string likesTemp = string.Empty;
+		string likesToTalk = string.Empty;
 		for ( int i=0; i<=likesToTalkAmount; i++ ) {
-			int index = Random.Range( 0, tempTopics.Count );
-			likesTemp += tempTopics[index];
-			tempTopics.RemoveAt(index);
+			int index = Random.Range( 0, topicPool.Count );
+			likesToTalk += topicPool[index];
+			topicPool.RemoveAt(index);
 			if ( i != likesToTalkAmount ) {
-				likesTemp += ",";
+				likesToTalk += ",";
 			}
 		}
-		p.likesToTalkAbout = likesTemp;
+		p.likesToTalkAbout = likesToTalk;
 		// DOESN'T LIKE TO TALK ABOUT
 		int doesntLikeToTalkAmount= Random.Range (2, 5);
-		string doesntLikedTemp = string.Empty;
+		string doesntLikeToTalk = string.Empty;
 		for ( int i=0; i<=doesntLikeToTalkAmount; i++ ) {
-			int index = Random.Range( 0, tempTopics.Count );
-			doesntLikedTemp += tempTopics[index];
-			tempTopics.RemoveAt(index);
+			int index = Random.Range( 0, topicPool.Count );
+			doesntLikeToTalk += topicPool[index];
+			topicPool.RemoveAt(index);
 			if ( i != doesntLikeToTalkAmount ) {
-				doesntLikedTemp += ",";
+				doesntLikeToTalk += ",";
 			}
 		}
-		p.doesntLikeToTalkAbout = doesntLikedTemp;
+		p.doesntLikeToTalkAbout = doesntLikeToTalk;
 		// FUR
 		p.fur = p.sex;
 		// HAIR
