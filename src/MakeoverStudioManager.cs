@@ -633,7 +633,7 @@ public class MakeoverStudioManager : MonoBehaviour {
 	void ChangeConfig(string element, int value){
 		string oldConfig = generator.GetConfig();
 		string replace; //stara wartosc do zamiany
-		string wzorzec;
+		string replacement;
 		string newConfig;
 		List<CharacterElement> list = CharacterGenerator.sortedElements["pony"][element];
 		if(value == -1){
@@ -648,11 +648,11 @@ public class MakeoverStudioManager : MonoBehaviour {
 			// length.
 			string nameOfElement = list[value].name;
 			string oldValue = GetReplacedElementWithValue(element,oldConfig);
-			wzorzec = "|"+element+"|"+nameOfElement;
+			replacement = "|"+element+"|"+nameOfElement;
 			if(oldValue.Equals(string.Empty)){
-				newConfig = oldConfig+wzorzec;
+				newConfig = oldConfig+replacement;
 			}else{
-				newConfig = oldConfig.Replace(oldValue,wzorzec);
+				newConfig = oldConfig.Replace(oldValue,replacement);
 			}
 		}
 		generator.PrepareConfig(newConfig);
