@@ -664,16 +664,16 @@ public class MakeoverStudioManager : MonoBehaviour {
 	string GetReplacedElementWithValue(string element,string config){
 		// Finds the first occurrence of the element name anywhere in the config, including inside
 		// another key or value, and returns "|element|value" up to the next '|' or the end.
-		int id = config.IndexOf(element);
-		if(id == -1){
+		int elementIndex = config.IndexOf(element);
+		if(elementIndex == -1){
 			return string.Empty;
 		}
-		int id2=  config.IndexOf("|",id);
-		int id3 = config.IndexOf("|",id2+1);
-		if(id3 == -1){
-			id3 = config.Length;
+		int separatorBeforeValue=  config.IndexOf("|",elementIndex);
+		int separatorAfterValue = config.IndexOf("|",separatorBeforeValue+1);
+		if(separatorAfterValue == -1){
+			separatorAfterValue = config.Length;
 		}
-		string value = config.Substring(id2+1,id3-id2-1);
+		string value = config.Substring(separatorBeforeValue+1,separatorAfterValue-separatorBeforeValue-1);
 		return "|"+element+"|"+value;
 	}
 	
