@@ -161,7 +161,7 @@ public class MakeoverStudioManager : MonoBehaviour {
 	/// for this config; the old model is destroyed only after the new config is ready, so a pony
 	/// stays visible during loading.
 	/// </summary>
-	public IEnumerator GenerateCharacter(Pony p,Vector3 v3){
+	public IEnumerator GenerateCharacter(Pony p,Vector3 rotation){
 		
 		while(!CharacterGenerator.ReadyToUse){
 			yield return 0;
@@ -177,7 +177,7 @@ public class MakeoverStudioManager : MonoBehaviour {
 		pony.tag = "Player";
 		// Keeps the given rotation so a rebuild after an option change does not snap the pony back
 		// to the start angle.
-		pony.transform.localEulerAngles = v3;
+		pony.transform.localEulerAngles = rotation;
 		
 		SetPonyColors(p);
 		
