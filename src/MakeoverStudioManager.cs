@@ -657,8 +657,7 @@ public class MakeoverStudioManager : MonoBehaviour {
 		}
 		generator.PrepareConfig(newConfig);
 		ponyClass.customizedPonyLook = newConfig;
-		Vector3 v3 = pony.transform.localEulerAngles;
-		StartCoroutine(GenerateCharacter(ponyClass,v3));
+		StartCoroutine(GenerateCharacter(ponyClass,pony.transform.localEulerAngles));
 	}
 	
 	string GetReplacedElementWithValue(string element,string config){
