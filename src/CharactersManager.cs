@@ -244,11 +244,11 @@ public class CharactersManager : MonoBehaviour
 		ebc.secondBlinkDelay = secondBlinkDelay;
 		ebc.StartBlinking();
 		
-		CapsuleCollider cc = characters[i].AddComponent<CapsuleCollider>();
-		cc.center = new Vector3(0.0f, 0.69f, 0.09f);
-		cc.radius = 0.69f;
-		cc.height = 1.4f;
-		cc.isTrigger = true;
+		CapsuleCollider capsule = characters[i].AddComponent<CapsuleCollider>();
+		capsule.center = new Vector3(0.0f, 0.69f, 0.09f);
+		capsule.radius = 0.69f;
+		capsule.height = 1.4f;
+		capsule.isTrigger = true;
 		
 		Rigidbody rb = characters[i].AddComponent<Rigidbody>();
 		rb.useGravity = false;
