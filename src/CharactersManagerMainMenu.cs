@@ -188,8 +188,8 @@ public class CharactersManagerMainMenu : MonoBehaviour
 			if(i%2!=0)
 			{
 				string bodyPart = configArray[i];
-				string color = configArray[i+1];
-				ponyMaterials.Add(bodyPart, color);
+				string material = configArray[i+1];
+				ponyMaterials.Add(bodyPart, material);
 			}
 		}
 	}
