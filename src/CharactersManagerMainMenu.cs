@@ -36,20 +36,20 @@ public class CharactersManagerMainMenu : MonoBehaviour
 	
 	private Dictionary<string, string> ponyMaterials;
 	
-	private ParticleEmitter[] pe;
+	private ParticleEmitter[] slotParticles;
 	
 	private void Awake()
 	{
 		instance = this;
 		charactersLoaded = false;
-		// pe stays null when there are no positions, and ActivateParticles then cannot be used.
+		// slotParticles stays null when there are no positions, and ActivateParticles then cannot be used.
 		// There must be at least as many positions as ponies.
 		if(poniesPositions != null && poniesPositions.Length > 0)
 		{
-			pe = new ParticleEmitter[poniesPositions.Length];
+			slotParticles = new ParticleEmitter[poniesPositions.Length];
 			for(int i = 0; i < poniesPositions.Length; i++)
 			{
-				pe[i] = poniesPositions[i].gameObject.GetComponentInChildren<ParticleEmitter>();
+				slotParticles[i] = poniesPositions[i].gameObject.GetComponentInChildren<ParticleEmitter>();
 			}
 		}
 	}
@@ -96,8 +96,8 @@ public class CharactersManagerMainMenu : MonoBehaviour
 	/// </summary>
 	public void ActivateParticles(int i, bool state)
 	{
-		if(pe[i].emit != state){
-			pe[i].emit = state;
+		if(slotParticles[i].emit != state){
+			slotParticles[i].emit = state;
 		}
 	}
 	
