@@ -391,11 +391,11 @@ public class DialogManager : MonoBehaviour {
 					// Present and ring go through the backpack; friendship is not changed in this
 					// method for them.
 					applyFriendChange = false;
-					this.ShowBackack("present");
+					this.ShowBackpack("present");
 					break;
 				case "Propose":
 					applyFriendChange = false;
-					this.ShowBackack("ring");
+					this.ShowBackpack("ring");
 					break;
 			}
 			if (applyFriendChange) {
@@ -547,7 +547,7 @@ public class DialogManager : MonoBehaviour {
 		}
 	}
 	
-	private void ShowBackack(string type) {
+	private void ShowBackpack(string type) {
 		// Show the backpack animation
 		BackpackManager.instance.ShowGivePresent(true, type);
 	}
