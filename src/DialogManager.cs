@@ -19,7 +19,7 @@ public class DialogManager : MonoBehaviour {
 	[HideInInspector] public Pony ponyData;
 	public GameObject gameInterface;
 	public UIPanel panel;
-	private TweenScale ts;
+	private TweenScale panelTween;
 	private TweenPosition gameInterfaceTween;
 	public GameObject firstContact;
 	public GameObject dialogButtons;
@@ -64,7 +64,7 @@ public class DialogManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Get the component of panel for the dialog manager
-		ts = panel.GetComponent<TweenScale>();
+		panelTween = panel.GetComponent<TweenScale>();
 		gameInterfaceTween = gameInterface.GetComponent<TweenPosition>();
 	}
 	
@@ -116,7 +116,7 @@ public class DialogManager : MonoBehaviour {
 	
 	public void ShowInterface() {
 		this.dialog = true;
-		this.ts.Toggle();
+		this.panelTween.Toggle();
 		this.gameInterfaceTween.Toggle();
 		// Passes the "menu" key state to the hotkey manager while the dialog is open;
 		// HideInterface re-enables all keys.
@@ -141,7 +141,7 @@ public class DialogManager : MonoBehaviour {
 			// The tweens are toggled, not set, so every HideInterface must pair with one earlier
 			// ShowInterface or the panels end up in the wrong place.
 			this.gameInterfaceTween.Toggle();
-			this.ts.Toggle();
+			this.panelTween.Toggle();
 			this.dialog = false;
 			// Done before ResetLook, which nulls pony.
 			pony.GetComponent<PonyMovementController>().EndAction();
@@ -151,7 +151,7 @@ public class DialogManager : MonoBehaviour {
 	}
 	
 	public void OnTweenScaleFinished() {
-		if (ts.tweenFactor > 0.0f) {
+		if (panelTween.tweenFactor > 0.0f) {
 		}
 	}
 
