@@ -99,9 +99,9 @@ public class DialogManager : MonoBehaviour {
 		this.ponyAIDialogBubble.pony = pAI.transform;
 	}
 	
-	public void SetLook(bool fc, string status) {
+	public void SetLook(bool showFirstContact, string status) {
 		this.fStatus = status;
-		if (fc) {
+		if (showFirstContact) {
 			// The dialog contains the "first contact" menu
 			this.firstContact.SetActive(true);
 			this.showTutorial = true;
