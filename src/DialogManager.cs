@@ -414,15 +414,15 @@ public class DialogManager : MonoBehaviour {
 	/// lists gets the negative result, because that check runs last; a topic in neither list gets 5
 	/// to 10 through the score == 0 fallback.
 	/// </summary>
-	private int CheckTopic(string t) {
+	private int CheckTopic(string topic) {
 		int score = 0;
 		if (Application.loadedLevelName != PWGlobal.Location["FARM"]) {
 			// The dialog is between AI poies
-			if (this.positiveTopics.Contains(t)) {
+			if (this.positiveTopics.Contains(topic)) {
 				score = UnityEngine.Random.Range(5, 16);
 				this.reaction = this.positiveEmots[UnityEngine.Random.Range(0, this.positiveEmots.Length)];
 			}
-			if (this.negativeTopics.Contains(t)) {
+			if (this.negativeTopics.Contains(topic)) {
 				score = UnityEngine.Random.Range(-5, -16);
 				this.reaction = this.negativeEmots[UnityEngine.Random.Range(0, this.negativeEmots.Length)];
 			}
