@@ -293,11 +293,9 @@ public class PonyMovementController : MonoBehaviour {
   /// the reach checks. For example, (0,5,0) to (3,0,4) gives 5.
   /// </summary>
   public float CalculateDistance(Vector3 vector1, Vector3 vector2) {
-    float dist = 0.0f;
     Vector2 vector1_2D = new Vector2(vector1.x, vector1.z);
     Vector2 vector2_2D = new Vector2(vector2.x, vector2.z);
-    dist = Vector2.Distance(vector1_2D, vector2_2D);
-    return dist;
+    return Vector2.Distance(vector1_2D, vector2_2D);
   }
 
   void StartAction() {
