@@ -755,9 +755,8 @@ public class PonyCreatorManager : MonoBehaviour
             indexOfPlaceAfterType = config.Length;                                      // from index "|" to end of the string
         
         string targetTypeValue = config.Substring(indexOfPlaceBeforeType + 1, indexOfPlaceAfterType - indexOfPlaceBeforeType - 1);  //  return "hat" from |blanket|hat|
-        string returnedString = "|" + element + "|" + targetTypeValue; //  "|blanket|hat"
         
-        return returnedString;
+        return "|" + element + "|" + targetTypeValue; //  "|blanket|hat"
     }
 
     private void EditPonyButtonClick()
