@@ -965,7 +965,6 @@ public class PonyCreatorManager : MonoBehaviour
 
     public string PrepareStartPonyConfig()
     {
-        string characterConfig = string.Empty;
         Pony pony = new Pony();
 
         pony.sex = 0;
@@ -979,8 +978,6 @@ public class PonyCreatorManager : MonoBehaviour
         pony.hair = 0;
         pony.tattoo = UnityEngine.Random.Range(-1, 2);
 
-        characterConfig = PWUtilities.CreateCustomizedPonyLook(pony);
-
-        return characterConfig;
+        return PWUtilities.CreateCustomizedPonyLook(pony);
     }
 }
