@@ -657,8 +657,7 @@ public class PonyCreatorManager : MonoBehaviour
     {
         if (UIToggle.current.value)
         {
-            int value = int.Parse(UIToggle.current.name);
-            occupation = value;
+            occupation = int.Parse(UIToggle.current.name);
         }
     }
 
