@@ -13,7 +13,7 @@ public class PonyListManager : MonoBehaviour
 	public GameObject ponyListItemPrefab;
 	public CameraFollow cameraFollow;
 	public CameraController cameraController;
-	private bool tween;
+	private bool tweening;
 	private bool ponySet;
 	
 	#region INITIALIZERS
@@ -61,13 +61,13 @@ public class PonyListManager : MonoBehaviour
 	/// Content is hidden before closing; when opening it is shown and rebuilt in OnTweenFinished.
 	/// </summary>
 	public void TooglePonyList ( ) {
-		if ( !tween ) {
+		if ( !tweening ) {
 			if ( ponyList ) {
 				ponyListContent.SetActive ( false );
 				ponySet = false;
 			}
 			ponyList = !ponyList;
-			tween = !tween;
+			tweening = !tweening;
 			ponyListTween.Toggle ( );
 		}
 	}
@@ -114,7 +114,7 @@ public class PonyListManager : MonoBehaviour
             ponyListContent.SetActive(true);
             InitPonyList();
         }   
-        tween = false;
+        tweening = false;
     }
 	#endregion
 }
