@@ -40,9 +40,9 @@ public class EmotController : MonoBehaviour {
 		talk = state;
 	}
 	
-	public void ShowReaction(int e){
+	public void ShowReaction(int emot){
 		Talk(false);
-		renderer.material.mainTexture = emots[e];
+		renderer.material.mainTexture = emots[emot];
 	}
 	
 	public void ShowPresent(){
