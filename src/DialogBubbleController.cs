@@ -32,7 +32,7 @@ public class DialogBubbleController : MonoBehaviour {
 		}
 	}
 	
-	public void ShowDialogBubble(bool state, string aType, int r){
+	public void ShowDialogBubble(bool state, string aType, int newReaction){
 		// An empty aType keeps the previous action, so the closing call from ShowEmot ends the
 		// same action.
 		if(aType != string.Empty){
@@ -40,7 +40,7 @@ public class DialogBubbleController : MonoBehaviour {
 		}
 		if(state){
 			if(actionType == "dialog"){
-				reaction = r;
+				reaction = newReaction;
 				// Random.Range with int arguments excludes the upper bound, so talkNum is 0 or 1.
 				pony.GetComponent<Animator>().SetInteger("talkNum",Random.Range(0,2));
 				pony.GetComponent<Animator>().SetTrigger("startTalk");
@@ -52,7 +52,7 @@ public class DialogBubbleController : MonoBehaviour {
 				StartCoroutine(ShowPresent(animation["animDymek"].length));
 			}
 			else if(actionType == "toy"){
-				reaction = r;
+				reaction = newReaction;
 				pony.GetComponent<Animator>().SetTrigger("startPlay");
 				animation.Play("animDymek");
 				StartCoroutine(ShowToy(animation["animDymek"].length));
