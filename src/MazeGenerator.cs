@@ -89,9 +89,9 @@ public class MazeGenerator : MonoBehaviour
         CreateLeftRightBorder();
 
         // Runs only after the maze and both borders are built.
-        MazePlayerManager.instante.SetPlayerPosition(height);
+        MazePlayerManager.instance.SetPlayerPosition(height);
 
-        MazePlayerManager.instante.SetEndPosition(width);
+        MazePlayerManager.instance.SetEndPosition(width);
     }
 
     private void GenerateMaze()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class MazePlayerManager : MonoBehaviour {
-	public static MazePlayerManager instante;
+	public static MazePlayerManager instance;
 	public float clockTime;
 	public GameObject end;
 
@@ -10,7 +10,7 @@ public class MazePlayerManager : MonoBehaviour {
 	/// by its "EndMaze" tag, so exactly one such object should exist.
 	/// </summary>
 	void Awake () {
-		instante = this;
+		instance = this;
 		end = GameObject.FindGameObjectWithTag ("EndMaze");
 	}
 
