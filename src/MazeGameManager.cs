@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class MazeGameManager : MonoBehaviour
 {
-    public static MazeGameManager instante;
+    public static MazeGameManager instance;
     public int money;
     public UILabel labelMoney;
 
     void Awake()
     {
         // Assigned in Awake so other scripts can reach it from Start.
-        instante = this;
+        instance = this;
     }
 	
 	// Use this for initialization
