@@ -12,9 +12,9 @@ public class MinigameTimeManager : MonoBehaviour {
 	
 	public UITweener pauseTween;
 	
-	private int min;
-	private int s;
-	private int t;
+	private int minutes;
+	private int seconds;
+	private int totalSeconds;
 	private float timeGame;
 	private bool inTransition;
 
@@ -40,14 +40,14 @@ public class MinigameTimeManager : MonoBehaviour {
 		if (timeGame > 0f && !pause && !MinigameManager.instance.isGameOver) {
 			timeGame -= Time.deltaTime;
 			// The time shown is truncated: 65.7 seconds shows as 01:05.
-			t = (int) timeGame;
-			min = (int) t / 60; 
-			s = t % 60;
+			totalSeconds = (int) timeGame;
+			minutes = (int) totalSeconds / 60; 
+			seconds = totalSeconds % 60;
 			
-			labelTime.text = min.ToString("D2") + ":" + s.ToString("D2");
+			labelTime.text = minutes.ToString("D2") + ":" + seconds.ToString("D2");
 			// The warning plays once at 00:05; lastSeconds keeps it from repeating on later
 			// frames.
-			if (min == 0 && s == 5 && !lastSeconds) {
+			if (minutes == 0 && seconds == 5 && !lastSeconds) {
 				AudioSource.PlayClipAtPoint(SoundManager.instance.time, Vector3.zero);
 				lastSeconds = true;
 			}
