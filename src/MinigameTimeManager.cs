@@ -41,7 +41,7 @@ public class MinigameTimeManager : MonoBehaviour {
 			timeGame -= Time.deltaTime;
 			// The time shown is truncated: 65.7 seconds shows as 01:05.
 			totalSeconds = (int) timeGame;
-			minutes = (int) totalSeconds / 60; 
+			minutes = totalSeconds / 60; 
 			seconds = totalSeconds % 60;
 			
 			labelTime.text = minutes.ToString("D2") + ":" + seconds.ToString("D2");
