@@ -28,7 +28,7 @@ public class JewelsCardsManager : MonoBehaviour {
 		// More items than one row: width is the full column count; otherwise the one row is as
 		// wide as its items.
 		if(item > columns) {
-			w = (int)columns * spacing + 2 * padding;	
+			w = columns * spacing + 2 * padding;	
 		}else{
 			w = spacing * item +2* padding;
 		}
@@ -38,7 +38,7 @@ public class JewelsCardsManager : MonoBehaviour {
 		}else{
 			// A partly filled last row still takes a full spacing: 10 items in 4 columns gives 2
 			// rows plus one more.
-			h = (int)(item  / columns)*spacing  +2*padding;
+			h = (item  / columns)*spacing  +2*padding;
 			if(item % columns >0) {
 				h+=spacing;
 			}
@@ -90,7 +90,7 @@ public class JewelsCardsManager : MonoBehaviour {
 				// again at each line, so a run does not carry into the next one.
 				if(ile == 2){
 					do{
-						c = nameSprite[(int)Random.Range(0,nameSprite.Length)];
+						c = nameSprite[Random.Range(0,nameSprite.Length)];
 					}while(b == c);
 					
 					GameObject.Find(i+""+(j+1)).GetComponent<UISprite>().spriteName = c;
@@ -112,7 +112,7 @@ public class JewelsCardsManager : MonoBehaviour {
 				
 				if(ile == 2){
 					do{
-						c = nameSprite[(int)Random.Range(0,nameSprite.Length)];
+						c = nameSprite[Random.Range(0,nameSprite.Length)];
 					}while(b == c);
 					
 					GameObject.Find((i+1)+""+j).GetComponent<UISprite>().spriteName = c;
