@@ -54,18 +54,18 @@ public class JewelsCardsManager : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		int return2 ;
-		int l=0;
+		int spriteIndex ;
+		int childIndex=0;
 		for(int i=0; i < columns; i++){
 			
 			for(int j=0; j < rows;j++){
-				return2 = Random.Range(0,nameSprite.Length);
+				spriteIndex = Random.Range(0,nameSprite.Length);
 				// Children are expected in column-major order and at least columns*rows of them.
-				transform.GetChild(l).gameObject.name = i+""+j;
-				transform.GetChild(l).GetComponent<UISprite>().spriteName = nameSprite[return2];
+				transform.GetChild(childIndex).gameObject.name = i+""+j;
+				transform.GetChild(childIndex).GetComponent<UISprite>().spriteName = nameSprite[spriteIndex];
 				
 				
-				l++;
+				childIndex++;
 			}
 		}
 	}
