@@ -74,21 +74,21 @@ public class JewelsCardsManager : MonoBehaviour {
 		string a = null;
 		string b = null;
 		string c = null;
-		int ile = 0;
+		int equalCount = 0;
 		for(int i=0; i < columns;i++){
-			ile = 0;
+			equalCount = 0;
 			for(int j=0; j < rows-1; j++){
 				a = GameObject.Find(i+""+j).GetComponent<UISprite>().spriteName;
 				b =	GameObject.Find(i+""+(j+1)).GetComponent<UISprite>().spriteName;
 				if(a==b) {
-					ile++;
+					equalCount++;
 				}else{
-					ile=0;
+					equalCount=0;
 				}
 				
-				// After the third equal sprite in a line its last one is recolored; ile starts
-				// again at each line, so a run does not carry into the next one.
-				if(ile == 2){
+				// After the third equal sprite in a line its last one is recolored; equalCount
+				// starts again at each line, so a run does not carry into the next one.
+				if(equalCount == 2){
 					do{
 						c = nameSprite[Random.Range(0,nameSprite.Length)];
 					}while(b == c);
@@ -100,17 +100,17 @@ public class JewelsCardsManager : MonoBehaviour {
 		
 		
 		for(int j=0; j < rows; j++){
-			ile = 0;
+			equalCount = 0;
 			for(int i=0; i < columns-1;i++){
 				a = GameObject.Find(i+""+j).GetComponent<UISprite>().spriteName;
 				b =	GameObject.Find((i+1)+""+j).GetComponent<UISprite>().spriteName;
 				if(a==b) {
-					ile++;
+					equalCount++;
 				}else{
-					ile=0;
+					equalCount=0;
 				}
 				
-				if(ile == 2){
+				if(equalCount == 2){
 					do{
 						c = nameSprite[Random.Range(0,nameSprite.Length)];
 					}while(b == c);
