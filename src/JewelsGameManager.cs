@@ -88,11 +88,11 @@ public class JewelsGameManager : MonoBehaviour {
 	/// different one. With step 1 the scan stays within the same tens digit, e.g. 23 gives w=26 and
 	/// checks 24 and 25. With step 10 it goes up to 55.
 	/// </summary>
-	void showCardsUp(int position, GameObject go, int kierunek){
+	void showCardsUp(int position, GameObject go, int step){
 		GameObject g;
 		string pos = position + " ";
 		int w;
-		if(kierunek == 1){
+		if(step == 1){
 			if(position >= 10){
 				w = int.Parse(pos.Substring(0,1) + "6");
 			}else{
@@ -102,7 +102,7 @@ public class JewelsGameManager : MonoBehaviour {
 			w =56;
 		}
 		
-		for(int x=position + kierunek; x<w; x = x + kierunek){
+		for(int x=position + step; x<w; x = x + step){
 			if(x<10){
 				g = GameObject.Find("0"+x);
 			}else{
@@ -125,18 +125,18 @@ public class JewelsGameManager : MonoBehaviour {
 	/// Mirror of showCardsUp. With step -1 on 23 it gives w=20 and checks 22, 21 and 20. With step
 	/// -10 it goes down to 0.
 	/// </summary>
-	void showCardsDown(int position, GameObject go, int kierunek){
+	void showCardsDown(int position, GameObject go, int step){
 		GameObject g;
 		string pos;
 		int w;
-		if(kierunek == -1 && position>=10){
+		if(step == -1 && position>=10){
 			pos = position + " ";
 			w = int.Parse(pos.Substring(0,1) + "0");
 		}else{
 			w = 0;
 		}
 		
-		for(int x=position + kierunek; x>=w; x = x + kierunek){
+		for(int x=position + step; x>=w; x = x + step){
 			if(x<10){
 				g = GameObject.Find("0"+x);
 			}else{
