@@ -85,24 +85,24 @@ public class JewelsGameManager : MonoBehaviour {
 
 	/// <summary>
 	/// Collects the jewels of the same sprite that follow position, up to the first empty or
-	/// different one. With step 1 the scan stays within the same tens digit, e.g. 23 gives w=26 and
-	/// checks 24 and 25. With step 10 it goes up to 55.
+	/// different one. With step 1 the scan stays within the same tens digit, e.g. 23 gives limit=26
+	/// and checks 24 and 25. With step 10 it goes up to 55.
 	/// </summary>
 	void showCardsUp(int position, GameObject go, int step){
 		GameObject g;
 		string pos = position + " ";
-		int w;
+		int limit;
 		if(step == 1){
 			if(position >= 10){
-				w = int.Parse(pos.Substring(0,1) + "6");
+				limit = int.Parse(pos.Substring(0,1) + "6");
 			}else{
-				w = 6;
+				limit = 6;
 			}
 		}else{
-			w =56;
+			limit =56;
 		}
 		
-		for(int x=position + step; x<w; x = x + step){
+		for(int x=position + step; x<limit; x = x + step){
 			if(x<10){
 				g = GameObject.Find("0"+x);
 			}else{
@@ -122,21 +122,21 @@ public class JewelsGameManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Mirror of showCardsUp. With step -1 on 23 it gives w=20 and checks 22, 21 and 20. With step
-	/// -10 it goes down to 0.
+	/// Mirror of showCardsUp. With step -1 on 23 it gives limit=20 and checks 22, 21 and 20.
+	/// With step -10 it goes down to 0.
 	/// </summary>
 	void showCardsDown(int position, GameObject go, int step){
 		GameObject g;
 		string pos;
-		int w;
+		int limit;
 		if(step == -1 && position>=10){
 			pos = position + " ";
-			w = int.Parse(pos.Substring(0,1) + "0");
+			limit = int.Parse(pos.Substring(0,1) + "0");
 		}else{
-			w = 0;
+			limit = 0;
 		}
 		
-		for(int x=position + step; x>=w; x = x + step){
+		for(int x=position + step; x>=limit; x = x + step){
 			if(x<10){
 				g = GameObject.Find("0"+x);
 			}else{
