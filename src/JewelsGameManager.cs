@@ -172,38 +172,38 @@ public class JewelsGameManager : MonoBehaviour {
 	}
 	
 	void checkEmpty(){
-		GameObject tmp;
-		GameObject toDestroy;
+		GameObject emptyCell;
+		GameObject candidate;
 		bool next = false;
 		// x runs from high to low, so a cell that was emptied gets a smaller first digit in the
 		// same y and is filled later in this pass.
 		for(int y=0; y<JewelsCardsManager.instance.rows; y++){
 			for(int x=JewelsCardsManager.instance.columns-1; x>=0; x--){
-				tmp = GameObject.Find(x + "" + y);
+				emptyCell = GameObject.Find(x + "" + y);
 				
-				if(!tmp.GetComponent<UISprite>().enabled){
+				if(!emptyCell.GetComponent<UISprite>().enabled){
 					// The scan starts at the empty cell itself, which sets next to false before
 					// the first filled cell is looked for.
-					for(int xx=int.Parse(tmp.gameObject.name); xx>=0; xx = xx -10){
+					for(int xx=int.Parse(emptyCell.gameObject.name); xx>=0; xx = xx -10){
 						if(xx<10){
-							toDestroy = GameObject.Find("0" + xx);
+							candidate = GameObject.Find("0" + xx);
 						}else{
-							toDestroy = GameObject.Find(xx + "");
+							candidate = GameObject.Find(xx + "");
 						}
 						
-						if(toDestroy.GetComponent<UISprite>().enabled){
-							TweenPosition tween = toDestroy.GetComponent<TweenPosition>();
+						if(candidate.GetComponent<UISprite>().enabled){
+							TweenPosition tween = candidate.GetComponent<TweenPosition>();
 							
-							tween.from = toDestroy.transform.localPosition;
-							tween.to = tmp.transform.localPosition;
+							tween.from = candidate.transform.localPosition;
+							tween.to = emptyCell.transform.localPosition;
 							
-							tmp.transform.localPosition = toDestroy.transform.localPosition;
+							emptyCell.transform.localPosition = candidate.transform.localPosition;
 							tween.ResetToBeginning();
 							tween.PlayForward();
 							
-							string nameTmp1 = toDestroy.name;
-							toDestroy.name = tmp.name;
-							tmp.name = nameTmp1;
+							string nameTmp1 = candidate.name;
+							candidate.name = emptyCell.name;
+							emptyCell.name = nameTmp1;
 							
 							next = true;
 							break;
@@ -217,19 +217,19 @@ public class JewelsGameManager : MonoBehaviour {
 						var go = Instantiate(prefab, new Vector2(1,1), Quaternion.identity) as GameObject;
 						go.GetComponent<UISprite>().spriteName = nameSprite[Random.Range(0,nameSprite.Length)];
 						
-						go.transform.parent = tmp.transform.parent;
+						go.transform.parent = emptyCell.transform.parent;
 						go.transform.localScale = Vector3.one;
 						
 						TweenPosition tween = go.GetComponent<TweenPosition>();
 						
 						tween.from = go.transform.localPosition;
-						tween.to = tmp.transform.localPosition;
+						tween.to = emptyCell.transform.localPosition;
 						tween.PlayForward();
-						go.name = tmp.name;
+						go.name = emptyCell.name;
 						// Destroy waits for the frame's end; inactive now, the old cell is no longer
 						// found by the name it shares with the new jewel.
-						tmp.SetActive(false);
-						Destroy(tmp);		
+						emptyCell.SetActive(false);
+						Destroy(emptyCell);		
 					}
 				}
 			}
