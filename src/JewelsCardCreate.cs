@@ -349,17 +349,17 @@ public class JewelsCardCreate: MonoBehaviour {
 			MinigameManager.instance.points = addPoints;
 			
 			//animacja punktów
-			GameObject go2 = (GameObject)Instantiate(particle);
-			go2.GetComponent<UILabel>().text = (w*10 + (matchList[i].jewels.Count -3)*100) + "";
+			GameObject pointsLabel = (GameObject)Instantiate(particle);
+			pointsLabel.GetComponent<UILabel>().text = (w*10 + (matchList[i].jewels.Count -3)*100) + "";
 			
 			float x = (matchList[i].jewels[0].x + matchList[i].jewels[(w-1)].x)/2;
 			float y = (matchList[i].jewels[0].y + matchList[i].jewels[(w-1)].y)/2;
 			
 			Vector3 Pos = new Vector3(padding + (x + 0.5f ) * spacing, -padding -(y+0.5f)* spacing, 0);
 						
-			go2.transform.parent = prefabParent.transform;
-			go2.transform.localScale = Vector3.one;
-			go2.transform.localPosition = Pos;
+			pointsLabel.transform.parent = prefabParent.transform;
+			pointsLabel.transform.localScale = Vector3.one;
+			pointsLabel.transform.localPosition = Pos;
 		}
 
 		//dodawanie elementów
