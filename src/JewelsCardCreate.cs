@@ -294,45 +294,45 @@ public class JewelsCardCreate: MonoBehaviour {
 				
 				if(fo != null){
 					//index usuwanego elementu 
-					Vector2 index_f = fo.GetComponent<JewelInfo>().index;
+					Vector2 scanIndex = fo.GetComponent<JewelInfo>().index;
 				
 					//pozycja usuwa9nego elementu
-					Vector3 Posf = new Vector3(padding + (index_f.x + 0.5f ) * spacing, -padding -(index_f.y+0.5f)* spacing,0);
+					Vector3 targetPosition = new Vector3(padding + (scanIndex.x + 0.5f ) * spacing, -padding -(scanIndex.y+0.5f)* spacing,0);
 				
 					//indek nowano miejsca na planszy
-					Vector2 indeksmiejnce_f = fo.GetComponent<JewelInfo>().index;
+					Vector2 targetIndex = fo.GetComponent<JewelInfo>().index;
 					
-					if(index_f.y >0){
+					if(scanIndex.y >0){
 						do{
-						index_f.y--;
+						scanIndex.y--;
 						
 						//nowy Gameobject na płaszy
-						GameObject lol = jewels[(int)index_f.x,(int)index_f.y].go;
+						GameObject falling = jewels[(int)scanIndex.x,(int)scanIndex.y].go;
 				
-						if(lol != null){
+						if(falling != null){
 								if((o==true && j == num-1) || o==false){
-								MoveItems(lol,Posf);
-								lol.GetComponent<JewelInfo>().index = indeksmiejnce_f;
+								MoveItems(falling,targetPosition);
+								falling.GetComponent<JewelInfo>().index = targetIndex;
 
-								jewels[(int)indeksmiejnce_f.x,(int)indeksmiejnce_f.y].go = lol;
-								jewels[(int)indeksmiejnce_f.x,(int)indeksmiejnce_f.y].type = jewels[(int)index_f.x,(int)index_f.y].type;
+								jewels[(int)targetIndex.x,(int)targetIndex.y].go = falling;
+								jewels[(int)targetIndex.x,(int)targetIndex.y].type = jewels[(int)scanIndex.x,(int)scanIndex.y].type;
 								// The cell left behind is empty, so a later run in this column skips it.
-								jewels[(int)index_f.x,(int)index_f.y].go = null;
+								jewels[(int)scanIndex.x,(int)scanIndex.y].go = null;
 								
-								indeksmiejnce_f.y--;
-								Posf = new Vector3(padding + (indeksmiejnce_f.x + 0.5f ) * spacing, -padding -(indeksmiejnce_f.y+0.5f)* spacing,0);
+								targetIndex.y--;
+								targetPosition = new Vector3(padding + (targetIndex.x + 0.5f ) * spacing, -padding -(targetIndex.y+0.5f)* spacing,0);
 								}
 						}
-					}while(index_f.y > 0);
+					}while(scanIndex.y > 0);
 					}
 					
 						//index usuwanego elementu
-						Vector2 indeksmiejnce = fo.GetComponent<JewelInfo>().index;  
+						Vector2 clearedIndex = fo.GetComponent<JewelInfo>().index;  
 						
 						fo.GetComponent<TweenScale>().PlayForward();
 
 						if(o==true && j != num-1) {
-							jewels[(int)indeksmiejnce.x,(int)indeksmiejnce.y].go = null;
+							jewels[(int)clearedIndex.x,(int)clearedIndex.y].go = null;
 						}
 						
 					// Counts the holes per column so AddNewJewele knows how many new jewels to
