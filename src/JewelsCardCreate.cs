@@ -264,7 +264,7 @@ public class JewelsCardCreate: MonoBehaviour {
 	void ClearMatch(){
 		int num=0;
 		if(matchList.Count>0){
-		bool o;
+		bool sameColumn;
 		// The runs' jewels are taken before any of them falls; a jewel in a row run and a column
 		// run (an L or a T) is cleared once, in the column run, which is listed later.
 		List<GameObject> runJewels = new List<GameObject>();
@@ -285,9 +285,9 @@ public class JewelsCardCreate: MonoBehaviour {
 				//sprawdza czy elementy są w jednej kolumnie
 				//jeśli tak to nie zeruje=null pola w tablicy(bo wszystko jeden po drugim idzie w dół
 				if(matchList[i].jewels[0].x == matchList[i].jewels[num-1].x){
-					o =true;
+					sameColumn =true;
 				}else{
-					o=false;
+					sameColumn=false;
 				}
 				
 				GameObject fo = runJewels[n++];
@@ -310,7 +310,7 @@ public class JewelsCardCreate: MonoBehaviour {
 						GameObject falling = jewels[(int)scanIndex.x,(int)scanIndex.y].go;
 				
 						if(falling != null){
-								if((o==true && j == num-1) || o==false){
+								if((sameColumn==true && j == num-1) || sameColumn==false){
 								MoveItems(falling,targetPosition);
 								falling.GetComponent<JewelInfo>().index = targetIndex;
 
@@ -331,7 +331,7 @@ public class JewelsCardCreate: MonoBehaviour {
 						
 						fo.GetComponent<TweenScale>().PlayForward();
 
-						if(o==true && j != num-1) {
+						if(sameColumn==true && j != num-1) {
 							jewels[(int)clearedIndex.x,(int)clearedIndex.y].go = null;
 						}
 						
