@@ -290,17 +290,17 @@ public class JewelsCardCreate: MonoBehaviour {
 					sameColumn=false;
 				}
 				
-				GameObject fo = runJewels[n++];
+				GameObject clearedJewel = runJewels[n++];
 				
-				if(fo != null){
+				if(clearedJewel != null){
 					//index usuwanego elementu 
-					Vector2 scanIndex = fo.GetComponent<JewelInfo>().index;
+					Vector2 scanIndex = clearedJewel.GetComponent<JewelInfo>().index;
 				
 					//pozycja usuwa9nego elementu
 					Vector3 targetPosition = new Vector3(padding + (scanIndex.x + 0.5f ) * spacing, -padding -(scanIndex.y+0.5f)* spacing,0);
 				
 					//indek nowano miejsca na planszy
-					Vector2 targetIndex = fo.GetComponent<JewelInfo>().index;
+					Vector2 targetIndex = clearedJewel.GetComponent<JewelInfo>().index;
 					
 					if(scanIndex.y >0){
 						do{
@@ -327,9 +327,9 @@ public class JewelsCardCreate: MonoBehaviour {
 					}
 					
 						//index usuwanego elementu
-						Vector2 clearedIndex = fo.GetComponent<JewelInfo>().index;  
+						Vector2 clearedIndex = clearedJewel.GetComponent<JewelInfo>().index;  
 						
-						fo.GetComponent<TweenScale>().PlayForward();
+						clearedJewel.GetComponent<TweenScale>().PlayForward();
 
 						if(sameColumn==true && j != num-1) {
 							jewels[(int)clearedIndex.x,(int)clearedIndex.y].go = null;
@@ -337,7 +337,7 @@ public class JewelsCardCreate: MonoBehaviour {
 						
 					// Counts the holes per column so AddNewJewele knows how many new jewels to
 					// drop in.
-					newJewele[(int)fo.GetComponent<JewelInfo>().index.x]++;	
+					newJewele[(int)clearedJewel.GetComponent<JewelInfo>().index.x]++;	
 				}
 			}		
 			
