@@ -46,7 +46,7 @@ public class JewelsCardCreate: MonoBehaviour {
 	
 	public bool isPress =false;
 	
-	int t;
+	int secondsLeft;
 	int layer;
 	Camera guiCamera;
 
@@ -454,9 +454,9 @@ public class JewelsCardCreate: MonoBehaviour {
 		}
 		
 		timeGames -= Time.deltaTime;
-     	 t = (int)timeGames;
-     	  int minutes = t / 60; // minut
-     	  int seconds = t % 60; // sekund
+     	 secondsLeft = (int)timeGames;
+     	  int minutes = secondsLeft / 60; // minut
+     	  int seconds = secondsLeft % 60; // sekund
 	  
 	  	labelTime.text = minutes.ToString("D2") + ":" + seconds.ToString("D2");
 	  	
