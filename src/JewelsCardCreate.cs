@@ -141,31 +141,31 @@ public class JewelsCardCreate: MonoBehaviour {
 	/// </summary>
 	bool Check(Jewel[,] tab){
 		int type = 0;	
-		int pkt = 0;
+		int runLength = 0;
 	    Match m = new Match();
 	   	matchList.Clear();
 	   	
 		for(int x=0; x < colums; x++) {
-			pkt = 0;
+			runLength = 0;
 			type = -1;
 			
 			for(int y=0; y < rows; y++){
 				
 				if(tab[y,x].type == type){
-					pkt++;
+					runLength++;
 					m.jewels.Add(new Vector2(y,x));
 				}
 				
 				// A run also ends at the last cell, where the current jewel has already been
 				// counted.
 				if (tab[y,x].type != type || y==rows-1){
-					if(pkt>=3) {
+					if(runLength>=3) {
 						m.type = type;
 						matchList.Add(m);
 					}
 					
 					type = tab[y,x].type;
-					pkt=1;
+					runLength=1;
 					
 					m = new Match();
 					m.jewels.Add(new Vector2(y,x));
@@ -175,24 +175,24 @@ public class JewelsCardCreate: MonoBehaviour {
 
 		
 		for(int y=0; y < rows; y++) {
-			pkt = 0;
+			runLength = 0;
 			type = -1;
 			
 			for(int x=0; x < colums; x++){
 				
 				if(tab[y,x].type == type){
-					pkt++;
+					runLength++;
 					m.jewels.Add(new Vector2(y,x));
 				}
 				
 				if (tab[y,x].type != type || x==colums-1){
-					if(pkt>=3) {
+					if(runLength>=3) {
 						m.type = type;
 						matchList.Add(m);
 					}
 					
 					type = tab[y,x].type;
-					pkt=1;
+					runLength=1;
 					
 					m = new Match();
 					m.jewels.Add(new Vector2(y,x));
