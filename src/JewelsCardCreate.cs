@@ -213,19 +213,19 @@ public class JewelsCardCreate: MonoBehaviour {
 	/// </summary>
 	void Move(){
 		do {
-		    List<int> type;
+		    List<int> otherTypes;
 			for (int j = 0; j < matchList.Count; j++) {	
-				type = new List<int>(matchType);
-				Jewel one = jewels[(int)matchList[j].jewels[0].x,(int)matchList[j].jewels[0].y];
+				otherTypes = new List<int>(matchType);
+				Jewel jewel = jewels[(int)matchList[j].jewels[0].x,(int)matchList[j].jewels[0].y];
 
-				type.Remove(one.type);       
+				otherTypes.Remove(jewel.type);       
 				
 				// Any type but the jewel's own may come: the int Random.Range excludes its upper
 				// bound, the list's count.
-				int c = type[UnityEngine.Random.Range(0,type.Count)];
+				int newType = otherTypes[UnityEngine.Random.Range(0,otherTypes.Count)];
 			
-			    one.type = c; 
-			    one.go.GetComponent<UISprite>().spriteName = "gem"+(c+1);
+			    jewel.type = newType; 
+			    jewel.go.GetComponent<UISprite>().spriteName = "gem"+(newType+1);
 			}
 		}while (Check(jewels));
 	}
