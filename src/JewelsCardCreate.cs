@@ -75,14 +75,14 @@ public class JewelsCardCreate: MonoBehaviour {
 			
 	// Use this for initialization
 	void Start () {
-		// h comes from rows and is used for width, w from colums for height; with 8x8 at spacing
-		// 128 both are 512, and the 50 offset shifts the frame down.
-		int h = rows*spacing/2;
-		int w = colums*spacing/2;
-		widget.leftAnchor.absolute = -h - padding;
-		widget.rightAnchor.absolute = h + padding;
-		widget.topAnchor.absolute = w + padding -50;
-		widget.bottomAnchor.absolute = -w - padding +50;
+		// halfWidth comes from rows and halfHeight from colums; with 8x8 at spacing 128 both are
+		// 512, and the 50 offset shifts the frame down.
+		int halfWidth = rows*spacing/2;
+		int halfHeight = colums*spacing/2;
+		widget.leftAnchor.absolute = -halfWidth - padding;
+		widget.rightAnchor.absolute = halfWidth + padding;
+		widget.topAnchor.absolute = halfHeight + padding -50;
+		widget.bottomAnchor.absolute = -halfHeight - padding +50;
 
 		itemsBackground.maxItemCount = rows * colums;
 		itemsBackground.maxRows = rows;
@@ -92,10 +92,10 @@ public class JewelsCardCreate: MonoBehaviour {
 		itemsBackground.spacing = spacing;
 		itemsBackground.enabled =true;
 
-		widgetBackground.leftAnchor.absolute = -h - padding;
-		widgetBackground.rightAnchor.absolute = h + padding;
-		widgetBackground.topAnchor.absolute = w + padding -50;
-		widgetBackground.bottomAnchor.absolute = -w - padding +50;
+		widgetBackground.leftAnchor.absolute = -halfWidth - padding;
+		widgetBackground.rightAnchor.absolute = halfWidth + padding;
+		widgetBackground.topAnchor.absolute = halfHeight + padding -50;
+		widgetBackground.bottomAnchor.absolute = -halfHeight - padding +50;
 		
 		for(int i=0; i<typeCount;i++){
 		    matchType.Add( i );
