@@ -482,7 +482,7 @@ public class JewelsCardCreate: MonoBehaviour {
 		_camera.enabled = true;
 	}
 	
-	void MovePositionItems(GameObject fo, GameObject so , bool first){
+	void MovePositionItems(GameObject fo, GameObject so , bool forward){
 				TweenPosition t1 = fo.GetComponent<TweenPosition>();
 				TweenPosition t2 = so.GetComponent<TweenPosition>();
 				
@@ -493,9 +493,9 @@ public class JewelsCardCreate: MonoBehaviour {
 				
 				Vector3 v1 = new Vector3(padding + (fo.GetComponent<JewelInfo>().index.x + 0.5f ) * spacing, -padding -(fo.GetComponent<JewelInfo>().index.y+0.5f)* spacing,0);
 				Vector3 v2 = new Vector3(padding + (so.GetComponent<JewelInfo>().index.x + 0.5f) * spacing, -padding - (so.GetComponent<JewelInfo>().index.y + 0.5f) * spacing ,0);
-				// first=true moves the tiles into each other's places; false plays the swap back
+				// forward=true moves the tiles into each other's places; false plays the swap back
 				// after a move with no match.
-				if(first){
+				if(forward){
 				t1.from = v1;
 				t1.to = v2;
 				
