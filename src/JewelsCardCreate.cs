@@ -482,17 +482,17 @@ public class JewelsCardCreate: MonoBehaviour {
 		_camera.enabled = true;
 	}
 	
-	void MovePositionItems(GameObject fo, GameObject so , bool forward){
-				TweenPosition t1 = fo.GetComponent<TweenPosition>();
-				TweenPosition t2 = so.GetComponent<TweenPosition>();
+	void MovePositionItems(GameObject firstJewel, GameObject secondJewel , bool forward){
+				TweenPosition t1 = firstJewel.GetComponent<TweenPosition>();
+				TweenPosition t2 = secondJewel.GetComponent<TweenPosition>();
 				
 				// Delay is cleared so the swap starts at once, then set to 0.6 s for the later
 				// falling tweens.
 				t1.delay = 0;
 				t2.delay = 0;
 				
-				Vector3 v1 = new Vector3(padding + (fo.GetComponent<JewelInfo>().index.x + 0.5f ) * spacing, -padding -(fo.GetComponent<JewelInfo>().index.y+0.5f)* spacing,0);
-				Vector3 v2 = new Vector3(padding + (so.GetComponent<JewelInfo>().index.x + 0.5f) * spacing, -padding - (so.GetComponent<JewelInfo>().index.y + 0.5f) * spacing ,0);
+				Vector3 v1 = new Vector3(padding + (firstJewel.GetComponent<JewelInfo>().index.x + 0.5f ) * spacing, -padding -(firstJewel.GetComponent<JewelInfo>().index.y+0.5f)* spacing,0);
+				Vector3 v2 = new Vector3(padding + (secondJewel.GetComponent<JewelInfo>().index.x + 0.5f) * spacing, -padding - (secondJewel.GetComponent<JewelInfo>().index.y + 0.5f) * spacing ,0);
 				// forward=true moves the tiles into each other's places; false plays the swap back
 				// after a move with no match.
 				if(forward){
@@ -517,10 +517,10 @@ public class JewelsCardCreate: MonoBehaviour {
 				t2.delay = 0.6f;
 	}
 	
-	void MoveItems(GameObject fo, Vector2 position){
-				TweenPosition t1 = fo.GetComponent<TweenPosition>();
+	void MoveItems(GameObject jewel, Vector2 position){
+				TweenPosition t1 = jewel.GetComponent<TweenPosition>();
 				
-				t1.from = fo.transform.localPosition;
+				t1.from = jewel.transform.localPosition;
 				t1.to = position;
 				t1.ResetToBeginning();
 	
