@@ -341,19 +341,19 @@ public class JewelsCardCreate: MonoBehaviour {
 				}
 			}		
 			
-			int w = matchList[i].jewels.Count ; 
+			int runLength = matchList[i].jewels.Count ; 
 					
 			// Score is 10 per jewel plus 100 per jewel beyond three: a run of 5 gives 50 + 200 =
 			// 250.
-			addPoints += w * 10 + (matchList[i].jewels.Count -3) * 100;
+			addPoints += runLength * 10 + (matchList[i].jewels.Count -3) * 100;
 			MinigameManager.instance.points = addPoints;
 			
 			//animacja punktów
 			GameObject pointsLabel = (GameObject)Instantiate(particle);
-			pointsLabel.GetComponent<UILabel>().text = (w*10 + (matchList[i].jewels.Count -3)*100) + "";
+			pointsLabel.GetComponent<UILabel>().text = (runLength*10 + (matchList[i].jewels.Count -3)*100) + "";
 			
-			float x = (matchList[i].jewels[0].x + matchList[i].jewels[(w-1)].x)/2;
-			float y = (matchList[i].jewels[0].y + matchList[i].jewels[(w-1)].y)/2;
+			float x = (matchList[i].jewels[0].x + matchList[i].jewels[(runLength-1)].x)/2;
+			float y = (matchList[i].jewels[0].y + matchList[i].jewels[(runLength-1)].y)/2;
 			
 			Vector3 Pos = new Vector3(padding + (x + 0.5f ) * spacing, -padding -(y+0.5f)* spacing, 0);
 						
