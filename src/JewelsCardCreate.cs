@@ -383,9 +383,9 @@ public class JewelsCardCreate: MonoBehaviour {
 				// lands in row 1 and j=2 in row 0.
 				t.localPosition = new Vector3(padding + (i+ 0.5f) * spacing  , -padding  - (-j +0.5f) * spacing , 0);
 				
-   			    Vector2 O = new Vector2(padding + (i+ 0.5f) * spacing, -padding - (newJewele[i]-j + 0.5f) * spacing);
+   			    Vector2 target = new Vector2(padding + (i+ 0.5f) * spacing, -padding - (newJewele[i]-j + 0.5f) * spacing);
 			 
-			    MoveItems(go,O);
+			    MoveItems(go,target);
 			
 				go.GetComponent<JewelInfo>().index = new Vector2(i,newJewele[i]-j);
 				go.name = i + "" + (newJewele[i]-j);
