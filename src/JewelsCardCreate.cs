@@ -389,12 +389,12 @@ public class JewelsCardCreate: MonoBehaviour {
 			
 				go.GetComponent<JewelInfo>().index = new Vector2(i,newJewele[i]-j);
 				go.name = i + "" + (newJewele[i]-j);
-				int iTypes = UnityEngine.Random.Range(0,typeCount);
-				go.GetComponent<UISprite>().spriteName = "gem" + (iTypes + 1);
+				int type = UnityEngine.Random.Range(0,typeCount);
+				go.GetComponent<UISprite>().spriteName = "gem" + (type + 1);
 				// New jewels fill rows from 0 down to count-1, so the holes are assumed to be at
 				// the top of the column.
 				jewels[i,(newJewele[i]-j)].go = go;
-				jewels[i,(newJewele[i]-j)].type = iTypes;
+				jewels[i,(newJewele[i]-j)].type = type;
 			}
 		}
 		
