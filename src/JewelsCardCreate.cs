@@ -408,22 +408,22 @@ public class JewelsCardCreate: MonoBehaviour {
 	}
 	
 	
-	void ReplaceItem(Vector2 g1, Vector2 g2, Jewel[,] tab, bool replaceSprites){
-  	 	int t1 = tab[(int)g1.x, (int)g1.y].type;
-		int t2 = tab[(int)g2.x, (int)g2.y].type;
-		tab[(int)g1.x,(int)g1.y].type = t2;
-		tab[(int)g2.x,(int)g2.y].type = t1;
+	void ReplaceItem(Vector2 firstIndex, Vector2 secondIndex, Jewel[,] tab, bool replaceSprites){
+  	 	int t1 = tab[(int)firstIndex.x, (int)firstIndex.y].type;
+		int t2 = tab[(int)secondIndex.x, (int)secondIndex.y].type;
+		tab[(int)firstIndex.x,(int)firstIndex.y].type = t2;
+		tab[(int)secondIndex.x,(int)secondIndex.y].type = t1;
 		if(replaceSprites){
-			GameObject o = tab[(int)g1.x,(int)g1.y].go;
-			GameObject o1 = tab[(int)g2.x,(int)g2.y].go;
+			GameObject o = tab[(int)firstIndex.x,(int)firstIndex.y].go;
+			GameObject o1 = tab[(int)secondIndex.x,(int)secondIndex.y].go;
 			
 			// Swaps the stored indices on the objects along with the types, so each object's index
 			// keeps matching its cell.
-			tab[(int)g1.x, (int)g1.y].go.GetComponent<JewelInfo>().index = new  Vector2(g2.x,g2.y);
-			tab[(int)g2.x, (int)g2.y].go.GetComponent<JewelInfo>().index = g1;
+			tab[(int)firstIndex.x, (int)firstIndex.y].go.GetComponent<JewelInfo>().index = new  Vector2(secondIndex.x,secondIndex.y);
+			tab[(int)secondIndex.x, (int)secondIndex.y].go.GetComponent<JewelInfo>().index = firstIndex;
 			
-			tab[(int)g1.x, (int)g1.y].go = o1;
-			tab[(int)g2.x, (int)g2.y].go = o;
+			tab[(int)firstIndex.x, (int)firstIndex.y].go = o1;
+			tab[(int)secondIndex.x, (int)secondIndex.y].go = o;
 		}
 	}
 	
