@@ -409,10 +409,10 @@ public class JewelsCardCreate: MonoBehaviour {
 	
 	
 	void ReplaceItem(Vector2 firstIndex, Vector2 secondIndex, Jewel[,] tab, bool replaceSprites){
-  	 	int t1 = tab[(int)firstIndex.x, (int)firstIndex.y].type;
-		int t2 = tab[(int)secondIndex.x, (int)secondIndex.y].type;
-		tab[(int)firstIndex.x,(int)firstIndex.y].type = t2;
-		tab[(int)secondIndex.x,(int)secondIndex.y].type = t1;
+  	 	int firstType = tab[(int)firstIndex.x, (int)firstIndex.y].type;
+		int secondType = tab[(int)secondIndex.x, (int)secondIndex.y].type;
+		tab[(int)firstIndex.x,(int)firstIndex.y].type = secondType;
+		tab[(int)secondIndex.x,(int)secondIndex.y].type = firstType;
 		if(replaceSprites){
 			GameObject o = tab[(int)firstIndex.x,(int)firstIndex.y].go;
 			GameObject o1 = tab[(int)secondIndex.x,(int)secondIndex.y].go;
