@@ -414,16 +414,16 @@ public class JewelsCardCreate: MonoBehaviour {
 		tab[(int)firstIndex.x,(int)firstIndex.y].type = secondType;
 		tab[(int)secondIndex.x,(int)secondIndex.y].type = firstType;
 		if(replaceSprites){
-			GameObject o = tab[(int)firstIndex.x,(int)firstIndex.y].go;
-			GameObject o1 = tab[(int)secondIndex.x,(int)secondIndex.y].go;
+			GameObject firstJewel = tab[(int)firstIndex.x,(int)firstIndex.y].go;
+			GameObject secondJewel = tab[(int)secondIndex.x,(int)secondIndex.y].go;
 			
 			// Swaps the stored indices on the objects along with the types, so each object's index
 			// keeps matching its cell.
 			tab[(int)firstIndex.x, (int)firstIndex.y].go.GetComponent<JewelInfo>().index = new  Vector2(secondIndex.x,secondIndex.y);
 			tab[(int)secondIndex.x, (int)secondIndex.y].go.GetComponent<JewelInfo>().index = firstIndex;
 			
-			tab[(int)firstIndex.x, (int)firstIndex.y].go = o1;
-			tab[(int)secondIndex.x, (int)secondIndex.y].go = o;
+			tab[(int)firstIndex.x, (int)firstIndex.y].go = secondJewel;
+			tab[(int)secondIndex.x, (int)secondIndex.y].go = firstJewel;
 		}
 	}
 	
