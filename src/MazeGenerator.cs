@@ -135,7 +135,7 @@ public class MazeGenerator : MonoBehaviour
         // Counts down once per coin; at zero the next path tile gets a clock instead and the count
         // restarts. The first 40 coin tiles come first, then a clock on the 41st path tile. The
         // tile at (28, 1) gets neither and does not move the count.
-        int dvadziescCzer = 40;
+        int coinsUntilClock = 40;
 
         for (int x = 0; x <= Maze.GetUpperBound(0); x++)
 
@@ -155,7 +155,7 @@ public class MazeGenerator : MonoBehaviour
                 }
                 else if (Maze[x, y] == 0)
                 {
-                    if (dvadziescCzer == 0)
+                    if (coinsUntilClock == 0)
                     {
                         prefabClock = Instantiate(clock, new Vector2(1f, 1f), Quaternion.identity) as GameObject;
 
@@ -170,7 +170,7 @@ public class MazeGenerator : MonoBehaviour
                         // Records each tile that received a clock or a coin.
                         pathMazes.Add(new Vector3(x, y, 0));
 
-                        dvadziescCzer = 40;
+                        coinsUntilClock = 40;
                     }
                     else if (x == 28 && y == 1)
                     {
@@ -188,7 +188,7 @@ public class MazeGenerator : MonoBehaviour
 
                         pathMazes.Add(new Vector3(x, y, 0));
 
-                        dvadziescCzer--;
+                        coinsUntilClock--;
                     }
                     
                 }
