@@ -126,7 +126,7 @@ public class MazeGenerator : MonoBehaviour
 
         Maze = CreateMaze();
 
-        GameObject prefab2 = null;
+        GameObject brick = null;
 
         GameObject prefab3 = null;
 
@@ -144,13 +144,13 @@ public class MazeGenerator : MonoBehaviour
             {
                 if (Maze[x, y] == 1)
                 {
-                    prefab2 = GameObjectPrefab();
+                    brick = GameObjectPrefab();
 
-                    prefab2.transform.position = new Vector3((x * prefab2.transform.localScale.x) * 0.65f, (y * prefab2.transform.localScale.y) * 0.65f, 0f);
+                    brick.transform.position = new Vector3((x * brick.transform.localScale.x) * 0.65f, (y * brick.transform.localScale.y) * 0.65f, 0f);
 
-                    prefab2.name = x + " " + y;
+                    brick.name = x + " " + y;
 
-                    prefab2.transform.parent = parentBrick.transform;
+                    brick.transform.parent = parentBrick.transform;
 
                 }
                 else if (Maze[x, y] == 0)
@@ -159,9 +159,9 @@ public class MazeGenerator : MonoBehaviour
                     {
                         prefabClock = Instantiate(clock, new Vector2(1f, 1f), Quaternion.identity) as GameObject;
 
-                        // Column x = 0 is never carved, so prefab2 already holds a wall whose
+                        // Column x = 0 is never carved, so brick already holds a wall whose
                         // scale puts this item on the same grid as the walls.
-                        prefabClock.transform.position = new Vector3((x * prefab2.transform.localScale.x) * 0.65f, (y * prefab2.transform.localScale.y) * 0.65f, 0f);
+                        prefabClock.transform.position = new Vector3((x * brick.transform.localScale.x) * 0.65f, (y * brick.transform.localScale.y) * 0.65f, 0f);
 
                         prefabClock.name = x + " " + y;
 
@@ -180,7 +180,7 @@ public class MazeGenerator : MonoBehaviour
                     {
                         prefab3 = Instantiate(money, new Vector2(1f, 1f), Quaternion.identity) as GameObject;
 
-                        prefab3.transform.position = new Vector3((x * prefab2.transform.localScale.x) * 0.65f, (y * prefab2.transform.localScale.y) * 0.65f, 0f);
+                        prefab3.transform.position = new Vector3((x * brick.transform.localScale.x) * 0.65f, (y * brick.transform.localScale.y) * 0.65f, 0f);
 
                         prefab3.name = x + " " + y;
 
