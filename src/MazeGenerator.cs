@@ -128,7 +128,7 @@ public class MazeGenerator : MonoBehaviour
 
         GameObject brick = null;
 
-        GameObject prefab3 = null;
+        GameObject coin = null;
 
         GameObject prefabClock = null;
       
@@ -178,13 +178,13 @@ public class MazeGenerator : MonoBehaviour
                     }
                     else
                     {
-                        prefab3 = Instantiate(money, new Vector2(1f, 1f), Quaternion.identity) as GameObject;
+                        coin = Instantiate(money, new Vector2(1f, 1f), Quaternion.identity) as GameObject;
 
-                        prefab3.transform.position = new Vector3((x * brick.transform.localScale.x) * 0.65f, (y * brick.transform.localScale.y) * 0.65f, 0f);
+                        coin.transform.position = new Vector3((x * brick.transform.localScale.x) * 0.65f, (y * brick.transform.localScale.y) * 0.65f, 0f);
 
-                        prefab3.name = x + " " + y;
+                        coin.name = x + " " + y;
 
-                        prefab3.transform.parent = parentMoney.transform;
+                        coin.transform.parent = parentMoney.transform;
 
                         pathMazes.Add(new Vector3(x, y, 0));
 
