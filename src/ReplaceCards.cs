@@ -12,7 +12,7 @@ public class ReplaceCards : MonoBehaviour {
 	public GameObject second;
 	public GameObject parent;
 
-	private string g;
+	private string firstSprite;
 
 	void Awake () {
 		instance = this;
@@ -37,9 +37,9 @@ public class ReplaceCards : MonoBehaviour {
 			// Picking the same tile twice matches by name and only deselects it.
 			if (first.name != second.name) {
 				AudioSource.PlayClipAtPoint(SoundManager.instance.movePuzzle, Vector3.zero);
-				g = first.GetComponent<UIButton>().normalSprite;
+				firstSprite = first.GetComponent<UIButton>().normalSprite;
 				first.GetComponent<PuzzleItemController>().SetSprite(second.GetComponent<UIButton>().normalSprite);
-				second.GetComponent<PuzzleItemController>().SetSprite(g);
+				second.GetComponent<PuzzleItemController>().SetSprite(firstSprite);
 				checkCards();
 			}
 			else {
