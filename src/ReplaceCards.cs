@@ -51,16 +51,16 @@ public class ReplaceCards : MonoBehaviour {
 	
 	public void checkCards () {
 		int c = parent.transform.childCount;
-		int count = 0;
+		int matched = 0;
 		for (int i = 0; i < c; i++) {
 			string obj = parent.transform.GetChild(i).name;
 			string card = parent.transform.GetChild(i).GetComponent<UIButton>().normalSprite;
 			if (obj.Equals(card)) {
-				count++;
+				matched++;
 			}
 			// Checked inside the loop, but it can only be true on the last tile when all have
 			// matched.
-			if(count == c) {
+			if(matched == c) {
 				// Victory sets isGameOver, which stops Update from overwriting this multiplied
 				// score.
 				MinigameManager.instance.points *= multiwitamina;
