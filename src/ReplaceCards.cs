@@ -50,9 +50,9 @@ public class ReplaceCards : MonoBehaviour {
 	}
 	
 	public void checkCards () {
-		int c = parent.transform.childCount;
+		int tileCount = parent.transform.childCount;
 		int matched = 0;
-		for (int i = 0; i < c; i++) {
+		for (int i = 0; i < tileCount; i++) {
 			string obj = parent.transform.GetChild(i).name;
 			string card = parent.transform.GetChild(i).GetComponent<UIButton>().normalSprite;
 			if (obj.Equals(card)) {
@@ -60,7 +60,7 @@ public class ReplaceCards : MonoBehaviour {
 			}
 			// Checked inside the loop, but it can only be true on the last tile when all have
 			// matched.
-			if(matched == c) {
+			if(matched == tileCount) {
 				// Victory sets isGameOver, which stops Update from overwriting this multiplied
 				// score.
 				MinigameManager.instance.points *= multiwitamina;
