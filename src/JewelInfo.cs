@@ -34,9 +34,9 @@ public class JewelInfo : MonoBehaviour {
 			startScale = true;
 		}else{
 			Destroy(gameObject);
-			GameObject fu = (GameObject)Instantiate(particle);
+			GameObject effect = (GameObject)Instantiate(particle);
 			// Z is forced to 0 so the particle sits on the board plane.
-			fu.transform.position = new Vector3(transform.position.x, transform.position.y,0);
+			effect.transform.position = new Vector3(transform.position.x, transform.position.y,0);
 		}
 		
 	}
