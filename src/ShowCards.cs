@@ -83,9 +83,9 @@ public class ShowCards : MonoBehaviour {
 	/// <summary>
 	/// Shows every card for startDelay seconds with input blocked, then flips all face down.
 	/// </summary>
-	IEnumerator timeStart (float f) {
+	IEnumerator timeStart (float delay) {
 		MinigameManager.instance.UIInputEnabled(false);
-		yield return new WaitForSeconds (f);
+		yield return new WaitForSeconds (delay);
 		for (int i = 0; i < container.transform.childCount; i++) {
 			container.transform.GetChild(i).GetComponent<UITweener>().PlayReverse();
 		}
