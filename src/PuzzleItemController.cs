@@ -19,8 +19,8 @@ public class PuzzleItemController : MonoBehaviour {
 	
 	}
 
-	public void Select (bool b) {
-		selection.enabled = b;
+	public void Select (bool selected) {
+		selection.enabled = selected;
 	}
 	
 	public void SetSprite (string name) {
