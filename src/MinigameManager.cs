@@ -80,8 +80,8 @@ public class MinigameManager : MonoBehaviour {
 		inTransition = false;
 	}
 
-	public void UIInputEnabled (bool b) {
-		_UICamera.enabled = b;
+	public void UIInputEnabled (bool inputEnabled) {
+		_UICamera.enabled = inputEnabled;
 	}
 
 	public void Exit () {
