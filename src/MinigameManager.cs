@@ -267,26 +267,26 @@ public class MinigameManager : MonoBehaviour {
 	/// wins, up to 100.
 	/// </summary>
 	private void UpdateScenarioProgress () {
-		int p = 0;
+		int progress = 0;
 		if (DataManager.instance.gc.ponies[0].medalMemory == 3) {
-			p += 16;
+			progress += 16;
 		}
 		if (DataManager.instance.gc.ponies[0].medalPuzzle == 3) {
-			p += 16;
+			progress += 16;
 		}
 		if (DataManager.instance.gc.ponies[0].medalMaze == 3) {
-			p += 16;
+			progress += 16;
 		}
 		if (DataManager.instance.gc.ponies[0].medalRunner == 3) {
-			p += 16;
+			progress += 16;
 		}
 		if (DataManager.instance.gc.ponies[0].medalJewels == 3) {
-			p += 16;
+			progress += 16;
 		}
 		if ( DataManager.instance.gc.ponies[0].wonContests >= 10 ) {
-			p += 20; 
+			progress += 20; 
 		}
-		DataManager.instance.gc.info.scenarioProgress = p;
+		DataManager.instance.gc.info.scenarioProgress = progress;
 	}
 
 	public void AddPointsForTime () {
