@@ -75,11 +75,11 @@ public class ChangeNameCards : MonoBehaviour {
 	}
 
 	void Start () {
-		List<int> aux = new List<int>();
+		List<int> faces = new List<int>();
 		// countCards must be at least item/2, or Random.Range over an empty list fails when faces
 		// run out.
 		for (int i = 0; i < countCards; i++) {
-			aux.Add(i);
+			faces.Add(i);
 		}
 
 		cards = new List<int>();
@@ -87,10 +87,10 @@ public class ChangeNameCards : MonoBehaviour {
 		// Each picked face goes in twice and is removed from the pool, so no face appears in more
 		// than one pair.
 		for (int i = 0; i < item/2; i++) {
-			int p = Random.Range(0, aux.Count);
-			cards.Add(aux[p]);
-			cards.Add(aux[p]);
-			aux.RemoveAt(p);
+			int p = Random.Range(0, faces.Count);
+			cards.Add(faces[p]);
+			cards.Add(faces[p]);
+			faces.RemoveAt(p);
 		}
 	}
 
