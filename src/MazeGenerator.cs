@@ -258,7 +258,7 @@ public class MazeGenerator : MonoBehaviour
     }
 
     // checks if a Vector2 has three walls around it
-    private bool HasThreeWallsIntact(Vector2 Vector2ToCheck)
+    private bool HasThreeWallsIntact(Vector2 tile)
     {
         // counter for walls
         int intactWalls = 0;
@@ -267,7 +267,7 @@ public class MazeGenerator : MonoBehaviour
         foreach (Vector2 offset in offsets)
         {
             // find the neighbors position
-            Vector2 toCheck = new Vector2(Vector2ToCheck.x + offset.x, Vector2ToCheck.y + offset.y);
+            Vector2 toCheck = new Vector2(tile.x + offset.x, tile.y + offset.y);
 
             // make sure tile is in bounds
             if (IsInside(toCheck))
