@@ -266,7 +266,7 @@ public class MinigameManager : MonoBehaviour {
 	/// Progress reads pony 0, not the active pony: 16 for each of five gold medals plus 20 for ten
 	/// wins, up to 100.
 	/// </summary>
-	private void UpdateScenarioProgress () {
+	public static void UpdateScenarioProgress () {
 		int progress = 0;
 		if (DataManager.instance.gc.ponies[0].medalMemory == 3) {
 			progress += 16;

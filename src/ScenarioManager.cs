@@ -193,37 +193,8 @@ public class ScenarioManager : MonoBehaviour {
 		}
 		else if(DataManager.instance.gc.info.scenarioType == 3) //champion
 		{
-			// Champion weights 16*5+20 add up to 100.
-			scenarioProgress = 0;
-			
-			//ec medals
-			if(DataManager.instance.gc.ponies[0].medalMemory == 3)
-			{
-				scenarioProgress += 16;
-			}
-			if(DataManager.instance.gc.ponies[0].medalPuzzle == 3)
-			{
-				scenarioProgress += 16;
-			}
-			if(DataManager.instance.gc.ponies[0].medalMaze == 3)
-			{
-				scenarioProgress += 16;
-			}
-			if(DataManager.instance.gc.ponies[0].medalRunner == 3)
-			{
-				scenarioProgress += 16;
-			}
-			if(DataManager.instance.gc.ponies[0].medalJewels == 3)
-			{
-				scenarioProgress += 16;
-			}
-			//contests medals
-			if(DataManager.instance.gc.ponies[0].wonContests >= 10)
-			{
-				scenarioProgress += 20;
-			}
-			
-			DataManager.instance.gc.info.scenarioProgress = scenarioProgress;
+			// The same rule the minigames apply when a medal or a contest is won.
+			MinigameManager.UpdateScenarioProgress();
 		}
 		else if(DataManager.instance.gc.info.scenarioType == 4) //millionaires
 		{
