@@ -270,10 +270,12 @@ public class JewelsCardCreate: MonoBehaviour {
 		List<GameObject> runJewels = new List<GameObject>();
 		foreach(Match m in matchList){
 			foreach(Vector2 v in m.jewels){
-				if(runJewels.Contains(jewels[(int)v.x,(int)v.y].go)){
-					runJewels[runJewels.IndexOf(jewels[(int)v.x,(int)v.y].go)] = null;
+				GameObject runJewel = jewels[(int)v.x,(int)v.y].go;
+				int taken = runJewels.IndexOf(runJewel);
+				if(taken >= 0){
+					runJewels[taken] = null;
 				}
-				runJewels.Add(jewels[(int)v.x,(int)v.y].go);
+				runJewels.Add(runJewel);
 			}
 		}
 		int n = 0;
